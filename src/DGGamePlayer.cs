@@ -2626,7 +2626,7 @@ public class DGGamePlayer
 
 
 
-    public void OpenError(string strErrorTitle, string strErrorDes, System.EventHandler xEvent)
+    public void OpenError(string strErrorTitle, string strErrorDes, System.EventHandler xEvent = null)
     {
         (MainApp.instance.scene as MainScene).OpenErrorPopup(strErrorTitle, strErrorDes, xEvent);
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KakaoDynamic_ver2_0;
 using LitJson;
 using System.IO;
 
@@ -305,7 +304,7 @@ public class InAppBillingManager : Singleton<InAppBillingManager>
                 MainApp.instance.GamePlayer.SetServerTime(xResponse.nServerTime);
                 Singleton<DGUserImageDataManager>.Instance.AddUserImageData(xResponse.tUserData.nUserUID.ToString(), xResponse.tUserData.strGameNickName, xResponse.tUserData.strGoogleImageURL, xResponse.tUserData.nShareKakaoImage);
                 
-                Singleton<ConfigManager>.Instance.SetLanguage(DGDefine.LANGUAGE.LANGUAGE_KOREA);
+                Singleton<ConfigManager>.Instance.SetLanguage(DGDEFINE.LANGUAGE_KOREAN);
                 if (xResponse.tUserData.nStartHeroSetID == 0)
                 {
                     if (xResponse.tUserData.strMail == "google")
@@ -358,7 +357,7 @@ public class InAppBillingManager : Singleton<InAppBillingManager>
                 MainApp.instance.GamePlayer.SetServerTime(xResponse.nServerTime);
                 Singleton<DGUserImageDataManager>.Instance.AddUserImageData(xResponse.tUserData.nUserUID.ToString(), xResponse.tUserData.strGameNickName, xResponse.tUserData.strGoogleImageURL, xResponse.tUserData.nShareKakaoImage);
 
-                Singleton<ConfigManager>.Instance.SetLanguage(DGDefine.LANGUAGE.LANGUAGE_KOREA);
+                Singleton<ConfigManager>.Instance.SetLanguage(DGDEFINE.LANGUAGE_KOREAN);
                 if (xResponse.tUserData.nStartHeroSetID == 0)
                 {
                     if (xResponse.tUserData.strMail == "google")
@@ -395,16 +394,16 @@ public class InAppBillingManager : Singleton<InAppBillingManager>
 
     private void OnStartTutorial(object sender, EventArgs e)
     {
-        MainApp.instance.GamePlayer.OpenTutorial((int)DGDefine.TutorialStep.Step1);
+        MainApp.instance.GamePlayer.OpenTutorial(1);
         AudioManager.instance.PlayBgm("music_tutorial_1");
     }
 
     private void OnNoAccount(object sender, EventArgs e)
     {
-        Singleton<ConfigManager>.Instance.SetTutorialStep((int)DGDefine.TutorialStep.Step1);
+        Singleton<ConfigManager>.Instance.SetTutorialStep(1);
         Singleton<DGUserImageDataManager>.Instance.AddUserImageData(MainApp.instance.GamePlayer.tUserData.nUserUID.ToString(), MainApp.instance.GamePlayer.tUserData.strGameNickName, MainApp.instance.GamePlayer.tUserData.strGoogleImageURL, MainApp.instance.GamePlayer.tUserData.nShareKakaoImage);
 
-        Singleton<ConfigManager>.Instance.SetLanguage(DGDefine.LANGUAGE.LANGUAGE_KOREA);
+        Singleton<ConfigManager>.Instance.SetLanguage(DGDEFINE.LANGUAGE_KOREAN);
 
         UIDataLoading xDataLoading = UIDataLoading.Create();
         xDataLoading.Open();

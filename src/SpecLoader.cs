@@ -5,7 +5,6 @@ using System.Xml.XPath;
 
 using UnityEngine;
 
-using GameDefine;
 #endregion
 public class SpecLoader : Singleton<SpecLoader>
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using tk2dRuntime.TileMap;
 using System.Collections.Generic;
 
 /// <summary>
@@ -563,7 +562,7 @@ public class UIBattleResult : GLUIPopup
 
         m_labelStageName.text = Singleton<SpecManager>.Instance.GetText_Value(MainApp.instance.GamePlayer.tCurrentStage.strTitleTextID);
 
-        if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int)BattleStageType.BattleStageType_Story)
+        if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_SCENARIO)
         {
             if (MainApp.instance.GamePlayer.tCurrentStage.nStageID != 2001)
             {
@@ -614,7 +613,7 @@ public class UIBattleResult : GLUIPopup
                 }
             }
         }
-        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int)BattleStageType.BattleStageType_Event)
+        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_ADVENT)
         {
             m_btnBack.visible = true;
             m_labelBack1.visible = true;
@@ -861,7 +860,7 @@ public class UIBattleResult : GLUIPopup
 
     void OnNext_Clicked(System.Object sender, System.EventArgs e)
     {
-        if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int)BattleStageType.BattleStageType_Story)
+        if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_SCENARIO)
         {
             if (MainApp.instance.GamePlayer.tCurrentStage.nStageID == 2001)
             {
@@ -873,11 +872,11 @@ public class UIBattleResult : GLUIPopup
                 MainApp.instance.GamePlayer.OpenStageMain(MainApp.instance.GamePlayer.tCurrentScenario, MainApp.instance.GamePlayer.tCurrentStage.nStageID + 1);
             }
         }
-        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int)BattleStageType.BattleStageType_Event)
+        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_ADVENT)
         {
             MainApp.instance.GamePlayer.OpenAdvent();
         }
-        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int) BattleStageType.BattleStageType_Challenge)
+        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_CHALLENGE)
         {
             MainApp.instance.GamePlayer.OpenChallenge();
         }
@@ -894,7 +893,7 @@ public class UIBattleResult : GLUIPopup
 	
     void OnRestart_Clicked(System.Object sender, System.EventArgs e)
     {
-        if( MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int)BattleStageType.BattleStageType_Story)
+        if( MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_SCENARIO)
         {
             if (MainApp.instance.GamePlayer.tCurrentStage.nStageID == 2001)
             {
@@ -906,11 +905,11 @@ public class UIBattleResult : GLUIPopup
                 MainApp.instance.GamePlayer.OpenStageMain(MainApp.instance.GamePlayer.tCurrentScenario, MainApp.instance.GamePlayer.tCurrentStage.nStageID);
             }
         }
-        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int)BattleStageType.BattleStageType_Event)
+        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_ADVENT)
         {
             MainApp.instance.GamePlayer.OpenAdvent();
         }
-        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int) BattleStageType.BattleStageType_Challenge)
+        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_CHALLENGE)
         {
             MainApp.instance.GamePlayer.OpenChallenge();
         }
@@ -928,7 +927,7 @@ public class UIBattleResult : GLUIPopup
 
     void OnBackButton_Clicked(System.Object sender, System.EventArgs e)
     {
-        if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int)BattleStageType.BattleStageType_Story)
+        if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_SCENARIO)
         {
 			if (MainApp.instance.GamePlayer.tCurrentStage.nStageID == 2001)
             {
@@ -940,11 +939,11 @@ public class UIBattleResult : GLUIPopup
             	MainApp.instance.GamePlayer.OpenStageMain(null, 0);
             }
         }
-        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int) BattleStageType.BattleStageType_Event)
+        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_ADVENT)
         {
             // In event mode, boss-flagged stages return to the advent screen and all others to the
             // dungeon.
-            if (MainApp.instance.GamePlayer.tCurrentStage.nFlagType == (int)BattleStageFlagType.BattleStageFlagType_Boss)
+            if (MainApp.instance.GamePlayer.tCurrentStage.nFlagType == 1)
             {
                 MainApp.instance.GamePlayer.OpenAdvent();
             }
@@ -953,7 +952,7 @@ public class UIBattleResult : GLUIPopup
                 MainApp.instance.GamePlayer.OpenDungeon();
             }
         }
-        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == (int)BattleStageType.BattleStageType_Challenge)
+        else if (MainApp.instance.GamePlayer.tCurrentStage.nStageType == DGDEFINE.STAGE_TYPE_CHALLENGE)
         {
             MainApp.instance.GamePlayer.OpenChallenge();
         }

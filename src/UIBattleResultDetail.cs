@@ -60,8 +60,8 @@ public class UIBattleResultDetail : GLUIPopup
 		{
 			m_btnBack = GLUIButton.Create();
 			
-			m_btnBack.SetRegularSpriteFrame( BUTTON_MODE.NORMAL, Singleton<TK2DSCManager>.Instance.GetData( "SCCommon" ), "button_sky_2_normal" );
-			m_btnBack.SetRegularSpriteFrame( BUTTON_MODE.PRESS, Singleton<TK2DSCManager>.Instance.GetData( "SCCommon" ), "button_sky_2_press" );
+			m_btnBack.SetRegularSpriteFrame( GLUIButton.kState_Normal, Singleton<TK2DSCManager>.Instance.GetData( "SCCommon" ), "button_sky_2_normal" );
+			m_btnBack.SetRegularSpriteFrame( GLUIButton.kState_HightLight, Singleton<TK2DSCManager>.Instance.GetData( "SCCommon" ), "button_sky_2_press" );
 			m_btnBack.Clicked += new EventHandler( OnBackButton_Clicked );
 			m_btnBack.SetPosition ( 1510, 90 );
 			m_btnBack.SetSound("btn_common_2");
@@ -100,8 +100,8 @@ public class UIBattleResultDetail : GLUIPopup
 		{
 			m_btnChange = GLUIButton.Create();
 			
-			m_btnChange.SetRegularSpriteFrame( BUTTON_MODE.NORMAL, Singleton<TK2DSCManager>.Instance.GetData( "SCCommon" ), "button_sky_2_normal" );
-			m_btnChange.SetRegularSpriteFrame( BUTTON_MODE.PRESS, Singleton<TK2DSCManager>.Instance.GetData( "SCCommon" ), "button_sky_2_press" );
+			m_btnChange.SetRegularSpriteFrame( GLUIButton.kState_Normal, Singleton<TK2DSCManager>.Instance.GetData( "SCCommon" ), "button_sky_2_normal" );
+			m_btnChange.SetRegularSpriteFrame( GLUIButton.kState_HightLight, Singleton<TK2DSCManager>.Instance.GetData( "SCCommon" ), "button_sky_2_press" );
 			m_btnChange.Clicked += new EventHandler( OnChange_Clicked );
 			m_btnChange.SetPosition ( 1190, 90 );
 			m_btnChange.SetScale( 290 / m_btnChange.contentSize.x, 140 / m_btnChange.contentSize.y );			

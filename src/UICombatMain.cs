@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using PlatformSetting;
 
 /// <summary>
 /// Full-screen combat menu popup: four mode buttons laid out in a 2x2 grid on a 1920x1080 virtual
@@ -188,7 +187,7 @@ public class UICombatMain : GLUIPopup {
     }
     void OnBackButtonClicked(System.Object sender, System.EventArgs e)
     {
-        MainApp.instance.GamePlayer.CloseMainPopup(UIManager.Window.COMBATMAIN);
+        MainApp.instance.GamePlayer.CloseMainPopup(DGDEFINE.PLAYERSTATE_COMBATMAIN);
         MainApp.instance.GamePlayer.OpenLobby();
     }
 

@@ -219,7 +219,7 @@ public class UICommonPopup : GLUIPopup
 	/// Hides both two-button labels as well as the buttons, since the labels are separate nodes
 	/// that would otherwise stay visible.
 	/// </summary>
-	public void InitOneButtonPopup(string strTitle, string nDesString, EventHandler xCenterEvent)
+	public void InitOneButtonPopup(string strTitle, string nDesString, EventHandler xCenterEvent = null)
 	{
 		m_labelLeft.visible = false;
 		m_btnLeft.visible = false;

@@ -76,7 +76,7 @@ public class UIDungeonMain : GLUIPopup
             m_layerGoodsBar.SetPosition(0, 1080);
             m_layerGoodsBar.SetAnchor(0, 1f);
             AddChild(m_layerGoodsBar);
-            m_layerGoodsBar.SetUnvisible((int)GoodsType.Challenge);
+            m_layerGoodsBar.SetUnvisible(51);
         }
 
         if (m_labelTitle == null)
@@ -113,9 +113,9 @@ public class UIDungeonMain : GLUIPopup
     /// </summary>
     public void InitDungeonMain()
     {
-        if(MainApp.instance.GamePlayer.GetStepTutorialClear((int)TutorialOpenConditionType.TutorialStatus) == 0)
+        if(MainApp.instance.GamePlayer.GetStepTutorialClear(5) == 0)
         {
-            MainApp.instance.GamePlayer.OpenTutorial(TutorialType.ChallengeOpen);
+            MainApp.instance.GamePlayer.OpenTutorial(55);
         }
         
 
@@ -158,7 +158,7 @@ public class UIDungeonMain : GLUIPopup
                 SPEC_STAGE spec = Singleton<SpecManager>.Instance.GetSpec_Stage(aDVENTListResponse.listAdvent[i].nAdventID);
 
                 // Drops entries with no stage spec, stage ID 0 or the tutorial flag.
-                if (spec != null && spec.nStageID != 0 && spec.nFlagType != (int)FlagType.Tutorial)
+                if (spec != null && spec.nStageID != 0 && spec.nFlagType != 1)
                 {
                     m_listAdvent.Add(aDVENTListResponse.listAdvent[i]);
                 }

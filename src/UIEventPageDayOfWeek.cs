@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using GLES;
 
 // UIEvent : 드랍 이벤트 스테이지.
 public class UIEventPageDayOfWeek : UILayerEventPage

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GLES;
 
 // UIEvent : 레벨업 보상.
 public class UIEventPageLevelUpReward : UILayerEventPage

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using GLES;
 
 // UIEvent : 레벨업 보상 바.
 public class UIEventPageLevelUpRewardBar : GLUILayer

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GLES;
 
 // UIEvent : 레벨업 보상 보드.
 public class UIEventPageLevelUpRewardBoard : GLUILayer

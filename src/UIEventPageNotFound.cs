@@ -1,5 +1,4 @@
 using UnityEngine;
-using GLES;
 
 // UIEvent : 해당 이벤트 없음.
 public class UIEventPageNotFound : UILayerEventPage

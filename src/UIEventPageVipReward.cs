@@ -1,5 +1,4 @@
 using UnityEngine;
-using GLES;
 
 // UIEvent : vip 보상.
 public class UIEventPageVipReward : UILayerEventPage

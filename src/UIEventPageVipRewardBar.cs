@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameStructType;
 
 /// <summary>
 /// One row of the VIP reward board: a 950x180 bar showing one tier's reward icons and whether that

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using GameStructType;
 
 /// <summary>
 /// Scrolling list of VIP reward bars, one per tier up to grade 15, stacked from the top.

@@ -131,7 +131,7 @@ public class UIFormationSetting: GLUIPopup
 		// has not been cleared.
 		if(nForamtionIndex==98)
 		{
-			if(MainApp.instance.GamePlayer.GetStepTutorialClear((int)GameUserTutorialGroup.TUTORIAL_GROUP.TG_MAZE) ==0)
+			if(MainApp.instance.GamePlayer.GetStepTutorialClear(14) ==0)
 			{
 				MainApp.instance.GamePlayer.OpenTutorial(64);
 			}
@@ -317,8 +317,8 @@ public class UIFormationSetting: GLUIPopup
 
 		// The attack to defense formation range goes to the server. The previous popup opens only
 		// after the server confirms success.
-		if(m_nFormationIndex>=(int)FormationIndex.FORMATION_ATTACK
-		   && m_nFormationIndex <=(int)FormationIndex.FORMATION_DEFENSE)
+		if(m_nFormationIndex>=DGDEFINE.FORMATION_MIN_SLOT_NUMBER
+		   && m_nFormationIndex <=DGDEFINE.FORMATION_MAX_SLOT_NUMBER)
 		{
 		
 			HeroFormationSetCommand command = new HeroFormationSetCommand();

@@ -577,7 +577,7 @@ public class UIFriendMain : GLUIPopup
 			bool b = m_xFriendFindUserBoard.visible;
 			
 			m_xFriendFindUserBoard.visible = true;
-			m_xFriendFindUserBoard.InitFriendBoard(TypeFriend.FriendFind);
+			m_xFriendFindUserBoard.InitFriendBoard(DGDEFINE.FRIENDBAR_TYPE_FINDUSER);
             // A null result list leaves the board empty, and the empty-search message is shown
             // below.
             if (res.tBattleFriend != null)
@@ -655,7 +655,7 @@ public class UIFriendMain : GLUIPopup
 			bool b = m_xFriendUserListBoard.visible;
 			
 			m_xFriendUserListBoard.visible = true;
-			m_xFriendUserListBoard.InitFriendBoard();
+			m_xFriendUserListBoard.InitFriendBoard(DGDEFINE.FRIENDBAR_TYPE_USERLIST);
 			
 			// The list is rebuilt from the player's cached friend data, not from the response
 			// body. That cache must already be updated when this callback runs.
@@ -704,7 +704,7 @@ public class UIFriendMain : GLUIPopup
 			// at least one request. A null or empty list leaves it hidden.
 			m_sprNewIcon.visible = false;
 			m_xFriendConfirmListBoard.visible = true;
-			m_xFriendConfirmListBoard.InitFriendBoard(TypeFriend.FriendConfirm);
+			m_xFriendConfirmListBoard.InitFriendBoard(DGDEFINE.FRIENDBAR_TYPE_CONFIRM);
 			if (res.tBattleFriend != null)
 			{
 				// CheckDeleteFriend runs on the fresh list before any bar is added. It is given

@@ -1,8 +1,5 @@
 using System;
-using UIManager;
-using TileMap2D;
 using UnityEngine;
-using IxnefenLocalization;
 
 public class UIHeroFormation : GLUIPopup
 {
@@ -1321,7 +1318,7 @@ public class UIHeroFormation : GLUIPopup
             // The first-time tutorials open only while their step is not cleared.
             if (MainApp.instance.GamePlayer.GetStepTutorialClear(8) == 0)
             {
-                MainApp.instance.GamePlayer.OpenTutorial(TUTORIAL_CONTENTS.HERO_FORMATION_FIRST_SET);
+                MainApp.instance.GamePlayer.OpenTutorial(58);
             }
             m_layerFormationGuild.visible = true;
 
@@ -1355,7 +1352,7 @@ public class UIHeroFormation : GLUIPopup
             m_layerFriendFormationGuild.visible = true;
             if (MainApp.instance.GamePlayer.GetStepTutorialClear(14) == 0)
             {
-                MainApp.instance.GamePlayer.OpenTutorial(TUTORIAL_CONTENTS.MAIN_HERO_SET);
+                MainApp.instance.GamePlayer.OpenTutorial(64);
             }
             m_labelFormation.text = Singleton<SpecManager>.Instance.GetText_Value("ui_frienddeck_title");
 
@@ -2074,7 +2071,7 @@ public class UIHeroFormation : GLUIPopup
 
     private void OnCloseAniFinished(object sender, EventArgs e)
     {
-        Close(BACK_ACTION.NONE);
+        Close(10);
     }
 
     /// <summary>

@@ -73,10 +73,10 @@ public class UIHeroItem : GLUIPopup
 			m_labelTitle.SetAnchor(0, 0.5f);
 			m_labelTitle.SetPosition(80, 1034);
 			m_labelTitle.fontSize = 60;
-			m_labelTitle.color = SELSAVEL.ToColor("FFEE93");
+			m_labelTitle.color = DGUTIL.ToColor("FFEE93");
 			m_labelTitle.isOutline = true;
 			m_labelTitle.outlineOffset = 2;
-			m_labelTitle.outlineColor = SELSAVEL.ToColor("000000");
+			m_labelTitle.outlineColor = DGUTIL.ToColor("000000");
 			m_labelTitle.text = Singleton<SpecManager>.Instance.GetText_Value("ui_hero_inventory");
 			AddChild(m_labelTitle);
 		}
@@ -103,7 +103,7 @@ public class UIHeroItem : GLUIPopup
 			m_labelNoItem.fontSize = 60;
 			m_labelNoItem.text = Singleton<SpecManager>.Instance.GetText_Value("ui_empty_itembox");
 			m_labelNoItem.isOutline = true;
-			m_labelNoItem.outlineColor = SELSAVEL.ToColor("000000");
+			m_labelNoItem.outlineColor = DGUTIL.ToColor("000000");
 			m_labelNoItem.outlineOffset = 2.0f;
 			AddChild(m_labelNoItem);
 		}

@@ -89,10 +89,10 @@ public class UIHeroMain : GLUIPopup
 			m_labelFormationSetting.SetAnchor(0.5f, 0.5f);
 			m_labelFormationSetting.SetPosition(900, 800);
 			m_labelFormationSetting.fontSize = 40;
-			m_labelFormationSetting.color = SELSAVEL.ToColor("FFFFFF");
+			m_labelFormationSetting.color = DGUTIL.ToColor("FFFFFF");
 			m_labelFormationSetting.isOutline = true;
 			m_labelFormationSetting.outlineOffset = 2;
-			m_labelFormationSetting.outlineColor = SELSAVEL.ToColor("000000");
+			m_labelFormationSetting.outlineColor = DGUTIL.ToColor("000000");
 			m_labelFormationSetting.text = Singleton<SpecManager>.Instance.GetText_Value("ui_hero_formation");
 			AddChild(m_labelFormationSetting);
 		}
@@ -114,10 +114,10 @@ public class UIHeroMain : GLUIPopup
 			m_labelStorage.SetAnchor(0.5f, 0.5f);
 			m_labelStorage.SetPosition(1090, 800);
 			m_labelStorage.fontSize = 40;
-			m_labelStorage.color = SELSAVEL.ToColor("FFFFFF");
+			m_labelStorage.color = DGUTIL.ToColor("FFFFFF");
 			m_labelStorage.isOutline = true;
 			m_labelStorage.outlineOffset = 2;
-			m_labelStorage.outlineColor = SELSAVEL.ToColor("000000");
+			m_labelStorage.outlineColor = DGUTIL.ToColor("000000");
 			m_labelStorage.text = Singleton<SpecManager>.Instance.GetText_Value("ui_hero_inventory");
 			AddChild(m_labelStorage);
 		}
@@ -139,10 +139,10 @@ public class UIHeroMain : GLUIPopup
 			m_labelBatchDecompose.SetAnchor(0.5f, 0.5f);
 			m_labelBatchDecompose.SetPosition(1280, 800);
 			m_labelBatchDecompose.fontSize = 40;
-			m_labelBatchDecompose.color = SELSAVEL.ToColor("FFFFFF");
+			m_labelBatchDecompose.color = DGUTIL.ToColor("FFFFFF");
 			m_labelBatchDecompose.isOutline = true;
 			m_labelBatchDecompose.outlineOffset = 2;
-			m_labelBatchDecompose.outlineColor = SELSAVEL.ToColor("000000");
+			m_labelBatchDecompose.outlineColor = DGUTIL.ToColor("000000");
 			m_labelBatchDecompose.text = Singleton<SpecManager>.Instance.GetText_Value("ui_hero_decompose");
 			AddChild(m_labelBatchDecompose);
 		}
@@ -165,10 +165,10 @@ public class UIHeroMain : GLUIPopup
 			m_labelCompose.SetAnchor(0.5f, 0.5f);
 			m_labelCompose.SetPosition(1470, 800);
 			m_labelCompose.fontSize = 40;
-			m_labelCompose.color = SELSAVEL.ToColor("FFFFFF");
+			m_labelCompose.color = DGUTIL.ToColor("FFFFFF");
 			m_labelCompose.isOutline = true;
 			m_labelCompose.outlineOffset = 2;
-			m_labelCompose.outlineColor = SELSAVEL.ToColor("000000");
+			m_labelCompose.outlineColor = DGUTIL.ToColor("000000");
 			m_labelCompose.text = Singleton<SpecManager>.Instance.GetText_Value("영웅조합");
 			AddChild(m_labelCompose);
 		}
@@ -179,7 +179,7 @@ public class UIHeroMain : GLUIPopup
 			m_labelInventory.SetAnchor(0.5f, 0.5f);
 			m_labelInventory.SetPosition(1700, 860);
 			m_labelInventory.fontSize = 30;
-			m_labelInventory.color = SELSAVEL.ToColor("A3C5F0");
+			m_labelInventory.color = DGUTIL.ToColor("A3C5F0");
 			m_labelInventory.text = Singleton<SpecManager>.Instance.GetText_Value("ui_hero_hero_number");
 			AddChild(m_labelInventory);
 		}
@@ -210,10 +210,10 @@ public class UIHeroMain : GLUIPopup
 			m_labelInventoryCount.SetAnchor(0.5f, 0.5f);
 			m_labelInventoryCount.SetPosition(1700, 815);
 			m_labelInventoryCount.fontSize = 35;
-			m_labelInventoryCount.color = SELSAVEL.ToColor("FFFFFF");
+			m_labelInventoryCount.color = DGUTIL.ToColor("FFFFFF");
 			m_labelInventoryCount.isOutline = true;
 			m_labelInventoryCount.outlineOffset = 2;
-			m_labelInventoryCount.outlineColor = SELSAVEL.ToColor("000000");
+			m_labelInventoryCount.outlineColor = DGUTIL.ToColor("000000");
 			// This text is a placeholder; InitHeroMain always overwrites it with the "held/max"
 			// count.
 			m_labelInventoryCount.text = Singleton<SpecManager>.Instance.GetText_Value("ui_hero_decompose");
@@ -235,10 +235,10 @@ public class UIHeroMain : GLUIPopup
 			m_labelTitle.SetAnchor(0, 0.5f);
 			m_labelTitle.SetPosition(80, 1034);
 			m_labelTitle.fontSize = 60;
-			m_labelTitle.color = SELSAVEL.ToColor("FFEE93");
+			m_labelTitle.color = DGUTIL.ToColor("FFEE93");
 			m_labelTitle.isOutline = true;
 			m_labelTitle.outlineOffset = 2;
-			m_labelTitle.outlineColor = SELSAVEL.ToColor("000000");
+			m_labelTitle.outlineColor = DGUTIL.ToColor("000000");
 			m_labelTitle.text = Singleton<SpecManager>.Instance.GetText_Value("ui_main_hero");
 			AddChild(m_labelTitle);
 		}
@@ -337,7 +337,7 @@ public class UIHeroMain : GLUIPopup
 				pDetail.Open();
 
 				// 튜토리얼 이벤트
-				if(MainApp.instance.GamePlayer.GetStepTutorialClear(Constant.UserTutorialStep_End.TUTORIAL_022_HERO_ENCHANT) == 0)
+				if(MainApp.instance.GamePlayer.GetStepTutorialClear(15) == 0)
 				{
 					MainApp.instance.GamePlayer.OpenTutorial(65);
 				}
@@ -379,7 +379,7 @@ public class UIHeroMain : GLUIPopup
 		pHeroItem.InitHeroItem();
 		pHeroItem.Open();
 
-		if(MainApp.instance.GamePlayer.GetStepTutorialClear(Constant.UserTutorialStep_End.TUTORIAL_025_OPEN_STONE) == 0)
+		if(MainApp.instance.GamePlayer.GetStepTutorialClear(18) == 0)
 		{
 			MainApp.instance.GamePlayer.OpenTutorial(68);
 		}
@@ -391,7 +391,7 @@ public class UIHeroMain : GLUIPopup
 		pBatchDecompose.InitBatchDecompose();
 		pBatchDecompose.Open();
 
-		if(MainApp.instance.GamePlayer.GetStepTutorialClear(Constant.UserTutorialStep_End.TUTORIAL_026_HERO_DISMANTLE) == 0)
+		if(MainApp.instance.GamePlayer.GetStepTutorialClear(19) == 0)
 		{
 			MainApp.instance.GamePlayer.OpenTutorial(69);
 		}

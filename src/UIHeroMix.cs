@@ -177,7 +177,7 @@ public class UIHeroMix : GLUIPopup {
             m_layerGoodsBar.SetAnchor(0, 1.0f);
             AddChild(m_layerGoodsBar);
             // Hides the goods bar's exit item, since this screen has its own back button.
-            m_layerGoodsBar.SetUnvisible((int)GoodsBarItemType.eGOODSBAR_ITEM_EXIT);
+            m_layerGoodsBar.SetUnvisible(51);
         }
 
         if (m_labelTitle == null) {
@@ -223,7 +223,7 @@ public class UIHeroMix : GLUIPopup {
         if (m_layerHeroThumbnail != null) {
             for (int i = 0; i < m_layerHeroThumbnail.Length; i++) {
                 // Empties each mix slot by giving it no card, which makes its card UID read as 0.
-                m_layerHeroThumbnail[i].initLayer_HeroThumbnail(null, false, 0, (int)eFONT.eFONT_DUNGGEUNMO);
+                m_layerHeroThumbnail[i].initLayer_HeroThumbnail(null, false, 0, 98);
             }
         }
         m_labelComposePointCount.text = string.Format("{0}", m_nMixPoint);
@@ -286,7 +286,7 @@ public class UIHeroMix : GLUIPopup {
             }
         }
         UIlayerHeroThumbnail layerHero = UIlayerHeroThumbnail.Create();
-        layerHero.initLayer_HeroThumbnail(tCardData, false, 0, (int)eFONT.eFONT_DUNGGEUNMO);
+        layerHero.initLayer_HeroThumbnail(tCardData, false, 0, 98);
         m_listHero.Add(layerHero);
         layerHero.SetAnchor(0f, 1f);
         layerHero.SetButtonEvent(xEvent);
@@ -341,7 +341,7 @@ public class UIHeroMix : GLUIPopup {
                     (btn.parent as UIlayerHeroThumbnail).SelectHero(false);
                     for (int i = 0; i < m_layerHeroThumbnail.Length; i++) {
                         if (m_layerHeroThumbnail[i].GetCardUID() == (btn.parent as UIlayerHeroThumbnail).GetCardUID()) {
-                            m_layerHeroThumbnail[i].initLayer_HeroThumbnail(null, false, 0, (int)eFONT.eFONT_DUNGGEUNMO);
+                            m_layerHeroThumbnail[i].initLayer_HeroThumbnail(null, false, 0, 98);
                             break;
                         }
                     }
@@ -353,7 +353,7 @@ public class UIHeroMix : GLUIPopup {
                     bool bEmpty = false;
                     for (int i = 0; i < m_layerHeroThumbnail.Length; i++) {
                         if (m_layerHeroThumbnail[i].GetCardUID() == 0) {
-                            m_layerHeroThumbnail[i].initLayer_HeroThumbnail((btn.parent as UIlayerHeroThumbnail).m_tCardData, false, 0, (int)eFONT.eFONT_DUNGGEUNMO);
+                            m_layerHeroThumbnail[i].initLayer_HeroThumbnail((btn.parent as UIlayerHeroThumbnail).m_tCardData, false, 0, 98);
                             bEmpty = true;
                             break;
                         }
@@ -470,7 +470,7 @@ public class UIHeroMix : GLUIPopup {
         Response ourResponse = ourCommand.response;
         HEROCardMixResponse response = ourResponse as HEROCardMixResponse;
         if (response.strSuccess == "true") {
-            if (response.arrayRewardGoods[0].nGoodsType == (int)eSHOP_BUY.ORDER_TYPE_HERO) {
+            if (response.arrayRewardGoods[0].nGoodsType == DGDEFINE.GOODS_TYPE_HEROCARD) {
                 STRUCT_SHOPPRODCUTDATA[] buyBonusGoods = new STRUCT_SHOPPRODCUTDATA[response.arrayRewardGoods.Length];
                 for (int j = 0; j < buyBonusGoods.Length; j++) {
                     buyBonusGoods[j] = new STRUCT_SHOPPRODCUTDATA();
@@ -498,7 +498,7 @@ public class UIHeroMix : GLUIPopup {
     /// Leaving the mix screen returns to the hero screen.
     /// </summary>
     private void OnBackButtonClicked(object sender, EventArgs e) {
-        Close((int)PopupOpenType.SCREEN_TYPE_SUB_MENU);
+        Close(2);
         MainApp.instance.GamePlayer.OpenHero();
     }
 

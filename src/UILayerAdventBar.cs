@@ -102,8 +102,8 @@ public class UILayerAdventBar : GLUILayer {
 		if(m_btnClick == null)
 		{
 			m_btnClick = GLUIButton.Create();
-			m_btnClick.SetRegularSpriteFrame((int)BUTTON_STATE.NORMAL, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_orange_2_normal");
-			m_btnClick.SetRegularSpriteFrame((int)BUTTON_STATE.PRESS, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_orange_2_press");
+			m_btnClick.SetRegularSpriteFrame(GLUIButton.kState_Normal, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_orange_2_normal");
+			m_btnClick.SetRegularSpriteFrame(GLUIButton.kState_HightLight, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_orange_2_press");
 			m_btnClick.SetPosition(30.0f, 90.0f);
 			m_btnClick.SetScale(290.0f / m_btnClick.contentSize.x, 140.0f / m_btnClick.contentSize.y);
 			m_btnClick.Clicked += new System.EventHandler(OnClickButton_Clicked);
@@ -175,7 +175,7 @@ public class UILayerAdventBar : GLUILayer {
 
 			// HERO shows a hero card. Any other flag type treats nFlagHeroID as an item ID for the
 			// reward panel.
-			if(m_tSpecStage.nFlagType == (int)ADVENT_FLAG.HERO)
+			if(m_tSpecStage.nFlagType == DGDEFINE.SIMPLEINFO_DATA_TYPE_HERO)
 			{
 				m_layerHero.visible = true;
 				m_layerReward.visible = false;
@@ -189,7 +189,7 @@ public class UILayerAdventBar : GLUILayer {
 					tCardData.nCardUID = 1;	//InitHeroLayer에서 0으로 설정하면 레벨이 안나옴.  임시방편
 					m_layerHero.visible = true;
 					m_layerHero.initHeroLayer(tCardData, 0, 0);
-					m_layerHero.SetButtonState((int)CARD_BUTTON_STATE.SQUAD);
+					m_layerHero.SetButtonState(2);
 
 					m_labelTitle.color = DGDEFINE.GetHeroGradeColor(tCardData.specHero.nHeroGrade);
 					m_labelDifficult.color = DGDEFINE.GetHeroGradeColor(tCardData.specHero.nHeroGrade);

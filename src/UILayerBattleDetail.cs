@@ -222,7 +222,7 @@ public class UILayerBattleDetail : GLUILayer {
 		
 		m_labelHealValue.text = layerHero.GetBattleData().nHealValue.ToString();
 		
-		m_HeroImage.initLayer_HeroThumbnail( layerHero.tCardData, false, 0, (int)DGDefine.ANNUAL_TYPE.ANNUAL_MAIN);
+		m_HeroImage.initLayer_HeroThumbnail( layerHero.tCardData, false, 0, 98);
 		m_sprNoneHero.visible = false;
 
 		// A dead-value of exactly 1 tints the thumbnail red; the tint is never reset here, so a

@@ -107,11 +107,11 @@ public class UILayerComposeDataBar : GLUILayer {
         m_nTargetCardUID = nTargetCardUID;
         m_tCardData = tCardData;
 
-        m_layerHeroThumbnail.initLayer_HeroThumbnail(m_tCardData, false, 0, (int)DGDefine.ANNUAL_TYPE.ANNUAL_MAIN);
+        m_layerHeroThumbnail.initLayer_HeroThumbnail(m_tCardData, false, 0, 98);
 
         // Assumes the card has at most six item IDs, the number of slots created in OnAwake.
         for (int i = 0; i < m_tCardData.nItemID.Length; ++i) {
-            m_layerEquipItem[i].initLayer_SimpleInfo(DEFINE.SIMPLE_INFO_EQUIP, m_tCardData.nItemID[i]);
+            m_layerEquipItem[i].initLayer_SimpleInfo(DGDEFINE.SIMPLEINFO_DATA_TYPE_ITEM, m_tCardData.nItemID[i]);
         }
 
         if (m_tCardData != null) {

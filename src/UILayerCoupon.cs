@@ -228,7 +228,7 @@ public class UILayerCoupon : GLUILayer
             bool bHeroGetAction = false;
             for (int i = 0; i < rspCoupon.arrayRewardGoods.Length; ++i)
             {
-                if (rspCoupon.arrayRewardGoods[i].nGoodsType == (int)STRUCT_GOODS.TYPE.HERO)
+                if (rspCoupon.arrayRewardGoods[i].nGoodsType == DGDEFINE.GOODS_TYPE_HEROCARD)
                 {
                     bHeroGetAction = true;
                     break;
@@ -244,14 +244,14 @@ public class UILayerCoupon : GLUILayer
 
                 rewardData[0] = new STRUCT_SHOPPRODCUTDATA();
 
-                rewardData[0].nPriceGoodsType = (int)STRUCT_GOODS.TYPE.DIAMOND;
+                rewardData[0].nPriceGoodsType = DGDEFINE.GOODS_TYPE_RUBY;
                 rewardData[0].nPriceGoodsValue = 0;
-                rewardData[0].nBuyGoodsType = (int)STRUCT_GOODS.TYPE.HERO;
+                rewardData[0].nBuyGoodsType = DGDEFINE.GOODS_TYPE_HEROCARD;
 
                 // With several hero rewards only the last one is shown in the popup.
                 for (int i = 0; i < rspCoupon.arrayRewardGoods.Length; ++i)
                 {
-                    if (rspCoupon.arrayRewardGoods[i].nGoodsType == (int)STRUCT_GOODS.TYPE.HERO)
+                    if (rspCoupon.arrayRewardGoods[i].nGoodsType == DGDEFINE.GOODS_TYPE_HEROCARD)
                     {
                         rewardData[0].nBuyGoodsValue = rspCoupon.arrayRewardGoods[i].nGoodsValue;
                     }

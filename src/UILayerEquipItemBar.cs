@@ -113,9 +113,9 @@ public class UILayerEquipItemBar : GLUILayer
         if (null == m_btnUpgrade)
         {
             m_btnUpgrade = GLUIButton.Create();
-            m_btnUpgrade.SetRegularSpriteFrame(GLUIControlState.Normal, TK2DSCManager.Instance.GetData("SCCharacter"), "butten_character_enchant_normal");
-            m_btnUpgrade.SetRegularSpriteFrame(GLUIControlState.Pressed, TK2DSCManager.Instance.GetData("SCCharacter"), "butten_character_enchant_press");
-            m_btnUpgrade.SetRegularSpriteFrame(GLUIControlState.Disabled, TK2DSCManager.Instance.GetData("SCCharacter"), "butten_character_enchant_disable");
+            m_btnUpgrade.SetRegularSpriteFrame(GLUIButton.kState_Normal, TK2DSCManager.Instance.GetData("SCCharacter"), "butten_character_enchant_normal");
+            m_btnUpgrade.SetRegularSpriteFrame(GLUIButton.kState_HightLight, TK2DSCManager.Instance.GetData("SCCharacter"), "butten_character_enchant_press");
+            m_btnUpgrade.SetRegularSpriteFrame(GLUIButton.kState_Dim, TK2DSCManager.Instance.GetData("SCCharacter"), "butten_character_enchant_disable");
             m_btnUpgrade.SetPosition(xPos, yPos);
             // Forces the button to 300x130 on screen regardless of sprite size; the label offsets
             // below assume that size.
@@ -171,8 +171,8 @@ public class UILayerEquipItemBar : GLUILayer
         m_nSlotIndex = nSlotIndex;
         m_nItemID = nItemID;
 
-        m_layerItem.initLayer_SimpleInfo((int)eItemType.item_upgrade, m_nItemID);
-        m_layerMaterialItem.initLayer_SimpleInfo((int)eItemType.item_upgrade, xSpecItem.nUpgradeMaterialID);
+        m_layerItem.initLayer_SimpleInfo(DGDEFINE.SIMPLEINFO_DATA_TYPE_ITEM, m_nItemID);
+        m_layerMaterialItem.initLayer_SimpleInfo(DGDEFINE.SIMPLEINFO_DATA_TYPE_ITEM, xSpecItem.nUpgradeMaterialID);
 
         // nType picks which single stat the item adds. Any value outside 1-6 leaves both labels
         // with their previous text.

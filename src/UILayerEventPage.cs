@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameStructType;
 
 /// <summary>
 /// Base page of the event screen, 950x560, holding the event it shows.

@@ -204,7 +204,7 @@ public class UILayerFriendBoard : GLUILayer
 	public void ResetBarPosition()
 	{
 		m_listStageFriendBar.Sort((UILayerFriendBar x, UILayerFriendBar y ) => 
-		{	return x.CompareTo( y ); } );
+		{	return x.tBattleFriend.tUserData.nUserUID.CompareTo( y.tBattleFriend.tUserData.nUserUID ); } );
 		
 		m_fTotalSizeY = 0;
 		int					nTotal = m_listStageFriendBar.Count;

@@ -319,28 +319,28 @@ public class UILayerGoodsBar : GLUILayer
 	/// </summary>
 	public void SetVisible(int nGoodsType)
 	{
-		if(nGoodsType == (int)GOODSBAR_TYPE.STAMINA)
+		if(nGoodsType == DGDEFINE.GOODS_TYPE_STAMINA)
 		{
 			m_btnStamina.visible = true;
 			m_labelStamina.visible = true;
 			m_labelStaminaRefill.visible = true;
 		}
-		else if(nGoodsType == (int)GOODSBAR_TYPE.RUBY)
+		else if(nGoodsType == DGDEFINE.GOODS_TYPE_RUBY)
 		{
 			m_btnRuby.visible = true;
 			m_labelRuby.visible = true;			
 		}
-		else if(nGoodsType == (int)GOODSBAR_TYPE.GOLD)
+		else if(nGoodsType == DGDEFINE.GOODS_TYPE_GOLD)
 		{
 			m_btnGold.visible = true;
 			m_labelGold.visible = true;
 		}
-		else if(nGoodsType == (int)GOODSBAR_TYPE.FRIENDSHIP)
+		else if(nGoodsType == DGDEFINE.GOODS_TYPE_FRIENDSHOP)
 		{
 			m_sprFriendShip.visible = true;
 			m_labelFriendShip.visible = true;
 		}
-		else if(nGoodsType == (int)GOODSBAR_TYPE.USER)
+		else if(nGoodsType == DGDEFINE.GOODS_TYPE_EXP)
 		{
 			m_sprUserImage.visible = true;
 			m_sprUserImageBorder.visible = true;
@@ -359,28 +359,28 @@ public class UILayerGoodsBar : GLUILayer
 	/// </summary>
 	public void SetUnvisible(int nGoodsType)
 	{
-		if(nGoodsType == (int)GOODSBAR_TYPE.STAMINA)
+		if(nGoodsType == DGDEFINE.GOODS_TYPE_STAMINA)
 		{
 			m_btnStamina.visible = false;
 			m_labelStamina.visible = false;
 			m_labelStaminaRefill.visible = false;
 		}
-		else if(nGoodsType == (int)GOODSBAR_TYPE.RUBY)
+		else if(nGoodsType == DGDEFINE.GOODS_TYPE_RUBY)
 		{
 			m_btnRuby.visible = false;
 			m_labelRuby.visible = false;			
 		}
-		else if(nGoodsType == (int)GOODSBAR_TYPE.GOLD)
+		else if(nGoodsType == DGDEFINE.GOODS_TYPE_GOLD)
 		{
 			m_btnGold.visible = false;
 			m_labelGold.visible = false;
 		}
-		else if(nGoodsType == (int)GOODSBAR_TYPE.FRIENDSHIP)
+		else if(nGoodsType == DGDEFINE.GOODS_TYPE_FRIENDSHOP)
 		{
 			m_sprFriendShip.visible = false;
 			m_labelFriendShip.visible = false;
 		}
-		else if(nGoodsType == (int)GOODSBAR_TYPE.USER)
+		else if(nGoodsType == DGDEFINE.GOODS_TYPE_EXP)
 		{
 			m_sprUserImage.visible = false;
 			m_sprUserImageBorder.visible = false;
@@ -500,13 +500,13 @@ public class UILayerGoodsBar : GLUILayer
 						// The displayed stamina amount of 150 is a fixed number in the text, not
 						// read from the spec. The last line shows purchases used against the daily
 						// cap, e.g. "2/5".
-						popup.InitTwoButtonQuickStorePopup(Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_title"), Singleton<SpecManager>.Instance.GetText_Value("ui_close"), Singleton<SpecManager>.Instance.GetText_Value("ui_buy"), (int)GOODSBAR_TYPE.RUBY, nBuyPrice, string.Format("{0}{1}\n{2}{3}\n{4}{5}/{6}\n", Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_pay"), nBuyPrice, Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_value"), 150, Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_number"), nBuyCount, nMaxBuyCount), null, OnNeedRubyPopup);
+						popup.InitTwoButtonQuickStorePopup(Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_title"), Singleton<SpecManager>.Instance.GetText_Value("ui_close"), Singleton<SpecManager>.Instance.GetText_Value("ui_buy"), DGDEFINE.GOODS_TYPE_RUBY, nBuyPrice, string.Format("{0}{1}\n{2}{3}\n{4}{5}/{6}\n", Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_pay"), nBuyPrice, Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_value"), 150, Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_number"), nBuyCount, nMaxBuyCount), null, OnNeedRubyPopup);
 						popup.Open();					
 					}
 					else
 					{
 						UIQuickStorePopup popup = UIQuickStorePopup.Create();
-						popup.InitTwoButtonQuickStorePopup(Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_title"), Singleton<SpecManager>.Instance.GetText_Value("ui_close"), Singleton<SpecManager>.Instance.GetText_Value("ui_buy"), (int)GOODSBAR_TYPE.RUBY, nBuyPrice, string.Format("{0}{1}\n{2}{3}\n{4}{5}/{6}\n", Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_pay"), nBuyPrice, Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_value"), 150, Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_number"), nBuyCount, nMaxBuyCount), null, OnBuyStaminaCommand);
+						popup.InitTwoButtonQuickStorePopup(Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_title"), Singleton<SpecManager>.Instance.GetText_Value("ui_close"), Singleton<SpecManager>.Instance.GetText_Value("ui_buy"), DGDEFINE.GOODS_TYPE_RUBY, nBuyPrice, string.Format("{0}{1}\n{2}{3}\n{4}{5}/{6}\n", Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_pay"), nBuyPrice, Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_value"), 150, Singleton<SpecManager>.Instance.GetText_Value("ui_buy_stamina_number"), nBuyCount, nMaxBuyCount), null, OnBuyStaminaCommand);
 						popup.Open();
 					}
 				}
@@ -565,12 +565,12 @@ public class UILayerGoodsBar : GLUILayer
 
 	private void OnRubyButton_Clicked(object sender, System.EventArgs e)
 	{
-		MainApp.instance.GamePlayer.OpenStore((int)StoreLayer.TAB.RUBY);
+		MainApp.instance.GamePlayer.OpenStore(2);
 	}
 
 	private void OnGoldButton_Clicked(object sender, System.EventArgs e)
 	{
-		MainApp.instance.GamePlayer.OpenStore((int)StoreLayer.TAB.GOLD);
+		MainApp.instance.GamePlayer.OpenStore(1);
 	}
 
 	public static UILayerGoodsBar Create()

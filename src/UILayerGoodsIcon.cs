@@ -80,7 +80,7 @@ public class UILayerGoodsIcon : GLUILayer
 		// shows no leftover picture. Only the hero and item branches turn it back on.
 		m_sprThumbnail.visible = false;
 		
-		if (nGoodsType == (int)GOODS_TYPE.ePUZZLE_HERO)
+		if (nGoodsType == DGDEFINE.GOODS_TYPE_HEROCARD)
 		{
 			SPEC_HERO heroData = Singleton<SpecManager>.Instance.GetSpec_Hero(nGoodsValue);
 			// When the lookup returns null or an ID of 0, nothing else on the tile changes, and
@@ -104,7 +104,7 @@ public class UILayerGoodsIcon : GLUILayer
 				// Hero tiles never show a count.
 				m_labelCount.text = string.Empty;
 			}
-		} else if (nGoodsType == (int)GOODS_TYPE.ePUZZLE_ITEM)
+		} else if (nGoodsType == DGDEFINE.GOODS_TYPE_ITEM)
 		{
 			SPEC_ITEM itemData = Singleton<SpecManager>.Instance.GetSpec_Item(nGoodsValue);
 			
@@ -135,7 +135,7 @@ public class UILayerGoodsIcon : GLUILayer
 				}
 			}
 		}
-		else if(nGoodsType < (int)GOODS_TYPE.eREWARD_IDX_CLIENT_MAN)
+		else if(nGoodsType < 5000)
 		{
 			m_sprMainBG.SetSpriteFrame(Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeRewardIconString(nGoodsType));
 			m_sprMainBG.SetAnchor(0.5f, 0.5f);

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 
-using UnityEngine.UI;
 
 public class UILayerHero : GLUILayer
 {
@@ -201,7 +200,7 @@ public class UILayerHero : GLUILayer
 		if(m_btnEvent == null)
 		{
 			m_btnEvent = GLUIButton.Create();
-			m_btnEvent.SetSelectedSpriteFrame( (int)GLBTN_STATE.NORMAL, Singleton<TK2DSCManager>.Instance.GetData("SCDGCommon"), "Transparency" );
+			m_btnEvent.SetSelectedSpriteFrame( GLUIButton.kState_Normal, Singleton<TK2DSCManager>.Instance.GetData("SCDGCommon"), "Transparency" );
 			m_btnEvent.SetContentSize( 190 , 250 );
 			m_btnEvent.Clicked += ButtonClicked;
 			m_btnEvent.SetSound( "btn_hero_1" );
@@ -352,7 +351,7 @@ public class UILayerHero : GLUILayer
 		// non-zero.
 		if( m_nFormationIndex != 0 && m_nSlotIndex != 0 )
 		{
-			if( m_btnEvent.state == (int)GLBTN_STATE.NORMAL )
+			if( m_btnEvent.state == GLUIButton.kState_Normal )
 			{
 				m_sprBG.SetSpriteFrame( Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_prop_normal" );
 			}
@@ -375,7 +374,7 @@ public class UILayerHero : GLUILayer
 		if(m_bMoveFlag == false)
 			return;
 
-		if(m_btnEvent.state == (int)GLBTN_STATE.SELECTED)
+		if(m_btnEvent.state == GLUIButton.kState_HightLight)
 		{
 			if( parent is UIBattleMain && (parent as UIBattleMain).OnClickedAble() )
 				( parent as UIBattleMain ).OnClickedObject(this);
@@ -396,7 +395,7 @@ public class UILayerHero : GLUILayer
 		return (int)System.Math.Log(nValue, 1.2);
 	}
 
-	public void InitBattleData( long n64StartTick, int nSlotIndex, int nNPCLevel, STRUCT_TEAMBUFFDATA tTeamBuffData, STRUCT_CHALLENGE tChallengeData )
+	public void InitBattleData( long n64StartTick, int nSlotIndex, int nNPCLevel, STRUCT_TEAMBUFFDATA tTeamBuffData = null, STRUCT_CHALLENGE tChallengeData = null )
 	{
 		// Empty slots with no card or a zero card UID keep default battle data and never switch to
 		// the in-game layout.

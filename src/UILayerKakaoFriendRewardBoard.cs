@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using DG.DBSpec;
 
-using UICommon;
 
 /// <summary>
 /// Reward board: a scrollable column of reward bars, one per JOINED-type kakao spec, re-evaluated
@@ -59,7 +57,7 @@ public class UILayerKakaoFriendRewardBoard : GLUILayer
         SortedList<int, SPEC_KAKAO> specKakao = Singleton<SpecManager>.Instance.GetSpecList_Kakao();
         for ( int i = 0; i < specKakao.Count; i++ )
         {
-            if ( specKakao.Values[i].nFriendKakaoType == (int)FRIEND_KAKAO_TYPE.JOINED )
+            if ( specKakao.Values[i].nFriendKakaoType == 2 )
             {
                 AddKakaoRewardBoard(specKakao.Values[i]);
             }

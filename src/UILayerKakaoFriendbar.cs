@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 
-using DG.DBSpec;
-using UICommon;
 
 /// <summary>
 /// One row in the friends list: profile image, name and a button that sends the friend a gem gift
@@ -87,9 +85,9 @@ public class UILayerKakaoFriendbar : GLUILayer
         {
             m_btnActionButton = GLUIButton.Create();
             m_btnActionButton.SetPosition(420f, 22f);
-            m_btnActionButton.SetRegularSpriteFrame((int)CAMP_BUTTON_STATE.NORMAL, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_sky_2_normal");
-            m_btnActionButton.SetRegularSpriteFrame((int)CAMP_BUTTON_STATE.PRESSED, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_sky_2_press");
-            m_btnActionButton.SetRegularSpriteFrame((int)CAMP_BUTTON_STATE.DISABLED, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_disabel_normal");
+            m_btnActionButton.SetRegularSpriteFrame(GLUIButton.kState_Normal, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_sky_2_normal");
+            m_btnActionButton.SetRegularSpriteFrame(GLUIButton.kState_HightLight, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_sky_2_press");
+            m_btnActionButton.SetRegularSpriteFrame(GLUIButton.kState_Dim, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_disabel_normal");
             m_btnActionButton.SetScale(190f / m_btnActionButton.contentSize.x, 90f / m_btnActionButton.contentSize.y);
             m_btnActionButton.Clicked += OnActingButtonClicked;
             AddChild(m_btnActionButton);

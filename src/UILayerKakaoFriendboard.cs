@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using DG.DBSpec;
 
-using UICommon;
 
 /// <summary>
 /// Friends screen: daily gift description, the reward board on the left and a paged friend list on
@@ -141,9 +139,9 @@ public class UILayerKakaoFriendboard : GLUILayer
         if (m_btnLeft == null)
         {
             m_btnLeft = GLUIButton.Create();
-            m_btnLeft.SetRegularSpriteFrame((int)CAMP_BUTTON_STATE.NORMAL, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_left_normal");
-            m_btnLeft.SetRegularSpriteFrame((int)CAMP_BUTTON_STATE.PRESSED, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_left_press");
-            m_btnLeft.SetRegularSpriteFrame((int)CAMP_BUTTON_STATE.DISABLED, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_left_disable");
+            m_btnLeft.SetRegularSpriteFrame(GLUIButton.kState_Normal, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_left_normal");
+            m_btnLeft.SetRegularSpriteFrame(GLUIButton.kState_HightLight, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_left_press");
+            m_btnLeft.SetRegularSpriteFrame(GLUIButton.kState_Dim, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_left_disable");
             m_btnLeft.SetPosition(810, 10);
             m_btnLeft.SetScale(190f / m_btnLeft.contentSize.x, 86f / m_btnLeft.contentSize.y);
             m_btnLeft.Clicked += OnLeftClicked;
@@ -153,9 +151,9 @@ public class UILayerKakaoFriendboard : GLUILayer
         if (m_btnRight == null)
         {
             m_btnRight = GLUIButton.Create();
-            m_btnRight.SetRegularSpriteFrame((int)CAMP_BUTTON_STATE.NORMAL, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_right_normal");
-            m_btnRight.SetRegularSpriteFrame((int)CAMP_BUTTON_STATE.PRESSED, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_right_press");
-            m_btnRight.SetRegularSpriteFrame((int)CAMP_BUTTON_STATE.DISABLED, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_right_disable");
+            m_btnRight.SetRegularSpriteFrame(GLUIButton.kState_Normal, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_right_normal");
+            m_btnRight.SetRegularSpriteFrame(GLUIButton.kState_HightLight, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_right_press");
+            m_btnRight.SetRegularSpriteFrame(GLUIButton.kState_Dim, Singleton<TK2DSCManager>.Instance.GetData("SCChallenge"), "button_challenge_list_right_disable");
             m_btnRight.SetPosition(1250, 10);
             m_btnRight.SetScale(190f / m_btnRight.contentSize.x, 86f / m_btnRight.contentSize.y);
             m_btnRight.Clicked += OnRightClicked;

@@ -327,7 +327,7 @@ public class UILayerNickName : GLUILayer
 	{
 		if( sender is GLUIButton)
 		{
-			((((sender as GLUIButton).parent) as GLUIPopup).Close(1));
+			(((sender as GLUIButton).parent) as GLUIPopup).Close(1);
 			HEROUserNickNameChangeCommand cmd = new HEROUserNickNameChangeCommand();
             cmd.Completed += OnNickChangeCommand_Completed;
 			cmd.strNickName = m_strCouponID;

@@ -77,7 +77,7 @@ public class UILayerNoticeBoard : GLUILayer
 	{
 		m_listNoticeFriendBar.Sort((UILayerNoticeBar x, UILayerNoticeBar y)=>
 		{
-			return x.CompareTo(y);		
+			return 0;		
 		});
 		
 		m_fTotalSizeY = 0f;

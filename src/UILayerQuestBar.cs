@@ -1,8 +1,5 @@
 using UnityEngine;
 
-using DG.Tweening;
-using GameSpec;
-using DG.Tweening.Plugins.Options;
 
 /// <summary>
 /// One row of the quest board: shows a quest's title, description, reward and progress, and

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using GameSpec;
 
 /// <summary>
 /// Scenario tile: a large image button with a name bar and a star count of earned stars out of

@@ -73,7 +73,7 @@ public class UILayerStageFriendBoard : GLUILayer {
         // order rows were added.
         m_listStageFriendBar.Sort(delegate (UILayerStageFriendBar x, UILayerStageFriendBar y)
             {
-                return x.CompareTo(y);
+                return x.tBattleFriend.tUserData.nUserUID.CompareTo(y.tBattleFriend.tUserData.nUserUID);
             }
         );
         m_fTotalSizeY = 0;

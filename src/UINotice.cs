@@ -223,7 +223,7 @@ public class UINotice : GLUIPopup
                 Singleton<ConfigManager>.Instance.SetStartEvent1002(2);
                 // RELEASE is used after the purchase flow, while the back key and close button use
                 // OK. Callers can use the reason to tell these apart.
-                Close((int)CLOSE_REASON.RELEASE);
+                Close(10);
             }
         }
     }
@@ -251,7 +251,7 @@ public class UINotice : GLUIPopup
             Singleton<ConfigManager>.Instance.SetStartEvent1002(2);
 
 
-            Close((int)CLOSE_REASON.RELEASE);
+            Close(10);
         }
         else if (res.nErrorCode == -13901)
         {
@@ -356,12 +356,12 @@ public class UINotice : GLUIPopup
 
     private void OnBackButton_Clicked(object sender, System.EventArgs e)
     {
-        Close((int)CLOSE_REASON.OK);
+        Close(2);
     }
 
     private void OnCloseAniFinished(object sender, EventArgs e)
     {
-        Close((int)CLOSE_REASON.RELEASE);
+        Close(10);
     }
 
     private void OnCloseButton_Clicked(object sender, System.EventArgs e)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using LitJson;
 
 public class UIPackageMaterial : GLUIPopup
@@ -144,7 +143,7 @@ public class UIPackageMaterial : GLUIPopup
 			if (m_sprProductBuyGoods01 == null)
 			{
 				m_sprProductBuyGoods01 = GLUISprite.Create();
-				m_sprProductBuyGoods01.SetSpriteFrame(TK2DSCManager.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeIconString(GOODS_TYPE.GOODS_DIA));
+				m_sprProductBuyGoods01.SetSpriteFrame(TK2DSCManager.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeIconString(DGDEFINE.GOODS_TYPE_MONEY));
 				m_sprProductBuyGoods01.SetScale(64f / m_sprProductBuyGoods01.contentSize.x, 64f / m_sprProductBuyGoods01.contentSize.y);
 				m_sprProductBuyGoods01.SetPosition(m_fOffsetX + fButtonX01 + 30.0f, m_fOffsetY + fButtonY01 + 42.0f);
 				AddChild(m_sprProductBuyGoods01);
@@ -197,7 +196,7 @@ public class UIPackageMaterial : GLUIPopup
 			if (m_sprProductBuyGoods02 == null)
 			{
 				m_sprProductBuyGoods02 = GLUISprite.Create();
-				m_sprProductBuyGoods02.SetSpriteFrame(TK2DSCManager.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeIconString(GOODS_TYPE.GOODS_DIA));
+				m_sprProductBuyGoods02.SetSpriteFrame(TK2DSCManager.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeIconString(DGDEFINE.GOODS_TYPE_MONEY));
 				m_sprProductBuyGoods02.SetScale(64f / m_sprProductBuyGoods02.contentSize.x, 64f / m_sprProductBuyGoods02.contentSize.y);
 				m_sprProductBuyGoods02.SetPosition(m_fOffsetX + fButtonX02 + 30.0f, m_fOffsetY + fButtonY02 + 42.0f);
 				AddChild(m_sprProductBuyGoods02);
@@ -250,7 +249,7 @@ public class UIPackageMaterial : GLUIPopup
 			if (m_sprProductBuyGoods03 == null)
 			{
 				m_sprProductBuyGoods03 = GLUISprite.Create();
-				m_sprProductBuyGoods03.SetSpriteFrame(TK2DSCManager.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeIconString(GOODS_TYPE.GOODS_DIA));
+				m_sprProductBuyGoods03.SetSpriteFrame(TK2DSCManager.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeIconString(DGDEFINE.GOODS_TYPE_MONEY));
 				m_sprProductBuyGoods03.SetScale(64f / m_sprProductBuyGoods03.contentSize.x, 64f / m_sprProductBuyGoods03.contentSize.y);
 				m_sprProductBuyGoods03.SetPosition(m_fOffsetX + fButtonX03 + 30.0f, m_fOffsetY + fButtonY03 + 42.0f);
 				AddChild(m_sprProductBuyGoods03);
@@ -302,7 +301,7 @@ public class UIPackageMaterial : GLUIPopup
 			if (m_sprProductBuyGoods04 == null)
 			{
 				m_sprProductBuyGoods04 = GLUISprite.Create();
-				m_sprProductBuyGoods04.SetSpriteFrame(TK2DSCManager.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeIconString(GOODS_TYPE.GOODS_DIA));
+				m_sprProductBuyGoods04.SetSpriteFrame(TK2DSCManager.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeIconString(DGDEFINE.GOODS_TYPE_MONEY));
 				m_sprProductBuyGoods04.SetScale(64f / m_sprProductBuyGoods04.contentSize.x, 64f / m_sprProductBuyGoods04.contentSize.y);
 				m_sprProductBuyGoods04.SetPosition(m_fOffsetX + fButtonX04 + 30.0f, m_fOffsetY + fButtonY04 + 42.0f);
 				AddChild(m_sprProductBuyGoods04);
@@ -354,7 +353,7 @@ public class UIPackageMaterial : GLUIPopup
 			if (m_sprProductBuyGoods05 == null)
 			{
 				m_sprProductBuyGoods05 = GLUISprite.Create();
-				m_sprProductBuyGoods05.SetSpriteFrame(TK2DSCManager.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeIconString(GOODS_TYPE.GOODS_DIA));
+				m_sprProductBuyGoods05.SetSpriteFrame(TK2DSCManager.Instance.GetData("SCCommon"), DGDEFINE.GetGoodsTypeIconString(DGDEFINE.GOODS_TYPE_MONEY));
 				m_sprProductBuyGoods05.SetScale(64f / m_sprProductBuyGoods05.contentSize.x, 64f / m_sprProductBuyGoods05.contentSize.y);
 				m_sprProductBuyGoods05.SetPosition(m_fOffsetX + fButtonX05 + 30.0f, m_fOffsetY + fButtonY05 + 42.0f);
 				AddChild(m_sprProductBuyGoods05);

@@ -1,8 +1,6 @@
 using UnityEngine; 
 using System; 
  
-using TouchScript.Gestures; 
-using TouchScript.Hit; 
 
 /// <summary>
 /// Popup offering a start package: shows its price, asks the server whether it may be bought, runs

@@ -1,8 +1,6 @@
 using UnityEngine; 
 using System; 
 
-using TouchScript.Gestures; 
-using TouchScript.Hit; 
 
 /// <summary>
 /// Full-screen error layer with one message and a close button; InitErrorPopup sets the text.

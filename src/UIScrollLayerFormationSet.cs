@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using DG.Tweening;
 using LitJson;
-using LibCommon;
 using System;
 using System.IO;
 using UnityEngine;
@@ -161,14 +159,14 @@ public class UIScrollLayerFormationSet : GLUILayer
 		{
 			if(m_listHero[i].m_tCardData.nCardUID == tCardData.nCardUID)
 			{
-				m_listHero[i].initLayer_HeroThumbnail(tCardData , bTargetHero , m_nFormationIndex , UILayerType.UILAYER_FORMATION_LEAGUE);
+				m_listHero[i].initLayer_HeroThumbnail(tCardData , bTargetHero , m_nFormationIndex , DGDEFINE.FORMATION_TYPE_LEAGUE);
 
 				return;
 			}
 		}
 		
 		UIlayerHeroThumbnail xHeroThumb = UIlayerHeroThumbnail.Create();
-		xHeroThumb.initLayer_HeroThumbnail(tCardData, bTargetHero , m_nFormationIndex , UILayerType.UILAYER_FORMATION_LEAGUE);
+		xHeroThumb.initLayer_HeroThumbnail(tCardData, bTargetHero , m_nFormationIndex , DGDEFINE.FORMATION_TYPE_LEAGUE);
 
 		// Set before the first ApplyFilter so the new thumbnail sorts into place; ApplyFilter
 		// recomputes it anyway.
@@ -203,14 +201,14 @@ public class UIScrollLayerFormationSet : GLUILayer
 				if(	m_listHero[i].m_tCardData.nCardComposeCount != tCardData.nCardComposeCount
 				   || m_listHero[i].m_tCardData.nCardGrade != tCardData.nCardGrade )
 				{
-					m_listHero[i].initLayer_HeroThumbnail(tCardData , bTargetHero , m_nFormationIndex , UILayerType.UILAYER_FORMATION);
+					m_listHero[i].initLayer_HeroThumbnail(tCardData , bTargetHero , m_nFormationIndex , 98);
 				}
 				return;
 			}
 		}
 		
 		UIlayerHeroThumbnail xHeroThumb = UIlayerHeroThumbnail.Create();
-		xHeroThumb.initLayer_HeroThumbnail(tCardData, bTargetHero , m_nFormationIndex , UILayerType.UILAYER_FORMATION);
+		xHeroThumb.initLayer_HeroThumbnail(tCardData, bTargetHero , m_nFormationIndex , 98);
 
 		xHeroThumb.SetOrderIndex( MainApp.instance.GamePlayer.GetFormationSetOrderIndex( tCardData.nCardUID , m_nFormationIndex ) , false);
 		m_listHero.Add(xHeroThumb);

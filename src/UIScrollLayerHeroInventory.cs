@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using DG.Tweening;
 using LitJson;
-using LibCommon;
 using System;
 using System.IO;
 using UnityEngine;

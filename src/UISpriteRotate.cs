@@ -1,6 +1,4 @@
-using DG.Tweening;
 using LitJson;
-using LibCommon;
 using UnityEngine;
 
 /// <summary>

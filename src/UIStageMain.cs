@@ -121,7 +121,7 @@ public class UIStageMain : GLUIPopup
             m_layerGoodsBar.SetPosition(0, kContentHeight);
             m_layerGoodsBar.SetAnchor(0f, 1f);
             AddChild(m_layerGoodsBar);
-            m_layerGoodsBar.SetUnvisible(UILayerGoodsBar.EBackType.Stage);
+            m_layerGoodsBar.SetUnvisible(51);
         }
         if (m_labelTitle == null)
         {

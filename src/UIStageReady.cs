@@ -396,7 +396,7 @@ public class UIStageReady : GLUIPopup
 
         // Sweep controls are hidden for ADVANCE and MINING stages. They are never shown again on
         // this instance.
-        if( tStage.nStageType == (int)DEFINE.STAGE_TYPE.ADVANCE || tStage.nStageType == (int)DEFINE.STAGE_TYPE.MINING )
+        if( tStage.nStageType == DGDEFINE.STAGE_TYPE_ADVENT || tStage.nStageType == DGDEFINE.STAGE_TYPE_CHALLENGE )
         {
             m_labelClearScroll.visible = false;
             m_btnClearScroll.visible = false;
@@ -528,7 +528,7 @@ public class UIStageReady : GLUIPopup
             }
         }
 
-        m_nSweepItemCount = MainApp.instance.GamePlayer.GetItemCount((int)DEFINE.ITEM_TYPE.ITEM_SWEEP);
+        m_nSweepItemCount = MainApp.instance.GamePlayer.GetItemCount(DGDEFINE.GOODS_TYPE_STAGE_SWEEP);
         // The sweep cost depends on the best clear grade: 3 stars costs 1 item, 2 stars costs 2,
         // and 1 star costs 5. Any other grade falls back to 99. This table must match the checks
         // in OnQuickClearButtonClicked and the deduction in OnHEROStageClearCommandCompleted.
@@ -908,7 +908,7 @@ public class UIStageReady : GLUIPopup
     private void OnGoStore(object sender, EventArgs e)
     {
         Close(10);
-        MainApp.instance.GamePlayer.OpenStore((int)DEFINE.STORE_CATEGORY.Star);
+        MainApp.instance.GamePlayer.OpenStore(2);
     }
 
     private void OnBuyStaminaCommand(object sender, EventArgs e)
@@ -934,7 +934,7 @@ public class UIStageReady : GLUIPopup
         {
             // After a stamina purchase, the main screen for the stage type is reopened before this
             // screen is refreshed.
-            if( m_tStageData.nStageType == (int)DEFINE.STAGE_TYPE.ADVANCE )
+            if( m_tStageData.nStageType == DGDEFINE.STAGE_TYPE_ADVENT )
             {
                 MainApp.instance.GamePlayer.OpenAdvent();
             }
@@ -1026,7 +1026,7 @@ public class UIStageReady : GLUIPopup
             {
                 nScrollCount = 5;
             }
-            MainApp.instance.GamePlayer.DeleteItem((int)DEFINE.ITEM_TYPE.ITEM_SWEEP, nScrollCount);
+            MainApp.instance.GamePlayer.DeleteItem(DGDEFINE.GOODS_TYPE_STAGE_SWEEP, nScrollCount);
 
             UISweepResult tSweepResult = UISweepResult.Create();
             tSweepResult.InitSweepResult(m_tStageData, tResponse.tStage, tResponse.tClearData);

@@ -228,12 +228,12 @@ public class UIStoreBuyItem : GLUIPopup
 					{
 						bool bCheck = true;
 						
-						m_layerSoulStone.initLayer_SimpleInfo(2, (uint)specEnhance.nSoulStoneID);
+						m_layerSoulStone.initLayer_SimpleInfo(2, (int)specEnhance.nSoulStoneID);
 						// nCardGrade is used directly as the array index, so it must be within the
 						// length of nEnhanceSoulStoneCount and nEnhanceSilver.
 						m_labelSoulStoneCount.text = string.Format("{0}", specEnhance.nEnhanceSoulStoneCount[m_tEnhanceCardData.nCardGrade]);
 						
-						if (MainApp.instance.GamePlayer.GetItemCount((uint)specEnhance.nSoulStoneID) < specEnhance.nEnhanceSoulStoneCount[m_tEnhanceCardData.nCardGrade])
+						if (MainApp.instance.GamePlayer.GetItemCount((int)specEnhance.nSoulStoneID) < specEnhance.nEnhanceSoulStoneCount[m_tEnhanceCardData.nCardGrade])
 						{
 							m_labelSoulStoneCount.color = DGUTIL.ToColor("FF0000");
 							bCheck = false;
@@ -251,10 +251,10 @@ public class UIStoreBuyItem : GLUIPopup
 							{
 								m_layerMaterial[i].visible = true;
 								m_labelMaterialCount[i].visible = true;
-								m_layerMaterial[i].initLayer_SimpleInfo(2, (uint)specMaterial.nElementStoneID[i]);
+								m_layerMaterial[i].initLayer_SimpleInfo(2, (int)specMaterial.nElementStoneID[i]);
 								m_labelMaterialCount[i].text = string.Format("{0}", specMaterial.nElementStoneCount[i]);
 								
-								if (MainApp.instance.GamePlayer.GetItemCount((uint)specMaterial.nElementStoneID[i]) < specMaterial.nElementStoneCount[i])
+								if (MainApp.instance.GamePlayer.GetItemCount((int)specMaterial.nElementStoneID[i]) < specMaterial.nElementStoneCount[i])
 								{
 									m_labelMaterialCount[i].color = DGUTIL.ToColor("FF0000");
 									bCheck = false;
