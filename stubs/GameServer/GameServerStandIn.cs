@@ -145,9 +145,9 @@ namespace GameServerStandIn
 			foreach (var kv in j)
 			{
 				if (kv.Key == "issuccess" || kv.Key == "error") continue;
-				if (kv.Value is J u && u.ContainsKey("user_ruby")) sb.AppendFormat(" user={0} lv{1} stamina{2} ruby{3} gold{4}", u["user_uid"], u["user_level"], u["user_stamina"], u["user_ruby"], u["user_gold"]);
+				if (kv.Value is J u) { if (u.ContainsKey("user_ruby")) sb.AppendFormat(" user={0} lv{1} stamina{2} ruby{3} gold{4}", u["user_uid"], u["user_level"], u["user_stamina"], u["user_ruby"], u["user_gold"]); }
 				else if (kv.Value is System.Collections.ICollection l) sb.AppendFormat(" {0}[{1}]", kv.Key, l.Count);
-				else if (!(kv.Value is J)) sb.AppendFormat(" {0}={1}", kv.Key, kv.Value);
+				else sb.AppendFormat(" {0}={1}", kv.Key, kv.Value);
 			}
 			return sb.Length > 240 ? sb.ToString(0, 240) + "..." : sb.ToString();
 		}
