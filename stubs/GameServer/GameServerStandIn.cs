@@ -36,8 +36,6 @@ namespace GameServerStandIn
 			Routes.AddSocial(this);
 		}
 
-		public IEnumerable<string> RouteNames => m_dicRoute.Keys;
-
 		public void Add(string strRoute, Func<Req, J> fn) => m_dicRoute[strRoute] = fn;
 
 		/// <summary>Starts listening on 127.0.0.1:nPort (0 = a free port, see Port); Dispose stops it.</summary>
@@ -82,8 +80,11 @@ namespace GameServerStandIn
 					if (bChunked) for (int n; (n = Convert.ToInt32(ReadLine(s).Split(';')[0].Trim(), 16)) > 0; ) { Skip(s, n); ReadLine(s); }
 					else Skip(s, nLength);
 					string[] parts = strLine.Split(' ');
-					byte[] body = Encoding.UTF8.GetBytes(Answer(parts.Length > 1 ? parts[1] : "/"));
-					string strHead = "HTTP/1.1 200 OK\r\nContent-Type: application/json; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+					string strTarget = parts.Length > 1 ? parts[1] : "/";
+					bool bRoute = strTarget.Contains("/index.php/");
+					byte[] body = Encoding.UTF8.GetBytes(bRoute ? Answer(strTarget) : "");
+					if (!bRoute) Log("[game-server] " + strTarget + " -> 404");
+					string strHead = (bRoute ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Type: application/json; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
 					s.Write(Encoding.ASCII.GetBytes(strHead));
 					s.Write(body);
 				}
@@ -135,9 +136,11 @@ namespace GameServerStandIn
 				}
 			}
 			string str = j.ToString();
-			Log(string.Format("[game-server] {0} {1} -> {2}", r.strRoute, string.Join("/", r.args), Summary(j)));
+			Log(string.Format("[game-server] {0} {1} -> {2}", r.strRoute, Short(string.Join("/", r.args)), Summary(j)));
 			return str;
 		}
+
+		static string Short(string s) => s.Length > 100 ? s.Substring(0, 100) + "..." : s;
 
 		static string Summary(J j)
 		{

@@ -135,6 +135,8 @@ namespace GameServerStandIn
 				var row = StageRow(nStageID);
 				if (row == null || !st.Spend(a, 53, row.N("stamina"))) return Fail(Err.REFUSED);
 				if (!a.dicStage.TryGetValue(nStageID, out Stage s)) a.dicStage[nStageID] = s = new Stage { nStageID = nStageID, nScenarioID = row.N("scenario_id") };
+				var used = new List<Item>();
+				if (r.N(5) == 1) st.TakeItem(a, Ids.SWEEP_ITEM, Math.Min(new[] { 0, 5, 2, 1 }[Math.Clamp(s.nClearGrade, 0, 3)], a.dicItem.Values.Where(x => x.nItemID == Ids.SWEEP_ITEM).Sum(x => x.nCount)), used);
 				s.nClearCount++;
 				s.nClearGrade = Math.Max(s.nClearGrade, nStar);
 				if (s.nScenarioID == 1000 && row.N("stage_number") > a.nChallengeClear) { a.nChallengeClear = row.N("stage_number"); a.nChallengeDate = st.nNow; }

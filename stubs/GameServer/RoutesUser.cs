@@ -87,6 +87,7 @@ namespace GameServerStandIn
 				a.strNick = strNick;
 				return Ok().Set("hero_user_data", st.User(a));
 			}));
+			g.Add("hero_user/tutorial_update", U((r, a) => { a.nTutorial |= 1 << r.N(2); return Ok().Set("hero_user_data", st.User(a)); }));
 			g.Add("hero_user/review_update", U((r, a) => { a.nReview = r.N(2); return Ok().Set("hero_user_data", st.User(a)); }));
 			g.Add("hero_user/pushid_set", U((r, a) => { a.strPushID = r.S(2); return Ok().Set("hero_user_data", st.User(a)); }));
 			g.Add("hero_user/share_kakaoimage_set", U((r, a) => { a.nShareKakao = r.N(2); return Ok().Set("hero_user_data", st.User(a)); }));

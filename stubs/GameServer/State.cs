@@ -10,9 +10,12 @@ namespace GameServerStandIn
 	{
 		public const string VERSION = "0.015";
 		public static readonly int[] START_HEROES = { 1101, 1102, 1103, 1201 };
-		public static readonly int[] START_ITEMS = { 9001, 10, 9101, 20, 9201, 10, 9301, 5, 2101, 1 };
+		public static readonly int[] START_ITEMS = { 9001, 10, 9101, 20, 9201, 10, 9301, 5, 2101, 1, SWEEP_ITEM, 10 };
+		public static readonly int[] BASE_EQUIP = { 2101, 2102, 2103, 2104, 2105, 2106 };
 		public static readonly int[] EVENTS = { 1, 2, 15, 16 };
 		public const int EVENT_LEVELUP = 1, EVENT_VIP = 2, EVENT_STAMINA = 15, EVENT_SWEEP = 16;
+		public const int SWEEP_ITEM = 97;	// sweep tickets are the item of this id (DGDEFINE.GOODS_TYPE_STAGE_SWEEP)
+		public const int TUTORIAL_DONE = (1 << 29) - 1;	// tutorial steps 0-28 as bits
 		public const int FRIEND_LIMIT = 30, NICKNAME_PRICE = 100, STAMINA_EVENT_VALUE = 30, SWEEP_EVENT_COUNT = 5;
 	}
 
@@ -112,7 +115,7 @@ namespace GameServerStandIn
 			Start = NewAccount("standin-player-1", "StandInPlayer", "standin.player@example.com");
 			Account a = Start;
 			a.strNick = "StandInPlayer"; a.strMail = "google"; a.strPassword = a.strGoogleID; a.nStartSet = 101;
-			a.nLevel = 5; a.nExp = 1000; a.nStamina = 50; a.nRuby = 500; a.nGold = 10000; a.nFriendShip = 100; a.nVip = 1; a.nTutorial = 1;
+			a.nLevel = 5; a.nExp = 1000; a.nStamina = 50; a.nRuby = 500; a.nGold = 10000; a.nFriendShip = 100; a.nVip = 1; a.nTutorial = Ids.TUTORIAL_DONE;
 			for (int i = 0; i < Ids.START_HEROES.Length; i++) AddCard(a, Ids.START_HEROES[i]);
 			int[] cards = a.dicCard.Keys.ToArray();
 			for (int i = 0; i < 3; i++) { a.nHeroUID[i] = cards[i]; a.dicFormation[1][i] = cards[i]; }
@@ -151,7 +154,7 @@ namespace GameServerStandIn
 
 		public Card AddCard(Account a, int nHeroID)
 		{
-			Card c = new Card { nUid = m_nNextObj++, nOwner = a.nUid, nHeroID = nHeroID };
+			Card c = new Card { nUid = m_nNextObj++, nOwner = a.nUid, nHeroID = nHeroID, nItemID = (int[])Ids.BASE_EQUIP.Clone() };
 			a.dicCard[c.nUid] = c;
 			return c;
 		}
@@ -317,7 +320,7 @@ namespace GameServerStandIn
 				int nType = g[0], nValue = g[1], nCount = g.Length > 2 ? g[2] : 0, nUid = 0;
 				if (nType == 0) continue;
 				if (nType == 1) { Card c = AddCard(a, nValue > 0 ? nValue : PickHero(0)); nValue = c.nHeroID; nUid = c.nUid; cards.Add(c); }
-				else if (nType == 2) { Item it = AddItem(a, nValue, Math.Max(1, nCount)); nUid = it.nUid; items.Add(it); }
+				else if (nType == 2 || nType == Ids.SWEEP_ITEM) { Item it = nType == 2 ? AddItem(a, nValue, Math.Max(1, nCount)) : AddItem(a, Ids.SWEEP_ITEM, nValue); nUid = it.nUid; items.Add(it); }
 				else if (nType == 50) a.nGold += nValue;
 				else if (nType == 51) AddExp(a, nValue);
 				else if (nType == 52) a.nFriendShip += nValue;

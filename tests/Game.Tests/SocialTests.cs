@@ -1,0 +1,152 @@
+using System.Linq;
+using System.Reflection;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+public class SocialTests
+{
+	/// <summary>Logs in past the first-user popup and closes the lobby's opening popups; tutorials are marked done.</summary>
+	static GameRun Lobby()
+	{
+		var g = new GameRun();
+		g.Server.State.Start.nTutorial = 0x7FFFFFFF;
+		Assert.True(g.Until("Red_signin_Long_hover_44dp"));
+		g.Tap("Red_signin_Long_hover_44dp");
+		for (int i = 0; i < 300 && g.Find("Skip") == null && g.Find("button_close_normal") == null; i++)
+		{
+			g.Frames(1);
+		}
+		if (g.Find("Skip") != null)
+		{
+			g.Tap("Skip");
+		}
+		Assert.True(g.Until("button_close_normal"));
+		g.Frames(30);
+		for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
+		{
+			g.Tap("button_close_normal");
+			g.Frames(10);
+		}
+		Assert.True(g.Until("Battle"));
+		return g;
+	}
+
+	static void TapAt(GameRun g, float x, float y, int nFrames = 30)
+	{
+		EngineHost.Tap(x, y);
+		g.Frames(nFrames);
+	}
+
+	static void TypeInto(GameRun g, string strField, string strText)
+	{
+		Rect r = g.Screen.Split('\n').Where(s => s.StartsWith("field \"" + strField + "\"")).Select(s => s.Split(' ')).Select(a => new Rect(float.Parse(a[2]), float.Parse(a[3]), float.Parse(a[4]), float.Parse(a[5]))).Last();
+		TapAt(g, r.x + r.width / 2, r.y + r.height / 2, 2);
+		EngineHost.Type(strText);
+		g.Frames(3);
+	}
+
+	static T Node<T>(Transform t) where T : Component
+	{
+		T x = t.GetComponent<T>();
+		for (int i = 0; x == null && i < t.childCount; i++)
+		{
+			x = Node<T>(t.GetChild(i));
+		}
+		return x;
+	}
+
+	[Fact]
+	public void Friends_FindRequestConfirmSendRubyDelete()
+	{
+		using (var g = Lobby())
+		{
+			g.Tap("Friends");
+			Assert.True(g.Until("Alder"));
+			Assert.Contains("\"2 / 30\"", g.Screen);
+			g.Tap("Find Friends");
+			TypeInto(g, "", "Dalia");
+			g.Tap("Find");
+			Assert.True(g.Until("Dalia"));
+			TapAt(g, 1530, 810);
+			Assert.True(g.Until("Requested"));
+			g.Tap("Requests");
+			Assert.True(g.Until("Corin"));
+			TapAt(g, 1530, 810, 40);
+			Assert.True(g.Until("\"3 / 30\""));
+			g.Tap("My Friends");
+			g.Frames(20);
+			TapAt(g, 1530, 756, 40);
+			Assert.True(g.Until("23:59:5"));
+			Assert.Contains(g.Server.State.Find(1000002).listMessage, m => m.strSender == "StandInPlayer");
+			TapAt(g, 270, 720, 40);
+			Assert.True(g.Until("\"2 / 30\""));
+			Assert.DoesNotContain("\"Alder\"", g.Screen);
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void Friends_RequestPastLimit_ShowsFriendFullNotice()
+	{
+		using (var g = Lobby())
+		{
+			for (int i = 0; i < Ids.FRIEND_LIMIT; i++)
+			{
+				g.Server.State.Start.listFriend.Add(900000 + i);
+			}
+			g.Tap("Friends");
+			g.Frames(30);
+			g.Tap("Find Friends");
+			TypeInto(g, "", "Dalia");
+			g.Tap("Find");
+			Assert.True(g.Until("Dalia"));
+			TapAt(g, 1530, 810);
+			Assert.True(g.Until("OK"), string.Join("\n", g.Requests) + g.Screen);
+			Assert.Contains(g.Requests, s => s.Contains("request_user") && s.Contains("-2055"));
+			Assert.DoesNotContain("Requested", g.Screen);
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void Chatting_SendShowsThroughPush_OtherPushOpensPopup()
+	{
+		using (var g = Lobby())
+		{
+			TapAt(g, 960, 930);
+			Assert.True(g.Until("sprite_login_text_box"));
+			TypeInto(g, "", "Hello there");
+			g.Tap("button_lobby_chatting_send_active");
+			g.Frames(5);
+			Assert.Contains(g.Requests, s => s.Contains("hero_user/chatting_message") && s.Contains("Hello there -> ok"));
+			Assert.Contains("field \"\"", g.Screen);
+			GCM.DeliverMessage("hero_user/chatting_message;StandInPlayer;Hello%20there");
+			g.Frames(3);
+			Assert.Contains("Welcome! Be kind in chat.\\n[StandInPlayer] : Hello there\"", g.Screen);
+			g.Tap("button_close_normal");
+			GCM.DeliverMessage("hero_user/chatting_message;Alder;Hi%21");
+			Assert.True(g.Until("[Alder] : Hi!"));
+			GCM.DeliverMessage("event/notice;Maintenance tonight");
+			Assert.True(g.Until("event/notice;Maintenance tonight"));
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void Chatting_EmptyOrSingleSpace_IsNotSent()
+	{
+		using (var g = Lobby())
+		{
+			TapAt(g, 960, 930);
+			Assert.True(g.Until("sprite_login_text_box"));
+			Assert.NotNull(g.Find("button_lobby_chatting_send_disable"));
+			g.Tap("button_lobby_chatting_send_disable");
+			TypeInto(g, "", "/");
+			g.Tap("button_lobby_chatting_send_active");
+			g.Frames(5);
+			Assert.DoesNotContain(g.Requests, s => s.Contains("chatting_message"));
+			Assert.Empty(g.Errors);
+		}
+	}
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class StageTests
+{
+	static GameRun Lobby(Action<GameServerStandIn.Account> xAccount = null)
+	{
+		var g = new GameRun();
+		g.Server.State.Start.nTutorial = 0x7FFFFFFF;
+		xAccount?.Invoke(g.Server.State.Start);
+		Assert.True(g.Until("Red_signin_Long_hover_44dp"));
+		g.Tap("Red_signin_Long_hover_44dp");
+		Assert.True(g.Until("Skip"));
+		g.Tap("Skip");
+		Assert.True(g.Until("Battle"));
+		g.Frames(30);
+		for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
+		{
+			g.Tap("button_close_normal");
+			g.Frames(10);
+		}
+		g.Tap("Battle");
+		Assert.True(g.Until("sprite_woldmap_scenario"));
+		return g;
+	}
+
+	static void TapAt(GameRun g, float x, float y, int nFrames = 20)
+	{
+		EngineHost.Tap(x, y);
+		g.Frames(nFrames);
+	}
+
+	/// <summary>Battle timings follow the wall clock (DGGamePlayer.GetTickTime), so frames run until the result shows.</summary>
+	static void Battle(GameRun g, string strEnd)
+	{
+		var sw = Stopwatch.StartNew();
+		while (!g.Screen.Contains(strEnd) && sw.Elapsed.TotalSeconds < 120)
+		{
+			g.Frames(5);
+			Thread.Sleep(10);
+		}
+		g.Frames(10);
+		Assert.Contains(strEnd, g.Screen);
+	}
+
+	static void StartWithFriend(GameRun g)
+	{
+		g.Tap("Start");
+		Assert.True(g.Until("Friend Team"));
+		TapAt(g, 1530, 760);
+		Assert.True(g.Until("Play"));
+		g.Tap("Play");
+	}
+
+	[Fact]
+	public void Scenario_PlayStageReadResultThenSweep()
+	{
+		using (var g = Lobby())
+		{
+			g.Tap("sprite_woldmap_scenario");
+			Assert.True(g.Until("Green Plains"));
+			g.Tap("scenario_101");
+			Assert.True(g.Until("Green Plains\" 10"));
+			TapAt(g, 512, 606);
+			Assert.True(g.Until("Old Bridge"));
+			Assert.Contains("\"3/3\"", g.Screen);
+			StartWithFriend(g);
+			Battle(g, "\"Retry\"");
+			Assert.Equal(3, g.Screen.Split('\n').Count(s => s.StartsWith("sprite \"sprite_star\" ") && s.EndsWith(" 84 84")));
+			foreach (string str in new[] { "\"+25\"", "\"120\"", "\"Iron ...\"", "\"Next\"" })
+			{
+				Assert.Contains(str, g.Screen);
+			}
+			Assert.Contains(g.Requests, s => s.Contains("hero_stage/stage_clear ") && s.Contains("/10102/3/1000002/0 -> ok"));
+			g.Tap("Back");
+			Assert.True(g.Until("\"10,120\""));
+			Assert.Contains("\"45/38\"", g.Screen);
+			Assert.Equal(6, g.Screen.Split('\n').Count(s => s.StartsWith("sprite \"sprite_star\" ")));
+			TapAt(g, 495, 606);
+			Assert.True(g.Until("Sweep Tickets"));
+			Assert.Contains("\"10/1\"", g.Screen);
+			g.Tap("Sweep");
+			g.Frames(30);
+			Assert.Contains(g.Requests, s => s.Contains("/10102/3/0/1 -> ok"));
+			Assert.Empty(g.Errors);
+		}
+	}
+}
