@@ -182,11 +182,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (s_strPersistent == null)
-				{
-					string s = Environment.GetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH");
-					s_strPersistent = string.IsNullOrEmpty(s) ? Path.Combine(AppContext.BaseDirectory, "PersistentData") : s;
-				}
+				string s = Environment.GetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH");
+				s_strPersistent = string.IsNullOrEmpty(s) ? Path.Combine(AppContext.BaseDirectory, "PersistentData") : s;
 				Directory.CreateDirectory(s_strPersistent);
 				return s_strPersistent;
 			}

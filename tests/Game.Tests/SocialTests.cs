@@ -102,7 +102,7 @@ public class SocialTests
 			g.Tap("Find");
 			Assert.True(g.Until("Dalia"));
 			TapAt(g, 1530, 810);
-			Assert.True(g.Until("OK"), string.Join("\n", g.Requests) + g.Screen);
+			Assert.True(g.Until("The friend list is full."));
 			Assert.Contains(g.Requests, s => s.Contains("request_user") && s.Contains("-2055"));
 			Assert.DoesNotContain("Requested", g.Screen);
 			Assert.Empty(g.Errors);
@@ -147,6 +147,27 @@ public class SocialTests
 			g.Frames(5);
 			Assert.DoesNotContain(g.Requests, s => s.Contains("chatting_message"));
 			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void Kakao_Scratch()
+	{
+		using (var g = Lobby())
+		{
+			g.Tap("Friends");
+			Assert.True(g.Until("Alder"));
+			UIFriendMain x = Node<UIFriendMain>(((Component)MainApp.instance.scene).transform);
+			foreach (string str in new[] { "m_btnkakaoFriend", "m_btnKakaoFriendInvitable" })
+			{
+				((GLUIButton)typeof(UIFriendMain).GetField(str, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(x)).visible = true;
+			}
+			g.Frames(2);
+			System.IO.File.WriteAllText("/tmp/jobf-k1.txt", g.Screen);
+			TapAt(g, 940, 970, 40);
+			System.IO.File.WriteAllText("/tmp/jobf-k2.txt", g.Screen + string.Join("\n", g.Requests) + string.Join("\n", g.Log));
+			TapAt(g, 1150, 970, 40);
+			System.IO.File.WriteAllText("/tmp/jobf-k3.txt", g.Screen + string.Join("\n", g.Requests) + string.Join("\n", g.Log));
 		}
 	}
 }
