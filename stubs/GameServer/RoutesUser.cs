@@ -172,6 +172,7 @@ namespace GameServerStandIn
 			g.Add("hero_event/event_vip_reward", U((r, a) =>
 			{
 				var row = Tables.Find("event_vip", "vip_grade", r.N(2));
+				if (!a.dicEventNext.TryGetValue(Ids.EVENT_VIP, out int t) || t <= st.nNow) { a.dicEventGrade[Ids.EVENT_VIP] = 0; a.dicEventNext[Ids.EVENT_VIP] = st.nNow + 86400; }
 				return row == null || a.nVip < r.N(2) ? Fail(Err.REFUSED) : claim(a, Ids.EVENT_VIP, r.N(2), RowGoods(row));
 			}));
 			g.Add("hero_event/event_sweep_get", U((r, a) =>

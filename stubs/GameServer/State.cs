@@ -13,7 +13,7 @@ namespace GameServerStandIn
 		public static readonly int[] START_ITEMS = { 9001, 10, 9101, 20, 9201, 10, 9301, 5, 2101, 1, SWEEP_ITEM, 10 };
 		public static readonly int[] BASE_EQUIP = { 2101, 2102, 2103, 2104, 2105, 2106 };
 		public static readonly int[] EVENTS = { 1, 2, 15, 16 };
-		public const int EVENT_LEVELUP = 1, EVENT_VIP = 2, EVENT_STAMINA = 15, EVENT_SWEEP = 16;
+		public const int EVENT_VIP = 1, EVENT_LEVELUP = 2, EVENT_STAMINA = 15, EVENT_SWEEP = 16;
 		public const int SWEEP_ITEM = 97;	// sweep tickets are the item of this id (DGDEFINE.GOODS_TYPE_STAGE_SWEEP)
 		public const int TUTORIAL_DONE = (1 << 29) - 1;	// tutorial steps 0-28 as bits
 		public const int FRIEND_LIMIT = 30, NICKNAME_PRICE = 100, STAMINA_EVENT_VALUE = 30, SWEEP_EVENT_COUNT = 5;

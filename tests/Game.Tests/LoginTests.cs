@@ -168,9 +168,15 @@ public class LoginTests
 			g.Tap("Nickname");
 			TypeInto(g, "Alder");
 			g.Tap("Change");
-			g.Frames(10);
+			g.Tap("Change");
 			Assert.True(g.Until("This nickname is already in use."));
 			Assert.Equal("StandInPlayer", g.Server.State.Start.strNick);
+			TapAt(g, 960, 540, 30);
+			TypeInto(g, "2");
+			g.Tap("Change");
+			g.Tap("Change");
+			Assert.True(g.Until("\"Alder2\""));
+			Assert.NotNull(g.Find("400"));
 			Assert.Empty(g.Errors);
 		}
 	}

@@ -150,24 +150,38 @@ public class SocialTests
 		}
 	}
 
+	static void OpenKakaoTabs(GameRun g)
+	{
+		g.Tap("Friends");
+		Assert.True(g.Until("Alder"));
+		UIFriendMain x = Node<UIFriendMain>(((Component)MainApp.instance.scene).transform);
+		foreach (string str in new[] { "m_btnkakaoFriend", "m_btnKakaoFriendInvitable" })
+		{
+			((GLUIButton)typeof(UIFriendMain).GetField(str, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(x)).visible = true;
+		}
+		g.Frames(2);
+	}
+
+	static void Dump(GameRun g, int n) => System.IO.File.WriteAllText("/tmp/jobf-d" + n + ".txt", g.Screen + "\n" + string.Join("\n", g.Requests) + string.Join("\n", g.Log.Where(s => !s.StartsWith("{"))));
+
 	[Fact]
 	public void Kakao_Scratch()
 	{
 		using (var g = Lobby())
 		{
-			g.Tap("Friends");
-			Assert.True(g.Until("Alder"));
-			UIFriendMain x = Node<UIFriendMain>(((Component)MainApp.instance.scene).transform);
-			foreach (string str in new[] { "m_btnkakaoFriend", "m_btnKakaoFriendInvitable" })
-			{
-				((GLUIButton)typeof(UIFriendMain).GetField(str, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(x)).visible = true;
-			}
-			g.Frames(2);
-			System.IO.File.WriteAllText("/tmp/jobf-k1.txt", g.Screen);
-			TapAt(g, 940, 970, 40);
-			System.IO.File.WriteAllText("/tmp/jobf-k2.txt", g.Screen + string.Join("\n", g.Requests) + string.Join("\n", g.Log));
-			TapAt(g, 1150, 970, 40);
-			System.IO.File.WriteAllText("/tmp/jobf-k3.txt", g.Screen + string.Join("\n", g.Requests) + string.Join("\n", g.Log));
+			OpenKakaoTabs(g);
+			g.Tap("Messenger Friends");
+			Assert.True(g.Until("Kakao Mina"));
+			TapAt(g, 1566, 753, 20);
+			g.Tap("Send Ruby");
+			g.Frames(20);
+			Dump(g, 1);
+			g.Tap("Invite Friends");
+			Assert.True(g.Until("Kakao Hana"));
+			TapAt(g, 1566, 753, 20);
+			g.Tap("Invite");
+			g.Frames(20);
+			Dump(g, 2);
 		}
 	}
 }
