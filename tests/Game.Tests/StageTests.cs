@@ -84,8 +84,37 @@ public class StageTests
 			Assert.True(g.Until("Sweep Tickets"));
 			Assert.Contains("\"10/1\"", g.Screen);
 			g.Tap("Sweep");
-			g.Frames(30);
+			Assert.True(g.Until("Sweep Again"));
+			foreach (string str in new[] { "\"Sweep Result\"", "\"+25\"", "\"+120\"", "\"9\"", "\"40\"" })
+			{
+				Assert.Contains(str, g.Screen);
+			}
 			Assert.Contains(g.Requests, s => s.Contains("/10102/3/0/1 -> ok"));
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void StageReady_TooLittleStaminaOpensStaminaShopAndSendsNoStageRequest()
+	{
+		using (var g = Lobby(a => a.nStamina = 2))
+		{
+			g.Tap("sprite_woldmap_scenario");
+			Assert.True(g.Until("Green Plains"));
+			g.Tap("scenario_101");
+			Assert.True(g.Until("Green Plains\" 10"));
+			TapAt(g, 512, 606);
+			Assert.True(g.Until("Old Bridge"));
+			int n = g.Requests.Count;
+			g.Tap("Start");
+			Assert.True(g.Until("Buy Stamina"));
+			g.Frames(10);
+			Assert.DoesNotContain("Friend Team", g.Screen);
+			Assert.Equal(n, g.Requests.Count);
+			g.Tap("Buy");
+			Assert.True(g.Until("\"152/38\""));
+			Assert.Contains(g.Requests.Skip(n), s => s.Contains("stamina"));
+			Assert.DoesNotContain(g.Requests.Skip(n), s => s.Contains("hero_stage/") || s.Contains("battle_friend"));
 			Assert.Empty(g.Errors);
 		}
 	}
