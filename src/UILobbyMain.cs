@@ -785,6 +785,9 @@ public class UILobbyMain : GLUIPopup
 		HEROMainQuestGetCommand cmd = new HEROMainQuestGetCommand();
 		cmd.Completed += OnHEROMainQeustGetCommandCompleted;
 		cmd.Send();
+		HEROMessageCountGetCommand cmdMessage = new HEROMessageCountGetCommand();
+		cmdMessage.Completed += OnHEROMessageCountGetCommandCompleted;
+		cmdMessage.Send();
 	}
 	/// <summary>
 	/// Stores the player's own view data, which is requested after the main quest reply. It does

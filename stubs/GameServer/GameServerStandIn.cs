@@ -81,10 +81,10 @@ namespace GameServerStandIn
 					else Skip(s, nLength);
 					string[] parts = strLine.Split(' ');
 					string strTarget = parts.Length > 1 ? parts[1] : "/";
-					bool bRoute = strTarget.Contains("/index.php/");
+					bool bRoute = strTarget.Contains("/index.php/"), bImage = strTarget.Contains("/user_image/");
 					byte[] body = Encoding.UTF8.GetBytes(bRoute ? Answer(strTarget) : "");
-					if (!bRoute) Log("[game-server] " + strTarget + " -> 404");
-					string strHead = (bRoute ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Type: application/json; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+					if (!bRoute && !bImage) Log("[game-server] " + strTarget + " -> 404");
+					string strHead = (bRoute || bImage ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Type: application/json; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
 					s.Write(Encoding.ASCII.GetBytes(strHead));
 					s.Write(body);
 				}

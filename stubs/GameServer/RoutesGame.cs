@@ -206,7 +206,7 @@ namespace GameServerStandIn
 			g.Add("hero_league/league_get", U((r, a) => st.Deck(Ok().Set("is_register", a.tLeague == null ? 0 : 1).Set("ranking_max", league().Count).Set("league_data", st.LeagueJson(a)), a)));
 			g.Add("hero_league/league_register", U((r, a) =>
 			{
-				if (a.tLeague == null) a.tLeague = new League { nRanking = league().Count + 1, nRegister = st.nNow };
+				if (a.tLeague == null) a.tLeague = new League { nRanking = league().Count + 1, nRegister = st.nNow, nRewardDate = st.nNow + 7 * 86400 };
 				a.tLeague.nTop = a.tLeague.nRanking;
 				setDeck(a, r.S(2));
 				return Ok().Set("league_data", st.LeagueJson(a));
@@ -233,22 +233,21 @@ namespace GameServerStandIn
 				return j.Set("battle_log_data_count", l.Count).Set("battle_log_data_list", l);
 			};
 			g.Add("hero_league/battle_log_list", U((r, a) => logs(Ok(), st.listLeagueLog.Where(x => x.nAttack == a.nUid || x.nDefense == a.nUid))));
-			g.Add("hero_league/battle_log_list_top", U((r, a) => logs(Ok(), st.listLeagueLog)));
+			g.Add("hero_league/battle_log_list_top", U((r, a) => logs(Ok(), st.listLeagueLog.Where(x => x.nWin == 1))));
 			g.Add("hero_league/buy_point", U((r, a) =>
 			{
-				if (a.tLeague == null || a.tLeague.nBuyRemain <= 0 || !st.Spend(a, 54, Price(st, 4 - a.tLeague.nBuyRemain).N("league_point_price"))) return Fail(Err.REFUSED);
-				a.tLeague.nBuyRemain--;
-				a.tLeague.nRemain = 5;
+				if (a.tLeague == null || !st.Spend(a, 54, Price(st, a.tLeague.nBuyCount + 1).N("league_point_price"))) return Fail(Err.REFUSED);
+				a.tLeague.nBuyCount++;
+				a.tLeague.nRemain += 3;
 				return Ok().Set("hero_user_data", st.User(a));
 			}));
 			g.Add("hero_league/rank_reward", U((r, a) =>
 			{
 				League l = a.tLeague;
 				if (l == null || l.nRewardFlag == 1) return Fail(Err.REFUSED);
-				int nRank = l.nLastRanking > 0 ? l.nLastRanking : l.nRanking;
+				int nRank = l.nLastRanking, nRate = l.nLastRankingMax == 0 ? 100 : nRank * 100 / l.nLastRankingMax;
 				l.nRewardFlag = 1;
-				l.nRewardDate = st.nNow;
-				return st.Grant(Ok(), a, RowGoods(Tables.Find("leaguerank", x => x.N("range_type") == 1 && x.N("min") <= nRank && nRank <= x.N("max"))));
+				return st.Grant(Ok(), a, RowGoods(Tables.Find("leaguerank", x => x.N("range_type") == 1 ? x.N("min") <= nRank && nRank <= x.N("max") : x.N("min") <= nRate && nRate <= x.N("max")) ?? Tables.Rows("leaguerank")[0]));
 			}));
 			#endregion
 		}

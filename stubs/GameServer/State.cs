@@ -52,7 +52,7 @@ namespace GameServerStandIn
 
 	public class League
 	{
-		public int nRanking, nTop, nRemain = 5, nBuyRemain = 3, nRegister, nLastRanking, nLastRankingMax, nRewardFlag, nRewardDate;
+		public int nRanking, nTop, nRemain = 5, nBuyCount, nRegister, nLastRanking, nLastRankingMax, nRewardFlag, nRewardDate;
 		public int[] nDeck = new int[9];
 	}
 
@@ -283,7 +283,7 @@ namespace GameServerStandIn
 		public J LeagueJson(Account a)
 		{
 			League l = a.tLeague ?? new League();
-			return new J().Set("user_uid", a.nUid).Set("league_remain_count", l.nRemain).Set("daily_buy_remain_count", l.nBuyRemain).Set("challenge_clear_number", a.nChallengeClear)
+			return new J().Set("user_uid", a.nUid).Set("league_remain_count", l.nRemain).Set("daily_buy_remain_count", l.nBuyCount).Set("challenge_clear_number", a.nChallengeClear)
 				.Set("league_ranking", l.nRanking).Set("league_ranking_top", l.nTop).Set("register_date", l.nRegister).Set("last_league_ranking", l.nLastRanking)
 				.Set("last_league_ranking_max", l.nLastRankingMax).Set("last_reward_flag", l.nRewardFlag).Set("last_reward_date", l.nRewardDate);
 		}

@@ -33,6 +33,7 @@ public sealed class GameRun : IDisposable
 	public void Start()
 	{
 		EngineHost.Reset();
+		((System.Collections.IList)typeof(GLHttpRequest).GetField("s_pendingRequests", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
 		EngineHost.Log = s => Log.Add(s);
 		new GameObject("MainApp").AddComponent<MainApp>();
 		EngineHost.Frame();

@@ -1,21 +1,16 @@
-using System;
 using System.Linq;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class HeroStoreTests
 {
-	readonly ITestOutputHelper m_xOut;
-
-	public HeroStoreTests(ITestOutputHelper xOut)
+	static GameRun Lobby(int nSlimes = 0)
 	{
-		m_xOut = xOut;
-	}
-
-	static void Lobby(GameRun g)
-	{
+		var g = new GameRun();
+		Account a = g.Server.State.Start;
+		for (int i = 0; i < nSlimes; i++) g.Server.State.AddCard(a, 1901);
+		a.dicCard.Values.First().nItemID[0] = 2101;
 		Assert.True(g.Until("Red_signin_Long_hover_44dp"), g.Screen);
 		g.Tap("Red_signin_Long_hover_44dp");
 		Assert.True(g.Until("Skip"), g.Screen);
@@ -24,28 +19,103 @@ public class HeroStoreTests
 		while (g.Find("button_close_normal") != null)
 		{
 			g.Tap("button_close_normal");
-			g.Frames(5);
+		}
+		return g;
+	}
+
+	static void Xy(GameRun g, float x, float y, int n = 3)
+	{
+		EngineHost.Tap(x, y);
+		g.Frames(n);
+	}
+
+	static void Has(GameRun g, string str) => Assert.True(g.Screen.Contains(str), str + "\n" + g.Screen);
+
+	int Sent(GameRun g, string strRoute) => g.Requests.Count(s => s.Contains(strRoute));
+
+	[Fact]
+	public void HeroJob()
+	{
+		using (var g = Lobby(12))
+		{
+			g.Tap("Heroes");
+			g.Frames(30);
+			Xy(g, 170, 832, 20);
+			Assert.DoesNotContain("Slime", g.Screen);
+			Has(g, "thumb_hero_1101");
+			Xy(g, 170, 832, 20);
+			Has(g, "Slime");
+			Xy(g, 510, 620, 30);
+			Has(g, "Hero Info");
+			Xy(g, 1770, 100, 30);
+			Assert.Equal(0, Sent(g, "hero_card/decompose"));
+			Xy(g, 1770, 220, 30);
+			Xy(g, 987, 172, 60);
+			Has(g, "sprite_star");
+			Has(g, "text \"+90\"");
+			Has(g, "9,500");
+			Xy(g, 1455, 852, 30);
+			Has(g, "item_2201");
+			Has(g, "9,000");
+			g.Tap("button_back_normal");
+			g.Frames(30);
+			g.Tap("button_character_disassemble_normal");
+			g.Frames(30);
+			Xy(g, 330, 795);
+			Xy(g, 510, 795, 5);
+			Xy(g, 1694, 130, 30);
+			Assert.Matches("decompose_card_uid_list=\\d+;\\d+$", g.Requests.Last(s => s.Contains("batch_decompose")));
+			g.Tap("button_back_normal");
+			g.Frames(30);
+			g.Tap("button_character_storage_normal");
+			g.Frames(30);
+			Xy(g, 102, 742, 30);
+			g.Tap("x1");
+			g.Frames(30);
+			g.Tap("Sell");
+			g.Frames(30);
+			Has(g, "9,050");
+			Xy(g, 960, 540, 10);
+			g.Tap("button_back_normal");
+			g.Frames(30);
+			g.Tap("button_character_mix_normal");
+			g.Frames(30);
+			foreach (int n in Enumerable.Range(0, 9))
+			{
+				Xy(g, n < 5 ? 330 + 180 * n : 150 + 180 * (n - 5), n < 5 ? 795 : 565);
+			}
+			Has(g, "text \"9\" 1590");
+			Xy(g, 1678, 119, 60);
+			Assert.True(g.Until("Hero Summoned"), g.Screen);
+			Assert.Empty(g.Errors);
 		}
 	}
 
 	[Fact]
-	public void Explore()
+	public void StoreJob()
 	{
-		using (var g = new GameRun())
+		using (var g = Lobby())
 		{
-			Account a = g.Server.State.Start;
-			for (int i = 0; i < 12; i++) g.Server.State.AddCard(a, 1901);
-			a.dicCard.Values.First().nItemID[0] = 2101;
-			Lobby(g);
-			foreach (string l in System.IO.File.ReadAllLines("/tmp/jobe-x/script.txt"))
-			{
-				string[] p = l.Split(' ', 2);
-				if (p[0] == "tap") g.Tap(p[1]);
-				else if (p[0] == "xy") { var q = p[1].Split(' '); EngineHost.Tap(float.Parse(q[0]), float.Parse(q[1])); g.Frames(3); }
-				else if (p[0] == "frames") g.Frames(int.Parse(p[1]));
-				else if (p[0] == "shot") System.IO.File.WriteAllText("/tmp/jobe-x/" + p[1] + ".txt", g.Screen);
-			}
-			System.IO.File.WriteAllText("/tmp/jobe-x/log.txt", string.Join("\n", g.Log) + "\n----\n" + string.Join("\n", g.Requests));
+			g.Tap("Store");
+			g.Frames(30);
+			Xy(g, 1080, 535, 20);
+			Xy(g, 660, 535, 20);
+			Assert.DoesNotContain("Buy", g.Screen);
+			Xy(g, 240, 535, 30);
+			g.Tap("Buy");
+			Assert.True(g.Until("OK"), g.Screen);
+			g.Tap("OK");
+			g.Frames(30);
+			Has(g, "text \"200\" 9");
+			g.Tap("Goods");
+			g.Frames(20);
+			Xy(g, 240, 535, 30);
+			g.Tap("Buy");
+			g.Frames(60);
+			Has(g, "20,000");
+			Has(g, "text \"150\" 9");
+			Assert.Equal(2, Sent(g, "hero_shop/shop_product_buy"));
+			Assert.Empty(g.Errors);
 		}
 	}
 }

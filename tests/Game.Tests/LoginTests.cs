@@ -81,7 +81,7 @@ public class LoginTests
 			{
 				Assert.True(g.Until("Red_signin_Long_hover_44dp"));
 				Assert.Contains(g.Errors, s => s.Contains("File Load Failed") && s.Contains("calnetra_daily"));
-				Assert.All(g.Errors, s => Assert.Contains("File Load Failed", s));
+				Assert.True(g.Errors.All(s => s.Contains("File Load Failed")), string.Join("\n", g.Errors));
 			}
 		}
 		finally
@@ -203,6 +203,7 @@ public class LoginTests
 			Assert.Contains("[Quit]", g.Log);
 			Assert.False(Social.localUser.authenticated);
 			int n = g.Log.Count;
+			g.Tap("button_close_normal");
 			g.Tap("Quests");
 			g.Tap("button_mission_googleicon_normal");
 			Assert.DoesNotContain(g.Log.Skip(n), s => s.StartsWith("[play games]"));
@@ -211,7 +212,7 @@ public class LoginTests
 			Assert.True(g.Until("Red_signin_Long_hover_44dp"));
 			Assert.False(Social.localUser.authenticated);
 			g.Tap("Red_signin_Long_hover_44dp");
-			Assert.True(g.Until("Skip"));
+			Assert.True(g.Until("Battle"));
 			Assert.Equal(2, g.Log.Count(s => s == "[play games] signed in StandInPlayer"));
 		}
 	}

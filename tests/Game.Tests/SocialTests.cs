@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using GameServerStandIn;
@@ -38,9 +39,10 @@ public class SocialTests
 		g.Frames(nFrames);
 	}
 
-	static void TypeInto(GameRun g, string strField, string strText)
+	static void TypeInto(GameRun g, string strText)
 	{
-		Rect r = g.Screen.Split('\n').Where(s => s.StartsWith("field \"" + strField + "\"")).Select(s => s.Split(' ')).Select(a => new Rect(float.Parse(a[2]), float.Parse(a[3]), float.Parse(a[4]), float.Parse(a[5]))).Last();
+		string[] a = g.Screen.Split('\n').Last(s => s.StartsWith("field \"\"")).Split(' ');
+		Rect r = new Rect(float.Parse(a[2], CultureInfo.InvariantCulture), float.Parse(a[3], CultureInfo.InvariantCulture), float.Parse(a[4], CultureInfo.InvariantCulture), float.Parse(a[5], CultureInfo.InvariantCulture));
 		TapAt(g, r.x + r.width / 2, r.y + r.height / 2, 2);
 		EngineHost.Type(strText);
 		g.Frames(3);
@@ -64,8 +66,9 @@ public class SocialTests
 			g.Tap("Friends");
 			Assert.True(g.Until("Alder"));
 			Assert.Contains("\"2 / 30\"", g.Screen);
+			Assert.Contains("text \"Tower 1F\" 460 854", g.Screen);
 			g.Tap("Find Friends");
-			TypeInto(g, "", "Dalia");
+			TypeInto(g, "Dalia");
 			g.Tap("Find");
 			Assert.True(g.Until("Dalia"));
 			TapAt(g, 1530, 810);
@@ -98,7 +101,7 @@ public class SocialTests
 			g.Tap("Friends");
 			g.Frames(30);
 			g.Tap("Find Friends");
-			TypeInto(g, "", "Dalia");
+			TypeInto(g, "Dalia");
 			g.Tap("Find");
 			Assert.True(g.Until("Dalia"));
 			TapAt(g, 1530, 810);
@@ -114,9 +117,10 @@ public class SocialTests
 	{
 		using (var g = Lobby())
 		{
+			Assert.Equal("standin-gcm-registration-0001", g.Server.State.Start.strPushID);
 			TapAt(g, 960, 930);
 			Assert.True(g.Until("sprite_login_text_box"));
-			TypeInto(g, "", "Hello there");
+			TypeInto(g, "Hello there");
 			g.Tap("button_lobby_chatting_send_active");
 			g.Frames(5);
 			Assert.Contains(g.Requests, s => s.Contains("hero_user/chatting_message") && s.Contains("Hello there -> ok"));
@@ -142,7 +146,7 @@ public class SocialTests
 			Assert.True(g.Until("sprite_login_text_box"));
 			Assert.NotNull(g.Find("button_lobby_chatting_send_disable"));
 			g.Tap("button_lobby_chatting_send_disable");
-			TypeInto(g, "", "/");
+			TypeInto(g, "/");
 			g.Tap("button_lobby_chatting_send_active");
 			g.Frames(5);
 			Assert.DoesNotContain(g.Requests, s => s.Contains("chatting_message"));
@@ -162,26 +166,57 @@ public class SocialTests
 		g.Frames(2);
 	}
 
-	static void Dump(GameRun g, int n) => System.IO.File.WriteAllText("/tmp/jobf-d" + n + ".txt", g.Screen + "\n" + string.Join("\n", g.Requests) + string.Join("\n", g.Log.Where(s => !s.StartsWith("{"))));
-
+	/// <summary>The code hides both Messenger tabs (UIFriendMain.OnAwake); the test shows them to reach the boards.</summary>
 	[Fact]
-	public void Kakao_Scratch()
+	public void Kakao_ListsGiveInviteAndRewards()
 	{
 		using (var g = Lobby())
 		{
 			OpenKakaoTabs(g);
 			g.Tap("Messenger Friends");
 			Assert.True(g.Until("Kakao Mina"));
+			Assert.Contains("\"Kakao Joon\"", g.Screen);
 			TapAt(g, 1566, 753, 20);
 			g.Tap("Send Ruby");
-			g.Frames(20);
-			Dump(g, 1);
+			Assert.True(g.Until("Kakao Mina The gift message was sent."));
+			g.Tap("OK");
+			TapAt(g, 889, 645, 20);
+			Assert.True(g.Until("Get"));
+			TapAt(g, 960, 540, 20);
+			g.Tap("Invite Friends");
+			Assert.True(g.Until("Kakao Hana"));
+			TapAt(g, 1566, 753, 20);
+			Assert.True(g.Until("Kakao Hana Send an invitation?"));
+			g.Tap("Invite");
+			Assert.True(g.Until("OK"));
+			g.Tap("OK");
+			TapAt(g, 889, 645, 20);
+			TapAt(g, 960, 540, 20);
+			Assert.True(g.Until("Claimed"));
+			g.Tap("button_close_normal");
+			g.Frames(30);
+			Assert.Contains("text \"510\" 965 1018", g.Screen);
+			Assert.Contains("text \"120\" 1661 1018", g.Screen);
+			Assert.Equal(new[] { "kakao_friend_give_message_send", "kakao_give_reward", "kakao_friend_invite_message_send", "kakao_invite_reward" },
+				g.Requests.Select(s => s.Split(' ')[1].Split('/').Last()).Where(s => s.StartsWith("kakao_") && !s.EndsWith("_get") && !s.EndsWith("_list")));
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void Kakao_InviteAlreadyInvited_ShowsErrorPopup()
+	{
+		using (var g = Lobby())
+		{
+			g.Server.State.Start.listKakao[2].nInviteCount = 1;
+			OpenKakaoTabs(g);
 			g.Tap("Invite Friends");
 			Assert.True(g.Until("Kakao Hana"));
 			TapAt(g, 1566, 753, 20);
 			g.Tap("Invite");
-			g.Frames(20);
-			Dump(g, 2);
+			Assert.True(g.Until("초대 메시지를 이미 보낸 상대 입니다."));
+			Assert.DoesNotContain("Invitation Sent", g.Screen);
+			Assert.Empty(g.Errors);
 		}
 	}
 }

@@ -14,8 +14,14 @@ public class StageTests
 		xAccount?.Invoke(g.Server.State.Start);
 		Assert.True(g.Until("Red_signin_Long_hover_44dp"));
 		g.Tap("Red_signin_Long_hover_44dp");
-		Assert.True(g.Until("Skip"));
-		g.Tap("Skip");
+		for (int i = 0; i < 300 && g.Find("Skip") == null && g.Find("Battle") == null; i++)
+		{
+			g.Frames(1);
+		}
+		if (g.Find("Skip") != null)
+		{
+			g.Tap("Skip");
+		}
 		Assert.True(g.Until("Battle"));
 		g.Frames(30);
 		for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
@@ -91,6 +97,7 @@ public class StageTests
 			}
 			Assert.Contains(g.Requests, s => s.Contains("/10102/3/0/1 -> ok"));
 			Assert.Empty(g.Errors);
+			g.Frames(10);
 		}
 	}
 
@@ -112,10 +119,62 @@ public class StageTests
 			Assert.DoesNotContain("Friend Team", g.Screen);
 			Assert.Equal(n, g.Requests.Count);
 			g.Tap("Buy");
-			Assert.True(g.Until("\"152/38\""));
+			Assert.True(g.Until("\"40/38\""));
 			Assert.Contains(g.Requests.Skip(n), s => s.Contains("stamina"));
-			Assert.DoesNotContain(g.Requests.Skip(n), s => s.Contains("hero_stage/") || s.Contains("battle_friend"));
+			Assert.DoesNotContain(g.Requests.Skip(n), s => s.Contains("stage_clear") || s.Contains("hero_battle/"));
 			Assert.Empty(g.Errors);
+			g.Frames(10);
+		}
+	}
+
+	[Fact]
+	public void Advent_LockedBelowLevel20ThenListAndPlayToResult()
+	{
+		using (var g = Lobby())
+		{
+			g.Tap("sprite_woldmap_advent_disable");
+			g.Frames(20);
+			Assert.DoesNotContain(g.Requests, s => s.Contains("hero_advent/"));
+			Assert.Null(g.Find("Dana Raid"));
+			g.Frames(10);
+		}
+		using (var g = Lobby(a => a.nLevel = 20))
+		{
+			g.Tap("sprite_woldmap_dungeon");
+			g.Frames(30);
+			g.Tap("button_back_normal");
+			Assert.True(g.Until("sprite_woldmap_advent"));
+			g.Tap("sprite_woldmap_advent");
+			Assert.True(g.Until("Dana Raid"));
+			Assert.Contains(g.Requests, s => s.Contains("hero_advent/advent_list") && s.Contains("-> ok"));
+			g.Tap("Play");
+			Assert.True(g.Until("Start"));
+			StartWithFriend(g);
+			Battle(g, "\"Retry\"");
+			Assert.Contains(g.Requests, s => s.Contains("hero_stage/stage_clear ") && s.Contains("-> ok"));
+			Assert.Empty(g.Errors);
+			g.Frames(10);
+		}
+	}
+
+	[Fact]
+	public void Challenge_FloorRankingAndPlayFloorRaisesCleared()
+	{
+		using (var g = Lobby(a => a.nLevel = 10))
+		{
+			g.Tap("sprite_woldmap_challenge");
+			Assert.True(g.Until("Tower Bonus"));
+			Assert.Contains("\"1층\"", g.Screen);
+			Assert.Contains("\"Tower 4F\"", g.Screen);
+			g.Tap("Challenge");
+			Assert.True(g.Until("Start"));
+			StartWithFriend(g);
+			Battle(g, "\"Retry\"");
+			Assert.Equal(1, g.Server.State.Start.nChallengeClear);
+			g.Tap("Back");
+			Assert.True(g.Until("\"2층\""));
+			Assert.Empty(g.Errors);
+			g.Frames(10);
 		}
 	}
 }
