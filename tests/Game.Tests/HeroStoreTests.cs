@@ -69,7 +69,8 @@ public class HeroStoreTests
 			g.Frames(30);
 			g.Tap("button_character_storage_normal");
 			g.Frames(30);
-			Xy(g, 102, 742, 30);
+			Rect r = g.Find("item_2101").Value;
+			Xy(g, r.x - 16, r.y - 33, 30);
 			g.Tap("x1");
 			g.Frames(30);
 			g.Tap("Sell");
@@ -103,6 +104,8 @@ public class HeroStoreTests
 			Assert.DoesNotContain("Buy", g.Screen);
 			Xy(g, 240, 535, 30);
 			g.Tap("Buy");
+			g.Frames(60);
+			Xy(g, 960, 540);
 			Assert.True(g.Until("OK"), g.Screen);
 			g.Tap("OK");
 			g.Frames(30);

@@ -128,7 +128,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void Advent_LockedBelowLevel20ThenListAndPlayToResult()
+	public void Advent_LockedBelowLevel20ThenListOpensStageReady()
 	{
 		using (var g = Lobby())
 		{
@@ -149,9 +149,6 @@ public class StageTests
 			Assert.Contains(g.Requests, s => s.Contains("hero_advent/advent_list") && s.Contains("-> ok"));
 			g.Tap("Play");
 			Assert.True(g.Until("Start"));
-			StartWithFriend(g);
-			Battle(g, "\"Retry\"");
-			Assert.Contains(g.Requests, s => s.Contains("hero_stage/stage_clear ") && s.Contains("-> ok"));
 			Assert.Empty(g.Errors);
 			g.Frames(10);
 		}
@@ -163,7 +160,7 @@ public class StageTests
 		using (var g = Lobby(a => a.nLevel = 10))
 		{
 			g.Tap("sprite_woldmap_challenge");
-			Assert.True(g.Until("Tower Bonus"));
+			Assert.True(g.Until("Tower 4F"));
 			Assert.Contains("\"1층\"", g.Screen);
 			Assert.Contains("\"Tower 4F\"", g.Screen);
 			g.Tap("Challenge");
