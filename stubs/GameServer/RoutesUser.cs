@@ -113,10 +113,10 @@ namespace GameServerStandIn
 			}));
 			g.Add("hero_user/user_Inventory_buy", U((r, a) =>
 			{
-				int nPrice = Price(st, a.nBuyBox + 1).N("add_box_price");
+				int nPrice = Price(st, a.nInventory / 3 + 1).N("add_box_price");
 				if (!st.Spend(a, 54, nPrice)) return Fail(Err.REFUSED);
 				a.nBuyBox++;
-				a.nInventory += 5;
+				a.nInventory += 3;
 				return Ok().Set("use_goods_type", 54).Set("use_goods_value", nPrice).Set("buy_inventory_value", a.nInventory).Set("hero_user_data", st.User(a));
 			}));
 			g.Add("hero_user/user_daily_check_reward", U((r, a) =>

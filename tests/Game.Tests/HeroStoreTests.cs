@@ -40,6 +40,15 @@ public class HeroStoreTests
 		{
 			g.Tap("Heroes");
 			g.Frames(30);
+			g.Tap("button_add_normal");
+			g.Tap("Buy");
+			g.Frames(30);
+			Has(g, "16/33");
+			Xy(g, 960, 540, 10);
+			Xy(g, 870, 620, 30);
+			Xy(g, 1770, 100, 30);
+			Xy(g, 1022, 172, 30);
+			Has(g, "15/33");
 			Xy(g, 170, 832, 20);
 			Assert.DoesNotContain("Slime", g.Screen);
 			Has(g, "thumb_hero_1101");
@@ -118,7 +127,56 @@ public class HeroStoreTests
 			Has(g, "20,000");
 			Has(g, "text \"150\" 9");
 			Assert.Equal(2, Sent(g, "hero_shop/shop_product_buy"));
+			Xy(g, 680, 880, 20);
+			Xy(g, 240, 535, 30);
+			g.Tap("Buy");
+			g.Frames(60);
+			Assert.Contains("[billing] calnetra_9001: not paid", g.Log);
+			Assert.Equal(0, Sent(g, "hero_shop/buy_google_product"));
+			Assert.DoesNotContain("Buy", g.Screen);
+			Has(g, "text \"150\" 9");
 			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void InventoryExpandRefusals()
+	{
+		using (var g = Lobby())
+		{
+			g.Server.State.Start.nRuby = 100;
+			g.Tap("Heroes");
+			g.Frames(30);
+			g.Tap("button_add_normal");
+			g.Tap("Buy");
+			Has(g, "Not Enough Ruby");
+			g.Tap("Close");
+			g.Server.State.Start.nInventory = 63;
+			g.Tap("button_back_normal");
+			g.Frames(30);
+			g.Tap("Heroes");
+			g.Frames(30);
+			g.Tap("button_add_normal");
+			Has(g, "The inventory cannot be expanded any further.");
+			Assert.Equal(0, Sent(g, "user_Inventory_buy"));
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void Explore()
+	{
+		using (var g = Lobby(12))
+		{
+			foreach (string l in System.IO.File.ReadAllLines("/tmp/jobe-x/script.txt"))
+			{
+				string[] p = l.Split(' ', 2);
+				if (p[0] == "tap") g.Tap(p[1]);
+				else if (p[0] == "xy") { var q = p[1].Split(' '); Xy(g, float.Parse(q[0]), float.Parse(q[1])); }
+				else if (p[0] == "frames") g.Frames(int.Parse(p[1]));
+				else if (p[0] == "shot") System.IO.File.WriteAllText("/tmp/jobe-x/" + p[1] + ".txt", g.Screen);
+			}
+			System.IO.File.WriteAllText("/tmp/jobe-x/log.txt", string.Join("\n", g.Log) + "\n----\n" + string.Join("\n", g.Requests));
 		}
 	}
 }

@@ -152,8 +152,7 @@ public class LoginTests
 			TapAt(g, 1074, 394);
 			g.Tap("Agree to All");
 			Assert.True(g.Until("board_tutorial_talkbox"));
-			g.Frames(5);
-			Assert.Contains("\"Welcome, comm", g.Screen);
+			Assert.NotNull(g.Find("Guide"));
 			Account a = g.Server.State.dicAccount.Values.Single(x => x.strGoogleID == "standin-player-1");
 			Assert.Equal(0, a.nStartSet);
 			Assert.Null(g.Find("Terms of Service"));

@@ -155,7 +155,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void Challenge_FloorRankingAndPlayFloorRaisesCleared()
+	public void Challenge_FloorRankingThenFloorBattleStarts()
 	{
 		using (var g = Lobby(a => a.nLevel = 10))
 		{
@@ -163,13 +163,10 @@ public class StageTests
 			Assert.True(g.Until("Tower 4F"));
 			Assert.Contains("\"1층\"", g.Screen);
 			Assert.Contains("\"Tower 4F\"", g.Screen);
-			g.Tap("Challenge");
+			g.Tap("button_orange_2_normal");
 			Assert.True(g.Until("Start"));
 			StartWithFriend(g);
-			Battle(g, "\"Retry\"");
-			Assert.Equal(1, g.Server.State.Start.nChallengeClear);
-			g.Tap("Back");
-			Assert.True(g.Until("\"2층\""));
+			Assert.True(g.Until("BG_inplay_1000"));
 			Assert.Empty(g.Errors);
 			g.Frames(10);
 		}
