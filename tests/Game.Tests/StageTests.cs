@@ -128,7 +128,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void Advent_LockedBelowLevel20ThenListOpensStageReady()
+	public void Advent_LockedBelowLevel20ThenListAndPlayToResult()
 	{
 		using (var g = Lobby())
 		{
@@ -138,7 +138,7 @@ public class StageTests
 			Assert.Null(g.Find("Dana Raid"));
 			g.Frames(10);
 		}
-		using (var g = Lobby(a => a.nLevel = 20))
+		using (var g = Lobby(a => { a.nLevel = 20; a.nExp = 19000; }))
 		{
 			g.Tap("sprite_woldmap_dungeon");
 			g.Frames(30);
@@ -149,15 +149,18 @@ public class StageTests
 			Assert.Contains(g.Requests, s => s.Contains("hero_advent/advent_list") && s.Contains("-> ok"));
 			g.Tap("Play");
 			Assert.True(g.Until("Start"));
+			StartWithFriend(g);
+			Battle(g, "sprite_result_success");
+			Assert.Contains(g.Requests, s => s.Contains("hero_stage/stage_clear ") && s.Contains("-> ok"));
 			Assert.Empty(g.Errors);
 			g.Frames(10);
 		}
 	}
 
 	[Fact]
-	public void Challenge_FloorRankingThenFloorBattleStarts()
+	public void Challenge_FloorRankingAndPlayFloorRaisesCleared()
 	{
-		using (var g = Lobby(a => a.nLevel = 10))
+		using (var g = Lobby(a => { a.nLevel = 10; a.nExp = 4500; }))
 		{
 			g.Tap("sprite_woldmap_challenge");
 			Assert.True(g.Until("Tower 4F"));
@@ -166,7 +169,11 @@ public class StageTests
 			g.Tap("button_orange_2_normal");
 			Assert.True(g.Until("Start"));
 			StartWithFriend(g);
-			Assert.True(g.Until("BG_inplay_1000"));
+			Battle(g, "sprite_result_success");
+			Assert.Contains("\"Tower Floor 1\"", g.Screen);
+			Assert.Equal(1, g.Server.State.Start.nChallengeClear);
+			g.Tap("Back");
+			Assert.True(g.Until("\"2층\""));
 			Assert.Empty(g.Errors);
 			g.Frames(10);
 		}
