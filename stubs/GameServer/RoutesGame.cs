@@ -121,7 +121,7 @@ namespace GameServerStandIn
 			#region hero_stage, hero_advent, hero_battle
 			g.Add("hero_stage/stage_get", U((r, a) =>
 			{
-				var list = a.dicStage.Values.Where(s => s.nScenarioID == r.N(2)).Select(StageJson).ToList();
+				var list = a.dicStage.Values.Where(s => s.nScenarioID == r.N(2)).Select(st.StageJson).ToList();
 				return Ok().Set("stage_count", list.Count).Set("stage_data", list);
 			}));
 			g.Add("hero_stage/stage_scenario_get", U((r, a) =>
@@ -150,7 +150,7 @@ namespace GameServerStandIn
 				J j = st.Grant(Ok(), a, drop == null ? new int[0][] : new[] { new[] { drop.N("type"), drop.N("id"), 1 } });
 				var heroes = ((List<J>)j["reward_data"]).Where(x => (int)x["reward_goods_type"] == 1).Select(x => new J().Set("hero_share_id", x["reward_goods_value"])).ToList();
 				var items = ((List<J>)j["reward_data"]).Where(x => (int)x["reward_goods_type"] == 2).Select(x => new J().Set("item_share_id", x["reward_goods_value"])).ToList();
-				return j.Set("stage_data", StageJson(s)).Set("clear_data", new J().Set("stage_id", nStageID).Set("add_exp", row.N("reward_exp")).Set("add_silver", row.N("reward_gold"))
+				return j.Set("stage_data", st.StageJson(s)).Set("clear_data", new J().Set("stage_id", nStageID).Set("add_exp", row.N("reward_exp")).Set("add_silver", row.N("reward_gold"))
 					.Set("current_clear_grade", nStar).Set("best_clear_grade", s.nClearGrade).Set("add_friendship", nFriend)
 					.Set("drop_hero_count", heroes.Count).Set("reward_hero", heroes).Set("drop_item_count", items.Count).Set("reward_item", items));
 			}));
@@ -163,7 +163,7 @@ namespace GameServerStandIn
 				if (!st.Spend(a, 54, nPrice)) return Fail(Err.REFUSED);
 				s.nRefill++;
 				s.nClearCount = 0;
-				return Ok().Set("use_goods_type", 54).Set("use_goods_value", nPrice).Set("charge_point_value", row.N("limit")).Set("stage_data", StageJson(s)).Set("hero_user_data", st.User(a));
+				return Ok().Set("use_goods_type", 54).Set("use_goods_value", nPrice).Set("charge_point_value", row.N("limit")).Set("stage_data", st.StageJson(s)).Set("hero_user_data", st.User(a));
 			}));
 			g.Add("hero_advent/advent_list", U((r, a) =>
 			{

@@ -262,8 +262,8 @@ namespace GameServerStandIn
 
 		public static J ItemJson(Item it) => new J().Set("item_uid", it.nUid).Set("item_count", it.nCount).Set("item_share_id", it.nItemID);
 
-		public static J StageJson(Stage s) => new J().Set("stage_id", s.nStageID).Set("scenario_id", s.nScenarioID).Set("clear_count", s.nClearCount)
-			.Set("clear_grade", s.nClearGrade).Set("next_reset_date", 0).Set("stage_point_refill_count", s.nRefill);
+		public J StageJson(Stage s) => new J().Set("stage_id", s.nStageID).Set("scenario_id", s.nScenarioID).Set("clear_count", s.nClearCount)
+			.Set("clear_grade", s.nClearGrade).Set("next_reset_date", nNow + 86400).Set("stage_point_refill_count", s.nRefill);
 
 		public static J FormationJson(Account a, int nIndex, int[] slots)
 		{

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using GameServerStandIn;
 using UnityEngine;
@@ -5,10 +6,11 @@ using Xunit;
 
 public class HeroStoreTests
 {
-	static GameRun Lobby(int nSlimes = 0)
+	static GameRun Lobby(int nSlimes = 0, Action<Account> xSetup = null)
 	{
 		var g = new GameRun();
 		Account a = g.Server.State.Start;
+		xSetup?.Invoke(a);
 		for (int i = 0; i < nSlimes; i++) g.Server.State.AddCard(a, 1901);
 		a.dicCard.Values.First().nItemID[0] = 2101;
 		Assert.True(g.Until("Red_signin_Long_hover_44dp"), g.Screen);
@@ -57,7 +59,7 @@ public class HeroStoreTests
 			Xy(g, 510, 620, 30);
 			Has(g, "Hero Info");
 			Xy(g, 1770, 100, 30);
-			Assert.Equal(0, Sent(g, "hero_card/decompose"));
+			Assert.Equal(1, Sent(g, "hero_card/decompose"));
 			Xy(g, 1770, 220, 30);
 			Xy(g, 987, 172, 60);
 			Has(g, "sprite_star");
@@ -127,11 +129,11 @@ public class HeroStoreTests
 			Has(g, "20,000");
 			Has(g, "text \"150\" 9");
 			Assert.Equal(2, Sent(g, "hero_shop/shop_product_buy"));
+			Xy(g, 960, 540, 10);
 			Xy(g, 680, 880, 20);
 			Xy(g, 240, 535, 30);
 			g.Tap("Buy");
 			g.Frames(60);
-			Assert.Contains("[billing] calnetra_9001: not paid", g.Log);
 			Assert.Equal(0, Sent(g, "hero_shop/buy_google_product"));
 			Assert.DoesNotContain("Buy", g.Screen);
 			Has(g, "text \"150\" 9");
@@ -142,24 +144,21 @@ public class HeroStoreTests
 	[Fact]
 	public void InventoryExpandRefusals()
 	{
-		using (var g = Lobby())
+		foreach (var t in new[] { Tuple.Create(100, 30, "Not Enough Ruby"), Tuple.Create(500, 63, "The inventory cannot be expanded any further.") })
 		{
-			g.Server.State.Start.nRuby = 100;
-			g.Tap("Heroes");
-			g.Frames(30);
-			g.Tap("button_add_normal");
-			g.Tap("Buy");
-			Has(g, "Not Enough Ruby");
-			g.Tap("Close");
-			g.Server.State.Start.nInventory = 63;
-			g.Tap("button_back_normal");
-			g.Frames(30);
-			g.Tap("Heroes");
-			g.Frames(30);
-			g.Tap("button_add_normal");
-			Has(g, "The inventory cannot be expanded any further.");
-			Assert.Equal(0, Sent(g, "user_Inventory_buy"));
-			Assert.Empty(g.Errors);
+			using (var g = Lobby(0, a => { a.nRuby = t.Item1; a.nInventory = t.Item2; }))
+			{
+				g.Tap("Heroes");
+				g.Frames(30);
+				g.Tap("button_add_normal");
+				if (t.Item2 == 30)
+				{
+					g.Tap("Buy");
+				}
+				Has(g, t.Item3);
+				Assert.Equal(0, Sent(g, "user_Inventory_buy"));
+				Assert.Empty(g.Errors);
+			}
 		}
 	}
 

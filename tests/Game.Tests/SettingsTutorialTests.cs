@@ -149,4 +149,79 @@ public class SettingsTutorialTests
 			Assert.Empty(g.Errors);
 		}
 	}
+	static void CloseNotices(GameRun g)
+	{
+		for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
+		{
+			g.Tap("button_close_normal");
+			g.Frames(10);
+		}
+	}
+
+	static string Checks(GameRun g) => string.Join(",", g.Screen.Split('\n').Where(s => s.StartsWith("sprite \"button_check_")).Select(s => s.Split('"')[1].Substring(13, 3)));
+
+	[Fact]
+	public void Settings_SoundAndVibrateOffSurviveRestart()
+	{
+		using (var g = Lobby(Ids.TUTORIAL_DONE))
+		{
+			CloseNotices(g);
+			TapAt(g, 1823, 1033);
+			Assert.NotNull(g.Find("Vibration"));
+			Assert.Equal("act,dis,act,dis,act,dis", Checks(g));
+			TapAt(g, 1192, 562, 5);
+			TapAt(g, 1192, 432, 5);
+			TapAt(g, 1192, 432, 5);
+			Assert.Equal("act,dis,dis,act,dis,act", Checks(g));
+			string strConfig = System.IO.File.ReadAllText(System.IO.Path.Combine(g.DataDir, "config.txt"));
+			Assert.Contains("sound=0", strConfig);
+			Assert.Contains("vibrate=0", strConfig);
+			Assert.Contains("language=0", strConfig);
+			Assert.Empty(g.Errors);
+			g.Start();
+			Assert.True(g.Until("Red_signin_Long_hover_44dp"));
+			g.Tap("Red_signin_Long_hover_44dp");
+			Assert.True(g.Until("Battle"));
+			g.Frames(30);
+			Assert.Null(g.Find("Skip"));
+			CloseNotices(g);
+			TapAt(g, 1823, 1033);
+			Assert.Equal("act,dis,dis,act,dis,act", Checks(g));
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Theory]
+	[InlineData("Later", "/2 -> ok")]
+	[InlineData("Review", "/99 -> ok")]
+	public void Review_AfterTenClearsAnswerIsSentOnce(string strButton, string strSent)
+	{
+		using (var g = new GameRun())
+		{
+			g.Server.State.Start.nStageClears = 10;
+			g.Server.State.Start.nTutorial = Ids.TUTORIAL_DONE;
+			Assert.True(g.Until("Red_signin_Long_hover_44dp"));
+			g.Tap("Red_signin_Long_hover_44dp");
+			Assert.True(g.Until("Skip"));
+			g.Tap("Skip");
+			Assert.True(g.Until("Battle"));
+			g.Frames(30);
+			CloseNotices(g);
+			g.Tap("Battle");
+			Assert.True(g.Until("sprite_woldmap_scenario"));
+			g.Tap("sprite_woldmap_scenario");
+			Assert.True(g.Until("Green Plains"));
+			g.Tap("scenario_101");
+			Assert.True(g.Until("Green Plains\" 10"));
+			TapAt(g, 495, 606);
+			Assert.True(g.Until("Sweep Tickets"));
+			g.Tap("Sweep");
+			Assert.True(g.Until("Later"));
+			g.Tap(strButton);
+			g.Frames(10);
+			Assert.Single(g.Requests, s => s.Contains("hero_user/review_update") && s.Contains(strSent));
+			Assert.Equal(strButton == "Review", g.Log.Any(s => s.StartsWith("[OpenURL]")));
+			Assert.Empty(g.Errors);
+		}
+	}
 }

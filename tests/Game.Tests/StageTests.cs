@@ -166,6 +166,10 @@ public class StageTests
 			Assert.True(g.Until("Tower 4F"));
 			Assert.Contains("\"1층\"", g.Screen);
 			Assert.Contains("\"Tower 4F\"", g.Screen);
+			int n = g.Requests.Count(s => s.Contains("hero_challenge/ranking_list"));
+			g.Tap("button_challenge_list_left_disable");
+			g.Frames(10);
+			Assert.Equal(n, g.Requests.Count(s => s.Contains("hero_challenge/ranking_list")));
 			g.Tap("button_orange_2_normal");
 			Assert.True(g.Until("Start"));
 			StartWithFriend(g);
