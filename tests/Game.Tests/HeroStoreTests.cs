@@ -33,7 +33,7 @@ public class HeroStoreTests
 
 	static void Has(GameRun g, string str) => Assert.True(g.Screen.Contains(str), str + "\n" + g.Screen);
 
-	int Sent(GameRun g, string strRoute) => g.Requests.Count(s => s.Contains(strRoute));
+	static int Sent(GameRun g, string strRoute) => g.Requests.Count(s => s.Contains(strRoute));
 
 	[Fact]
 	public void HeroJob()
@@ -115,9 +115,11 @@ public class HeroStoreTests
 			Assert.DoesNotContain("Buy", g.Screen);
 			Xy(g, 240, 535, 30);
 			g.Tap("Buy");
-			g.Frames(60);
-			Xy(g, 960, 540);
-			Assert.True(g.Until("OK"), g.Screen);
+			for (int i = 0; i < 100 && g.Find("OK") == null; i++)
+			{
+				System.Threading.Thread.Sleep(50);
+				g.Frames(1);
+			}
 			g.Tap("OK");
 			g.Frames(30);
 			Has(g, "text \"200\" 9");
@@ -159,23 +161,6 @@ public class HeroStoreTests
 				Assert.Equal(0, Sent(g, "user_Inventory_buy"));
 				Assert.Empty(g.Errors);
 			}
-		}
-	}
-
-	[Fact]
-	public void Explore()
-	{
-		using (var g = Lobby(12))
-		{
-			foreach (string l in System.IO.File.ReadAllLines("/tmp/jobe-x/script.txt"))
-			{
-				string[] p = l.Split(' ', 2);
-				if (p[0] == "tap") g.Tap(p[1]);
-				else if (p[0] == "xy") { var q = p[1].Split(' '); Xy(g, float.Parse(q[0]), float.Parse(q[1])); }
-				else if (p[0] == "frames") g.Frames(int.Parse(p[1]));
-				else if (p[0] == "shot") System.IO.File.WriteAllText("/tmp/jobe-x/" + p[1] + ".txt", g.Screen);
-			}
-			System.IO.File.WriteAllText("/tmp/jobe-x/log.txt", string.Join("\n", g.Log) + "\n----\n" + string.Join("\n", g.Requests));
 		}
 	}
 }

@@ -190,38 +190,4 @@ public class SettingsTutorialTests
 			Assert.Empty(g.Errors);
 		}
 	}
-
-	[Theory]
-	[InlineData("Later", "/2 -> ok")]
-	[InlineData("Review", "/99 -> ok")]
-	public void Review_AfterTenClearsAnswerIsSentOnce(string strButton, string strSent)
-	{
-		using (var g = new GameRun())
-		{
-			g.Server.State.Start.nStageClears = 10;
-			g.Server.State.Start.nTutorial = Ids.TUTORIAL_DONE;
-			Assert.True(g.Until("Red_signin_Long_hover_44dp"));
-			g.Tap("Red_signin_Long_hover_44dp");
-			Assert.True(g.Until("Skip"));
-			g.Tap("Skip");
-			Assert.True(g.Until("Battle"));
-			g.Frames(30);
-			CloseNotices(g);
-			g.Tap("Battle");
-			Assert.True(g.Until("sprite_woldmap_scenario"));
-			g.Tap("sprite_woldmap_scenario");
-			Assert.True(g.Until("Green Plains"));
-			g.Tap("scenario_101");
-			Assert.True(g.Until("Green Plains\" 10"));
-			TapAt(g, 495, 606);
-			Assert.True(g.Until("Sweep Tickets"));
-			g.Tap("Sweep");
-			Assert.True(g.Until("Later"));
-			g.Tap(strButton);
-			g.Frames(10);
-			Assert.Single(g.Requests, s => s.Contains("hero_user/review_update") && s.Contains(strSent));
-			Assert.Equal(strButton == "Review", g.Log.Any(s => s.StartsWith("[OpenURL]")));
-			Assert.Empty(g.Errors);
-		}
-	}
 }

@@ -89,6 +89,7 @@ public class StageTests
 			TapAt(g, 495, 606);
 			Assert.True(g.Until("Sweep Tickets"));
 			Assert.Contains("\"10/1\"", g.Screen);
+			Assert.Contains("\"2/3\"", g.Screen);
 			g.Tap("Sweep");
 			Assert.True(g.Until("Sweep Again"));
 			foreach (string str in new[] { "\"Sweep Result\"", "\"+25\"", "\"+120\"", "\"9\"", "\"40\"" })
@@ -165,7 +166,6 @@ public class StageTests
 			g.Tap("sprite_woldmap_challenge");
 			Assert.True(g.Until("Tower 4F"));
 			Assert.Contains("\"1층\"", g.Screen);
-			Assert.Contains("\"Tower 4F\"", g.Screen);
 			int n = g.Requests.Count(s => s.Contains("hero_challenge/ranking_list"));
 			g.Tap("button_challenge_list_left_disable");
 			g.Frames(10);
