@@ -51,6 +51,13 @@ public class HeroStoreTests
 			Xy(g, 1770, 100, 30);
 			Xy(g, 1022, 172, 30);
 			Has(g, "15/33");
+			Xy(g, 870, 620, 30);
+			Xy(g, 1765, 640, 20);
+			Xy(g, 1449, 778, 30);
+			Has(g, "text \"+1\"");
+			Has(g, "9,000");
+			g.Tap("button_back_normal");
+			g.Frames(30);
 			Xy(g, 170, 832, 20);
 			Assert.DoesNotContain("Slime", g.Screen);
 			Has(g, "thumb_hero_1101");
@@ -64,10 +71,10 @@ public class HeroStoreTests
 			Xy(g, 987, 172, 60);
 			Has(g, "sprite_star");
 			Has(g, "text \"+90\"");
-			Has(g, "9,500");
+			Has(g, "8,500");
 			Xy(g, 1455, 852, 30);
 			Has(g, "item_2201");
-			Has(g, "9,000");
+			Has(g, "8,000");
 			g.Tap("button_back_normal");
 			g.Frames(30);
 			g.Tap("button_character_disassemble_normal");
@@ -86,7 +93,7 @@ public class HeroStoreTests
 			g.Frames(30);
 			g.Tap("Sell");
 			g.Frames(30);
-			Has(g, "9,050");
+			Has(g, "8,050");
 			Xy(g, 960, 540, 10);
 			g.Tap("button_back_normal");
 			g.Frames(30);
