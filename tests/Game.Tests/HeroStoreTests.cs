@@ -38,19 +38,19 @@ public class HeroStoreTests
 	[Fact]
 	public void HeroJob()
 	{
-		using (var g = Lobby(12))
+		using (var g = Lobby(13))
 		{
 			g.Tap("Heroes");
 			g.Frames(30);
 			g.Tap("button_add_normal");
 			g.Tap("Buy");
 			g.Frames(30);
-			Has(g, "16/33");
+			Has(g, "17/33");
 			Xy(g, 960, 540, 10);
 			Xy(g, 870, 620, 30);
 			Xy(g, 1770, 100, 30);
 			Xy(g, 1022, 172, 30);
-			Has(g, "15/33");
+			Has(g, "16/33");
 			Xy(g, 870, 620, 30);
 			Xy(g, 1765, 640, 20);
 			Xy(g, 1449, 778, 30);
