@@ -42,6 +42,10 @@ public class GLUINode : MonoBehaviour
 
 	void OnDestroy()
 	{
+		if (m_parent != null)
+		{
+			m_parent.m_children.Remove(this);
+		}
 		m_bDestroyed = true;
 		GLActionManager.instance.StopAllActions(this);
 	}
@@ -352,10 +356,6 @@ public class GLUINode : MonoBehaviour
 
 	public virtual void Destroy()
 	{
-		if (m_parent != null)
-		{
-			m_parent.RemoveChild(this, false);
-		}
 		DestroyNode();
 	}
 
