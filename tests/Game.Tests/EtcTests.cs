@@ -48,11 +48,7 @@ public class EtcTests
 			TapAt(g, 180, 130, 10);
 			TapAt(g, 1830, 1000);
 			Assert.Null(g.Find("News"));
-			for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
-			{
-				g.Tap("button_close_normal");
-				g.Frames(10);
-			}
+			g.CloseNotices();
 			g.Tap("Battle");
 			Assert.True(g.Until("sprite_woldmap_scenario"));
 			g.Tap("sprite_woldmap_scenario");

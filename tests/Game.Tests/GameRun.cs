@@ -39,6 +39,38 @@ public sealed class GameRun : IDisposable
 		EngineHost.Frame();
 	}
 
+	/// <summary>A run signed in to the lobby: the server's setup, the login button, "Skip" where the first-login
+	/// popup asks, and the lobby's opening popups closed.</summary>
+	public static GameRun Lobby(Action<ServerState> fnSetup = null)
+	{
+		GameRun g = new GameRun();
+		g.Server.State.Start.nTutorial = 0x7FFFFFFF;
+		fnSetup?.Invoke(g.Server.State);
+		Xunit.Assert.True(g.Until("Red_signin_Long_hover_44dp"), g.Screen);
+		g.Tap("Red_signin_Long_hover_44dp");
+		for (int i = 0; i < 300 && g.Find("Skip") == null && g.Find("Battle") == null; i++)
+		{
+			g.Frames(1);
+		}
+		if (g.Find("Skip") != null)
+		{
+			g.Tap("Skip");
+		}
+		Xunit.Assert.True(g.Until("Battle"), g.Screen);
+		g.Frames(30);
+		g.CloseNotices();
+		return g;
+	}
+
+	public void CloseNotices()
+	{
+		for (int i = 0; i < 5 && Find("button_close_normal") != null; i++)
+		{
+			Tap("button_close_normal");
+			Frames(10);
+		}
+	}
+
 	public string Screen => EngineHost.Screen();
 
 	public IEnumerable<string> Errors => Log.Where(s => s.StartsWith("[error]"));

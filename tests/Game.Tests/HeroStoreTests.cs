@@ -6,24 +6,12 @@ using Xunit;
 
 public class HeroStoreTests
 {
-	static GameRun Lobby(int nSlimes = 0, Action<Account> xSetup = null)
+	static GameRun Lobby(int nSlimes = 0, Action<Account> xSetup = null) => GameRun.Lobby(st =>
 	{
-		var g = new GameRun();
-		Account a = g.Server.State.Start;
-		xSetup?.Invoke(a);
-		for (int i = 0; i < nSlimes; i++) g.Server.State.AddCard(a, 1901);
-		a.dicCard.Values.First().nItemID[0] = 2101;
-		Assert.True(g.Until("Red_signin_Long_hover_44dp"), g.Screen);
-		g.Tap("Red_signin_Long_hover_44dp");
-		Assert.True(g.Until("Skip"), g.Screen);
-		g.Tap("Skip");
-		g.Frames(60);
-		while (g.Find("button_close_normal") != null)
-		{
-			g.Tap("button_close_normal");
-		}
-		return g;
-	}
+		xSetup?.Invoke(st.Start);
+		for (int i = 0; i < nSlimes; i++) st.AddCard(st.Start, 1901);
+		st.Start.dicCard.Values.First().nItemID[0] = 2101;
+	});
 
 	static void Xy(GameRun g, float x, float y, int n = 3)
 	{

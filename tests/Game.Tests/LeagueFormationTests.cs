@@ -7,24 +7,7 @@ using Xunit;
 
 public class LeagueFormationTests
 {
-	static GameRun Lobby(System.Action<Account> xBefore = null)
-	{
-		var g = new GameRun();
-		g.Server.State.Start.nTutorial = 0x7FFFFFFF;
-		xBefore?.Invoke(g.Server.State.Start);
-		Assert.True(g.Until("Red_signin_Long_hover_44dp"), g.Screen);
-		g.Tap("Red_signin_Long_hover_44dp");
-		Assert.True(g.Until("Skip"), g.Screen);
-		g.Tap("Skip");
-		Assert.True(g.Until("Battle"), g.Screen);
-		g.Frames(30);
-		for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
-		{
-			g.Tap("button_close_normal");
-			g.Frames(10);
-		}
-		return g;
-	}
+	static GameRun Lobby(System.Action<Account> xBefore = null) => GameRun.Lobby(st => xBefore?.Invoke(st.Start));
 
 	static void TapAt(GameRun g, float x, float y, int nFrames = 30)
 	{

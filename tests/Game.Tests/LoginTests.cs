@@ -17,20 +17,7 @@ public class LoginTests
 		return g;
 	}
 
-	static GameRun Lobby()
-	{
-		var g = SignIn(x => x.Server.State.Start.nTutorial = 0x7FFFFFFF);
-		Assert.True(g.Until("Skip"));
-		g.Tap("Skip");
-		Assert.True(g.Until("Battle"));
-		g.Frames(30);
-		for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
-		{
-			g.Tap("button_close_normal");
-			g.Frames(10);
-		}
-		return g;
-	}
+	static GameRun Lobby() => GameRun.Lobby();
 
 	static void TapAt(GameRun g, float x, float y, int nFrames = 10)
 	{

@@ -4,29 +4,7 @@ using Xunit;
 
 public class QuestEventTests
 {
-	static GameRun Lobby()
-	{
-		var g = new GameRun();
-		g.Server.State.Start.nTutorial = 0x7FFFFFFF;
-		Assert.True(g.Until("Red_signin_Long_hover_44dp"));
-		g.Tap("Red_signin_Long_hover_44dp");
-		for (int i = 0; i < 300 && g.Find("Skip") == null && g.Find("Battle") == null; i++)
-		{
-			g.Frames(1);
-		}
-		if (g.Find("Skip") != null)
-		{
-			g.Tap("Skip");
-		}
-		Assert.True(g.Until("Battle"));
-		g.Frames(30);
-		for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
-		{
-			g.Tap("button_close_normal");
-			g.Frames(10);
-		}
-		return g;
-	}
+	static GameRun Lobby() => GameRun.Lobby();
 
 	static void TapAt(GameRun g, float x, float y, int nFrames = 20)
 	{

@@ -29,18 +29,7 @@ public class SettingsTutorialTests
 		return g.Screen.Contains(strText);
 	}
 
-	static GameRun Lobby(int nTutorial)
-	{
-		var g = new GameRun();
-		g.Server.State.Start.nTutorial = nTutorial;
-		Assert.True(g.Until("Red_signin_Long_hover_44dp"));
-		g.Tap("Red_signin_Long_hover_44dp");
-		Assert.True(g.Until("Skip"));
-		g.Tap("Skip");
-		Assert.True(g.Until("Battle"));
-		g.Frames(30);
-		return g;
-	}
+	static GameRun Lobby(int nTutorial) => GameRun.Lobby(st => st.Start.nTutorial = nTutorial);
 
 	[Fact]
 	public void Tutorial_NewAccountTypesStepsSavesAndDoesNotReturn()
@@ -129,11 +118,6 @@ public class SettingsTutorialTests
 	{
 		using (var g = Lobby(nTutorial))
 		{
-			for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
-			{
-				g.Tap("button_close_normal");
-				g.Frames(10);
-			}
 			g.Tap("Heroes");
 			g.Frames(20);
 			Assert.Equal(bOpens, g.Find("Guide") != null);
@@ -149,15 +133,6 @@ public class SettingsTutorialTests
 			Assert.Empty(g.Errors);
 		}
 	}
-	static void CloseNotices(GameRun g)
-	{
-		for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
-		{
-			g.Tap("button_close_normal");
-			g.Frames(10);
-		}
-	}
-
 	static string Checks(GameRun g) => string.Join(",", g.Screen.Split('\n').Where(s => s.StartsWith("sprite \"button_check_")).Select(s => s.Split('"')[1].Substring(13, 3)));
 
 	[Fact]
@@ -165,7 +140,7 @@ public class SettingsTutorialTests
 	{
 		using (var g = Lobby(Ids.TUTORIAL_DONE))
 		{
-			CloseNotices(g);
+			g.CloseNotices();
 			TapAt(g, 1823, 1033);
 			Assert.NotNull(g.Find("Vibration"));
 			Assert.Equal("act,dis,act,dis,act,dis", Checks(g));
@@ -184,7 +159,7 @@ public class SettingsTutorialTests
 			Assert.True(g.Until("Battle"));
 			g.Frames(30);
 			Assert.Null(g.Find("Skip"));
-			CloseNotices(g);
+			g.CloseNotices();
 			TapAt(g, 1823, 1033);
 			Assert.Equal("act,dis,dis,act,dis,act", Checks(g));
 			Assert.Empty(g.Errors);

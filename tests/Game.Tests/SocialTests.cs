@@ -8,30 +8,7 @@ using Xunit;
 public class SocialTests
 {
 	/// <summary>Logs in past the first-user popup and closes the lobby's opening popups; tutorials are marked done.</summary>
-	static GameRun Lobby()
-	{
-		var g = new GameRun();
-		g.Server.State.Start.nTutorial = 0x7FFFFFFF;
-		Assert.True(g.Until("Red_signin_Long_hover_44dp"));
-		g.Tap("Red_signin_Long_hover_44dp");
-		for (int i = 0; i < 300 && g.Find("Skip") == null && g.Find("button_close_normal") == null; i++)
-		{
-			g.Frames(1);
-		}
-		if (g.Find("Skip") != null)
-		{
-			g.Tap("Skip");
-		}
-		Assert.True(g.Until("button_close_normal"));
-		g.Frames(30);
-		for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
-		{
-			g.Tap("button_close_normal");
-			g.Frames(10);
-		}
-		Assert.True(g.Until("Battle"));
-		return g;
-	}
+	static GameRun Lobby() => GameRun.Lobby();
 
 	static void TapAt(GameRun g, float x, float y, int nFrames = 30)
 	{

@@ -9,26 +9,7 @@ public class StageTests
 {
 	static GameRun Lobby(Action<GameServerStandIn.Account> xAccount = null)
 	{
-		var g = new GameRun();
-		g.Server.State.Start.nTutorial = 0x7FFFFFFF;
-		xAccount?.Invoke(g.Server.State.Start);
-		Assert.True(g.Until("Red_signin_Long_hover_44dp"));
-		g.Tap("Red_signin_Long_hover_44dp");
-		for (int i = 0; i < 300 && g.Find("Skip") == null && g.Find("Battle") == null; i++)
-		{
-			g.Frames(1);
-		}
-		if (g.Find("Skip") != null)
-		{
-			g.Tap("Skip");
-		}
-		Assert.True(g.Until("Battle"));
-		g.Frames(30);
-		for (int i = 0; i < 5 && g.Find("button_close_normal") != null; i++)
-		{
-			g.Tap("button_close_normal");
-			g.Frames(10);
-		}
+		var g = GameRun.Lobby(st => xAccount?.Invoke(st.Start));
 		g.Tap("Battle");
 		Assert.True(g.Until("sprite_woldmap_scenario"));
 		return g;
