@@ -9,8 +9,6 @@ public class AudioManager
 
 	private string m_strBgmName = string.Empty;
 
-	private AudioClip m_xBgmClip = null;
-
 	public static AudioManager instance
 	{
 		get
@@ -20,14 +18,6 @@ public class AudioManager
 				s_xInstance = new AudioManager();
 			}
 			return s_xInstance;
-		}
-	}
-
-	public string strBgmName
-	{
-		get
-		{
-			return m_strBgmName;
 		}
 	}
 
@@ -41,13 +31,12 @@ public class AudioManager
 			return;
 		}
 		m_strBgmName = strName;
-		m_xBgmClip = Resources.Load<AudioClip>("Sound/" + strName);
+		Resources.Load<AudioClip>("Sound/" + strName);
 	}
 
 	public void StopBgm()
 	{
 		m_strBgmName = string.Empty;
-		m_xBgmClip = null;
 	}
 
 	public void PlaySfx(string strName)

@@ -9,7 +9,7 @@ public class ConfigManager : Singleton<ConfigManager>
 {
 	private static readonly Dictionary<string, string> s_dicDefault = new Dictionary<string, string>
 	{
-		{ "language", "0" }, { "bgm", "1" }, { "sound", "1" }, { "vibrate", "1" }, { "nightpush", "1" },
+		{ "language", "0" }, { "bgm", "1" }, { "sound", "1" }, { "vibrate", "1" },
 		{ "autoflag", "False" }, { "lastlogintime", "0" }, { "nextnoticeview", "0" }, { "patchnoteflag", "0" },
 		{ "startevent1002", "0" }, { "tutorialstep", "0" },
 	};

@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class DGUTIL
 {
-	private static readonly string[] s_strDateFormat = { "yyyy-MM-dd HH:mm" };
+	private const string kDateFormat = "yyyy-MM-dd HH:mm";
 
 	#region Color & Font
 	/// <summary>
@@ -117,17 +117,17 @@ public class DGUTIL
 
 	public static string ToLocalDateTimeString(int nUnixTime, int nFormat)
 	{
-		return GetLocalDateTime(nUnixTime).ToString(s_strDateFormat[nFormat]);
+		return GetLocalDateTime(nUnixTime).ToString(kDateFormat);
 	}
 
 	public static string GetLocalStartTime()
 	{
-		return DateTime.Now.Date.ToString(s_strDateFormat[0]);
+		return DateTime.Now.Date.ToString(kDateFormat);
 	}
 
 	public static string GetLocalEndTime()
 	{
-		return DateTime.Now.Date.AddDays(1).AddMinutes(-1).ToString(s_strDateFormat[0]);
+		return DateTime.Now.Date.AddDays(1).AddMinutes(-1).ToString(kDateFormat);
 	}
 	#endregion
 

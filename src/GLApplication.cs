@@ -14,8 +14,6 @@ public class GLApplication : MonoBehaviour
 
 	protected GLUILayer m_scene;
 	protected Dictionary<int, GLUILayer> m_touchLayers = new Dictionary<int, GLUILayer>();
-	protected bool m_bMouseDown;
-	protected Vector2 m_tMousePosition;
 
 	#endregion
 
@@ -100,34 +98,10 @@ public class GLApplication : MonoBehaviour
 
 	protected virtual void ProcessTouches()
 	{
-		int nTouchCount = Input.touchCount;
-		if (nTouchCount > 0)
+		for (int i = 0; i < Input.touchCount; ++i)
 		{
-			for (int i = 0; i < nTouchCount; ++i)
-			{
-				DispatchTouch(new GLTouch(Input.GetTouch(i)));
-			}
-			m_bMouseDown = Input.GetMouseButton(0);
-			return;
+			DispatchTouch(new GLTouch(Input.GetTouch(i)));
 		}
-
-		bool bMouseDown = Input.GetMouseButton(0);
-		Vector3 v = Input.mousePosition;
-		Vector2 tPosition = GLScreen.PhysicalToVirtual(new Vector2(v.x, v.y));
-		if (bMouseDown && !m_bMouseDown)
-		{
-			DispatchTouch(new GLTouch(TouchPhase.Began, GLTouch.kMousePointerFingerId, tPosition));
-		}
-		else if (bMouseDown && tPosition != m_tMousePosition)
-		{
-			DispatchTouch(new GLTouch(TouchPhase.Moved, GLTouch.kMousePointerFingerId, tPosition));
-		}
-		else if (!bMouseDown && m_bMouseDown)
-		{
-			DispatchTouch(new GLTouch(TouchPhase.Ended, GLTouch.kMousePointerFingerId, tPosition));
-		}
-		m_bMouseDown = bMouseDown;
-		m_tMousePosition = tPosition;
 	}
 
 	protected virtual void DispatchTouch(GLTouch touch)

@@ -9,10 +9,6 @@ public class GLHttpResponse
 	protected HttpStatusCode m_eStatusCode;
 	protected string m_strStatusDescription = string.Empty;
 
-	public GLHttpResponse()
-	{
-	}
-
 	public virtual HttpStatusCode statusCode
 	{
 		get { return m_eStatusCode; }

@@ -14,10 +14,6 @@ public abstract class GLTargetedIntervalAction : GLIntervalAction
 
 	#region Protected methods
 
-	protected GLTargetedIntervalAction()
-	{
-	}
-
 	protected override void OnStart()
 	{
 		if (m_target == null)
@@ -26,16 +22,6 @@ public abstract class GLTargetedIntervalAction : GLIntervalAction
 		}
 
 		base.OnStart();
-	}
-
-	protected override void OnFinish()
-	{
-		base.OnFinish();
-	}
-
-	protected override void OnStop()
-	{
-		base.OnStop();
 	}
 
 	#endregion

@@ -19,7 +19,7 @@ public class GLUILayer : GLUINode
 	#region Public properties
 
 	/// <summary>
-	/// A clipped layer shows and takes touches only inside its content rectangle.
+	/// A clipped layer takes touches only inside its content rectangle.
 	/// </summary>
 	public virtual bool clipped
 	{
@@ -42,16 +42,23 @@ public class GLUILayer : GLUINode
 		return tLocalPosition.x >= 0.0f && tLocalPosition.y >= 0.0f && tLocalPosition.x <= m_tContentSize.x && tLocalPosition.y <= m_tContentSize.y;
 	}
 
-	protected virtual GLTouchInfo FindClaimedTouchInfo(int nFingerId)
+	/// <summary>
+	/// The claimed touch of the same finger brought up to this touch, dropped from the claimed ones
+	/// when bRelease; null when none.
+	/// </summary>
+	GLTouchInfo UpdateClaimedTouchInfo(GLTouch touch, bool bRelease)
 	{
-		foreach (GLTouchInfo touchInfo in m_claimedTouchInfoes)
+		GLTouchInfo touchInfo = m_claimedTouchInfoes.Find(t => t.touch.fingerId == touch.fingerId);
+		if (touchInfo != null)
 		{
-			if (touchInfo.touch.fingerId == nFingerId)
+			touchInfo.touch = touch;
+			touchInfo.localPosition = WorldToLocal(touch.position);
+			if (bRelease)
 			{
-				return touchInfo;
+				m_claimedTouchInfoes.Remove(touchInfo);
 			}
 		}
-		return null;
+		return touchInfo;
 	}
 
 	/// <summary>
@@ -155,40 +162,29 @@ public class GLUILayer : GLUINode
 
 	public virtual void ProcessTouchMoved(GLTouch touch)
 	{
-		GLTouchInfo touchInfo = FindClaimedTouchInfo(touch.fingerId);
-		if (touchInfo == null)
+		GLTouchInfo touchInfo = UpdateClaimedTouchInfo(touch, false);
+		if (touchInfo != null)
 		{
-			return;
+			OnTouchMoved(touchInfo);
 		}
-		touchInfo.touch = touch;
-		touchInfo.localPosition = WorldToLocal(touch.position);
-		OnTouchMoved(touchInfo);
 	}
 
 	public virtual void ProcessTouchEnded(GLTouch touch)
 	{
-		GLTouchInfo touchInfo = FindClaimedTouchInfo(touch.fingerId);
-		if (touchInfo == null)
+		GLTouchInfo touchInfo = UpdateClaimedTouchInfo(touch, true);
+		if (touchInfo != null)
 		{
-			return;
+			OnTouchEnded(touchInfo);
 		}
-		touchInfo.touch = touch;
-		touchInfo.localPosition = WorldToLocal(touch.position);
-		m_claimedTouchInfoes.Remove(touchInfo);
-		OnTouchEnded(touchInfo);
 	}
 
 	public virtual void ProcessTouchCanceled(GLTouch touch)
 	{
-		GLTouchInfo touchInfo = FindClaimedTouchInfo(touch.fingerId);
-		if (touchInfo == null)
+		GLTouchInfo touchInfo = UpdateClaimedTouchInfo(touch, true);
+		if (touchInfo != null)
 		{
-			return;
+			OnTouchCanceled(touchInfo);
 		}
-		touchInfo.touch = touch;
-		touchInfo.localPosition = WorldToLocal(touch.position);
-		m_claimedTouchInfoes.Remove(touchInfo);
-		OnTouchCanceled(touchInfo);
 	}
 
 	#endregion

@@ -17,7 +17,6 @@ public class GLUINode : MonoBehaviour
 	protected Vector2 m_tContentSize = Vector2.zero;
 	protected Vector2 m_tScale = Vector2.one;
 	protected float m_fNodeOpacity = 1.0f;
-	protected Color m_tNodeColorRGB = Color.white;
 	protected float m_fLocalZ;
 	protected int m_nUserTag;
 	protected object m_userData;
@@ -68,7 +67,7 @@ public class GLUINode : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called when the opacity or colour seen on screen changes, its own or an ancestor's.
+	/// Called when the opacity seen on screen changes, its own or an ancestor's.
 	/// </summary>
 	protected virtual void OnOpacityChanged()
 	{
@@ -190,28 +189,6 @@ public class GLUINode : MonoBehaviour
 		get { return m_bDestroyed; }
 	}
 
-	/// <summary>
-	/// The tint seen on screen: the RGB of the node's and its ancestors' nodeColorRGB, alpha = opacity.
-	/// </summary>
-	public virtual Color displayColor
-	{
-		get
-		{
-			Color c = (m_parent != null) ? m_parent.displayColor : Color.white;
-			return new Color(c.r * m_tNodeColorRGB.r, c.g * m_tNodeColorRGB.g, c.b * m_tNodeColorRGB.b, c.a * m_fNodeOpacity);
-		}
-	}
-
-	public virtual Color nodeColorRGB
-	{
-		get { return m_tNodeColorRGB; }
-		set
-		{
-			m_tNodeColorRGB = new Color(value.r, value.g, value.b, 1.0f);
-			PropagateOpacity();
-		}
-	}
-
 	public virtual float nodeOpacity
 	{
 		get { return m_fNodeOpacity; }
@@ -275,44 +252,6 @@ public class GLUINode : MonoBehaviour
 	{
 		get { return m_nUserTag; }
 		set { m_nUserTag = value; }
-	}
-
-	/// <summary>
-	/// True when a clipped ancestor layer shows nothing of this node.
-	/// </summary>
-	public virtual bool clippedOut
-	{
-		get
-		{
-			Rect r = worldRect;
-			for (GLUINode node = m_parent; node != null; node = node.m_parent)
-			{
-				GLUILayer layer = node as GLUILayer;
-				if (layer == null || !layer.clipped)
-				{
-					continue;
-				}
-				Rect c = layer.worldRect;
-				if (r.xMax <= c.x || r.x >= c.xMax || r.yMax <= c.y || r.y >= c.yMax)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-	}
-
-	/// <summary>
-	/// The content rectangle in screen (world) space: bottom-left corner, width, height.
-	/// </summary>
-	public virtual Rect worldRect
-	{
-		get
-		{
-			Vector2 a = LocalToWorld(Vector2.zero);
-			Vector2 b = LocalToWorld(m_tContentSize);
-			return new Rect(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Abs(b.x - a.x), Mathf.Abs(b.y - a.y));
-		}
 	}
 
 	public virtual bool visible
@@ -390,12 +329,6 @@ public class GLUINode : MonoBehaviour
 		return new Vector2((m_tScale.x != 0.0f) ? (tParent.x - tOrigin.x) / m_tScale.x : 0.0f, (m_tScale.y != 0.0f) ? (tParent.y - tOrigin.y) / m_tScale.y : 0.0f);
 	}
 
-	public virtual Vector2 LocalToWorld(Vector2 tLocal)
-	{
-		Vector2 t = LocalToParent(tLocal);
-		return (m_parent != null) ? m_parent.LocalToWorld(t) : WorldOfParentSpace(t);
-	}
-
 	public virtual Vector2 WorldToLocal(Vector2 tWorld)
 	{
 		Vector2 t = (m_parent != null) ? m_parent.WorldToLocal(tWorld) : ParentSpaceOfWorld(tWorld);
@@ -471,17 +404,6 @@ public class GLUINode : MonoBehaviour
 		m_bDestroyed = true;
 		StopAllActions();
 		UnityEngine.Object.Destroy(gameObject);
-	}
-
-	Vector2 WorldOfParentSpace(Vector2 t)
-	{
-		Transform tr = transform.parent;
-		if (tr == null)
-		{
-			return t;
-		}
-		Vector3 v = tr.position;
-		return new Vector2(v.x + t.x, v.y + t.y);
 	}
 
 	Vector2 ParentSpaceOfWorld(Vector2 t)

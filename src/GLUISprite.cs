@@ -75,11 +75,12 @@ public class GLUISprite : GLUINode
 			if (value == null)
 			{
 				m_xSprite.SetSprite(null, -1);
-				UpdateSprite();
-				return;
 			}
-			m_xSprite.SetSprite(value.spriteCollectionData, value.spriteId);
-			contentSize = value.size;
+			else
+			{
+				m_xSprite.SetSprite(value.spriteCollectionData, value.spriteId);
+				contentSize = value.size;
+			}
 			UpdateSprite();
 		}
 	}
