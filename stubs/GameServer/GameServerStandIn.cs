@@ -71,14 +71,11 @@ namespace GameServerStandIn
 					string strLine = ReadLine(s);
 					if (string.IsNullOrEmpty(strLine)) return;
 					int nLength = 0;
-					bool bChunked = false;
 					for (string h = ReadLine(s); !string.IsNullOrEmpty(h); h = ReadLine(s))
 					{
 						if (h.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) int.TryParse(h.Substring(15).Trim(), out nLength);
-						if (h.StartsWith("Transfer-Encoding:", StringComparison.OrdinalIgnoreCase) && h.Contains("chunked")) bChunked = true;
 					}
-					if (bChunked) for (int n; (n = Convert.ToInt32(ReadLine(s).Split(';')[0].Trim(), 16)) > 0; ) { Skip(s, n); ReadLine(s); }
-					else Skip(s, nLength);
+					Skip(s, nLength);
 					string[] parts = strLine.Split(' ');
 					string strTarget = parts.Length > 1 ? parts[1] : "/";
 					bool bRoute = strTarget.Contains("/index.php/"), bImage = strTarget.Contains("/user_image/");
@@ -160,7 +157,7 @@ namespace GameServerStandIn
 	{
 		public static void Main(string[] args)
 		{
-			int nPort = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_PORT"), out int n) ? n : 8080;
+			int nPort = 8080;
 			for (int i = 0; i + 1 < args.Length; i++) if (args[i] == "--port") nPort = int.Parse(args[i + 1]);
 			using GameServer x = GameServer.Start(nPort);
 			Console.WriteLine("[game-server] stand-in for the game's server on 127.0.0.1:" + x.Port);

@@ -93,15 +93,13 @@ namespace GameServerStandIn
 	{
 		static readonly Dictionary<string, List<Dictionary<string, string>>> s_dic = new Dictionary<string, List<Dictionary<string, string>>>();
 
-		public static string Dir = Environment.GetEnvironmentVariable("GAME_TABLES_DIR") ?? Path.Combine(AppContext.BaseDirectory, "Resources", "Database");
-
 		public static List<Dictionary<string, string>> Rows(string strName)
 		{
 			lock (s_dic)
 			{
 				if (s_dic.TryGetValue(strName, out var list)) return list;
 				list = new List<Dictionary<string, string>>();
-				string strPath = Path.Combine(Dir, "calnetra_" + strName + ".txt");
+				string strPath = Path.Combine(AppContext.BaseDirectory, "Resources", "Database", "calnetra_" + strName + ".txt");
 				if (File.Exists(strPath))
 				{
 					string[] lines = File.ReadAllLines(strPath);

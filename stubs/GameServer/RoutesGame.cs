@@ -47,6 +47,13 @@ namespace GameServerStandIn
 			return Ok().Set("hero_formation_data", FormationJson(a, nIndex, f)).Set("card_count", cards.Count).Set("hero_card_data", cards);
 		}
 
+		static J FormationReset(Account a, Dictionary<int, int[]> dic, int nIndex)
+		{
+			if (!dic.TryGetValue(nIndex, out int[] f)) return Fail(Err.REFUSED);
+			Array.Fill(f, -1);
+			return Ok().Set("hero_formation_data", FormationJson(a, nIndex, f));
+		}
+
 		static J FormationList(Account a, Dictionary<int, int[]> dic) => Ok().Set("formation_count", dic.Count).Set("hero_formation_data", dic.Select(kv => FormationJson(a, kv.Key, kv.Value)).ToList());
 
 		public static void AddGame(GameServer g)
@@ -179,12 +186,10 @@ namespace GameServerStandIn
 			#region hero_formation
 			g.Add("hero_formation/user_formation_list_get", U((r, a) => FormationList(a, a.dicFormation)));
 			g.Add("hero_formation/user_formation_set", U((r, a) => Formation(st, a, a.dicFormation, r.N(2), r.N(3), r.N(4))));
-			g.Add("hero_formation/user_formation_reset", U((r, a) => a.dicFormation.TryGetValue(r.N(2), out int[] f)
-				? Ok().Set("hero_formation_data", FormationJson(a, r.N(2), Fill(f))) : Fail(Err.REFUSED)));
+			g.Add("hero_formation/user_formation_reset", U((r, a) => FormationReset(a, a.dicFormation, r.N(2))));
 			g.Add("hero_formation/user_league_formation_list_get", U((r, a) => FormationList(a, a.dicLeagueFormation)));
 			g.Add("hero_formation/user_league_formation_set", U((r, a) => Formation(st, a, a.dicLeagueFormation, r.N(2), r.N(3), r.N(4))));
-			g.Add("hero_formation/user_league_formation_reset", U((r, a) => a.dicLeagueFormation.TryGetValue(r.N(2), out int[] f)
-				? Ok().Set("hero_formation_data", FormationJson(a, r.N(2), Fill(f))) : Fail(Err.REFUSED)));
+			g.Add("hero_formation/user_league_formation_reset", U((r, a) => FormationReset(a, a.dicLeagueFormation, r.N(2))));
 			#endregion
 
 			#region hero_challenge
@@ -251,7 +256,5 @@ namespace GameServerStandIn
 			}));
 			#endregion
 		}
-
-		static int[] Fill(int[] f) { for (int i = 0; i < f.Length; i++) f[i] = -1; return f; }
 	}
 }

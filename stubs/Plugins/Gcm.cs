@@ -7,11 +7,8 @@ public static class GCM
 {
 	const string REGISTRATION_ID = "standin-gcm-registration-0001";
 
-	static Action<string> s_actError;
 	static Action<Dictionary<string, object>> s_actMessage;
 	static Action<string> s_actRegistered;
-	static Action<string> s_actUnregistered;
-	static Action<int> s_actDeleteMessages;
 	static string s_strPendingRegistration;
 
 	public static void Initialize()
@@ -25,7 +22,6 @@ public static class GCM
 
 	public static void SetErrorCallback(Action<string> callback)
 	{
-		s_actError = callback;
 	}
 
 	public static void SetMessageCallback(Action<Dictionary<string, object>> callback)
@@ -41,12 +37,10 @@ public static class GCM
 
 	public static void SetUnregisteredCallback(Action<string> callback)
 	{
-		s_actUnregistered = callback;
 	}
 
 	public static void SetDeleteMessagesCallback(Action<int> callback)
 	{
-		s_actDeleteMessages = callback;
 	}
 
 	// The answer waits for a registered callback, as the service's answer comes after the scene set one.

@@ -27,14 +27,6 @@ namespace GooglePlayGames
 			}
 		}
 
-		public string id
-		{
-			get
-			{
-				return "standin-player-1";
-			}
-		}
-
 		public Texture2D image
 		{
 			get
@@ -92,11 +84,6 @@ namespace GooglePlayGames
 			}
 		}
 
-		public void Authenticate(ILocalUser user, Action<bool> callback)
-		{
-			user.Authenticate(callback);
-		}
-
 		public void SignOut()
 		{
 			m_xLocalUser.m_bAuthenticated = false;
@@ -105,7 +92,7 @@ namespace GooglePlayGames
 
 		public string GetUserId()
 		{
-			return m_xLocalUser.id;
+			return "standin-player-1";
 		}
 
 		public string GetUserEmail()

@@ -8,7 +8,6 @@ public class tk2dSpriteDefinition
 	public string name;
 	// [0] centre, [1] size (width, height) in world units.
 	public Vector3[] boundsData = new Vector3[] { Vector3.zero, new Vector3(64.0f, 64.0f, 0.0f) };
-	public Material material;
 	public Material materialInst;
 }
 
@@ -61,56 +60,27 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 		}
 		tk2dSpriteDefinition xDef = new tk2dSpriteDefinition();
 		xDef.name = name;
-		xDef.material = xDef.materialInst = materials.Length > 0 ? materials[0] : null;
+		xDef.materialInst = materials.Length > 0 ? materials[0] : null;
 		return AddSpriteDefinition(xDef);
 	}
 }
 
 public class tk2dBaseSprite : MonoBehaviour, IScreenItem
 {
-	public enum Anchor
-	{
-		LowerLeft, LowerCenter, LowerRight, MiddleLeft, MiddleCenter, MiddleRight, UpperLeft, UpperCenter, UpperRight
-	}
-
 	tk2dSpriteCollectionData m_xCollection;
 	int m_nSpriteId = -1;
 	public Color color = Color.white;
 	public Vector3 scale = Vector3.one;
 
-	public tk2dSpriteCollectionData Collection
-	{
-		get
-		{
-			return m_xCollection;
-		}
-		set
-		{
-			SetSprite(value, m_nSpriteId);
-		}
-	}
-
-	public int spriteId
-	{
-		get
-		{
-			return m_nSpriteId;
-		}
-		set
-		{
-			SetSprite(m_xCollection, value);
-		}
-	}
-
 	public tk2dSpriteDefinition CurrentSprite
 	{
 		get
 		{
-			if (m_xCollection == null || m_nSpriteId < 0 || m_nSpriteId >= m_xCollection.inst.spriteDefinitions.Length)
+			if (m_xCollection == null || m_nSpriteId < 0 || m_nSpriteId >= m_xCollection.spriteDefinitions.Length)
 			{
 				return null;
 			}
-			return m_xCollection.inst.spriteDefinitions[m_nSpriteId];
+			return m_xCollection.spriteDefinitions[m_nSpriteId];
 		}
 	}
 
@@ -125,31 +95,8 @@ public class tk2dBaseSprite : MonoBehaviour, IScreenItem
 		}
 	}
 
-	public void SetSprite(tk2dSpriteCollectionData xCollection, string strName)
-	{
-		SetSprite(xCollection, xCollection.inst.GetSpriteIdByName(strName, -1));
-	}
-
-	public void SetSprite(int nSpriteId)
-	{
-		SetSprite(m_xCollection, nSpriteId);
-	}
-
-	public void SetSprite(string strName)
-	{
-		SetSprite(m_xCollection, strName);
-	}
-
 	protected virtual void UpdateMaterial()
 	{
-	}
-
-	// Local rectangle before scale: x, y = lower-left corner.
-	protected virtual Rect GetLocalRect(tk2dSpriteDefinition xDef)
-	{
-		Vector3 vCenter = xDef.boundsData[0];
-		Vector3 vSize = xDef.boundsData[1];
-		return new Rect(vCenter.x - vSize.x * 0.5f, vCenter.y - vSize.y * 0.5f, vSize.x, vSize.y);
 	}
 
 	bool IScreenItem.screenVisible
@@ -186,7 +133,9 @@ public class tk2dBaseSprite : MonoBehaviour, IScreenItem
 			{
 				return new Rect(0.0f, 0.0f, 0.0f, 0.0f);
 			}
-			Rect tRect = GetLocalRect(xDef);
+			Vector3 vCenter = xDef.boundsData[0];
+			Vector3 vSize = xDef.boundsData[1];
+			Rect tRect = new Rect(vCenter.x - vSize.x * 0.5f, vCenter.y - vSize.y * 0.5f, vSize.x, vSize.y);
 			Vector3 vPos = transform.position;
 			Vector3 vScale = transform.lossyScale;
 			float fX = scale.x * vScale.x;
@@ -204,23 +153,6 @@ public class tk2dSprite : tk2dBaseSprite
 
 public class tk2dSlicedSprite : tk2dBaseSprite
 {
-	public Vector2 dimensions = new Vector2(64.0f, 64.0f);
-	public Anchor anchor = Anchor.LowerLeft;
-	public float borderLeft, borderBottom, borderRight, borderTop;
-
-	public void SetBorder(float fLeft, float fBottom, float fRight, float fTop)
-	{
-		borderLeft = fLeft;
-		borderBottom = fBottom;
-		borderRight = fRight;
-		borderTop = fTop;
-	}
-
-	protected override Rect GetLocalRect(tk2dSpriteDefinition xDef)
-	{
-		int n = (int)anchor;
-		return new Rect(-dimensions.x * 0.5f * (n % 3), -dimensions.y * 0.5f * (n / 3), dimensions.x, dimensions.y);
-	}
 }
 
 public class tk2dCamera : MonoBehaviour

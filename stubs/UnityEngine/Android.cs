@@ -7,9 +7,9 @@ namespace UnityEngine
 	public class AndroidJavaObject
 	{
 		static MethodInfo s_xCall;
-		protected readonly string m_strClassName;
+		readonly string m_strClassName;
 
-		public AndroidJavaObject(string className, params object[] args)
+		internal AndroidJavaObject(string className)
 		{
 			m_strClassName = className;
 		}

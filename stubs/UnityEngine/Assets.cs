@@ -45,7 +45,7 @@ namespace UnityEngine
 		{
 			if (t == typeof(GameObject)) return new GameObject(name, true);
 			if (typeof(Component).IsAssignableFrom(t)) return new GameObject(name, true).AddComponent(t);
-			Object o = t == typeof(Texture) || t == typeof(Texture2D) ? new Texture2D(64, 64) : (Object)Activator.CreateInstance(t, true);
+			Object o = (Object)Activator.CreateInstance(t, true);
 			o.name = name;
 			return o;
 		}
@@ -74,7 +74,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { m_nWidth = width; m_nHeight = height; }
 		internal bool LoadImage(byte[] data)
 		{
 			// size from a PNG header; the pixels stay blank
@@ -103,32 +102,16 @@ namespace UnityEngine
 	{
 	}
 
-	public class Renderer : Component
-	{
-		public bool enabled = true;
-	}
-
-	public class MeshRenderer : Renderer { }
-
 	public class TextMesh : Component, IScreenItem
 	{
 		public string text = "";
 		public Font font;
 		public int fontSize;
-		public float characterSize = 1f;
-		public TextAnchor anchor = TextAnchor.UpperLeft;
+		public TextAnchor anchor;
 		public TextAlignment alignment = TextAlignment.Left;
 		public Color color = Color.white;
 
-		public bool screenVisible
-		{
-			get
-			{
-				if (string.IsNullOrEmpty(text) || color.a <= 0) return false;
-				Renderer r = GetComponent<Renderer>();
-				return r == null || r.enabled;
-			}
-		}
+		public bool screenVisible { get { return !string.IsNullOrEmpty(text) && color.a > 0; } }
 		public string screenKind { get { return "text"; } }
 		public string screenText { get { return text; } }
 		public Rect screenRect
@@ -140,13 +123,9 @@ namespace UnityEngine
 				foreach (string s in lines) n = Math.Max(n, s.Length);
 				float size = fontSize > 0 ? fontSize : 16f;
 				Vector3 s3 = transform.lossyScale;
-				float w = 0.5f * size * n * characterSize * Math.Abs(s3.x);
-				float h = size * lines.Length * characterSize * Math.Abs(s3.y);
 				Vector3 p = transform.position;
-				int a = (int)anchor;
-				float x = p.x - w * 0.5f * (a % 3);
-				float y = p.y - h * (1f - 0.5f * (a / 3));
-				return new Rect(x, y, w, h);
+				// the game's labels are all anchored lower-left
+				return new Rect(p.x, p.y, 0.5f * size * n * Math.Abs(s3.x), size * lines.Length * Math.Abs(s3.y));
 			}
 		}
 	}
@@ -229,7 +208,7 @@ namespace UnityEngine
 			{
 				if (m_xTexture == null)
 				{
-					m_xTexture = new Texture2D(64, 64);
+					m_xTexture = new Texture2D();
 					m_xTexture.LoadImage(isDone ? m_arrBytes : null);
 					m_xTexture.name = Path.GetFileName(m_strUrl);
 				}

@@ -6,8 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public class Object
 	{
 		static int s_nNextId;
@@ -31,21 +29,16 @@ namespace UnityEngine
 		public override int GetHashCode() { return m_nId; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		protected internal virtual Object CloneObject()
+		internal Object CloneObject()
 		{
 			Object o = (Object)MemberwiseClone();
 			o.m_nId = ++s_nNextId;
 			return o;
 		}
 
-		public static void Destroy(Object o) { Destroy(o, 0f); }
-		public static void Destroy(Object o, float t) { if (!IsNull(o)) EngineHost.ScheduleDestroy(o, t); }
+		public static void Destroy(Object o) { if (!IsNull(o)) EngineHost.s_listDestroy.Add(o); }
 		public static void DontDestroyOnLoad(Object o) { }
-		public static Object Instantiate(Object o) { return EngineHost.Clone(o, null); }
-	}
-
-	public class ScriptableObject : Object
-	{
+		public static Object Instantiate(Object o) { return EngineHost.Clone(o); }
 	}
 
 	public sealed class GameObject : Object
@@ -55,7 +48,6 @@ namespace UnityEngine
 		internal bool m_bActiveSelf = true;
 		internal bool m_bAsset;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool bAsset)
 		{
@@ -67,7 +59,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_xTransform; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_bActiveSelf; } }
 		public bool activeInHierarchy
 		{
@@ -102,9 +93,7 @@ namespace UnityEngine
 			foreach (Component c in m_listComponent) if (!c.m_bDestroyed && t.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value, SendMessageOptions options)
+		public void SendMessage(string method, object value)
 		{
 			bool bFound = false;
 			if (activeInHierarchy)
@@ -114,7 +103,7 @@ namespace UnityEngine
 					if (c is MonoBehaviour && !c.m_bDestroyed) bFound |= EngineHost.CallMessage(c, method, value);
 				}
 			}
-			if (!bFound && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
+			if (!bFound) Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)
@@ -138,10 +127,6 @@ namespace UnityEngine
 		public Transform transform { get { return m_xGameObject == null ? null : m_xGameObject.m_xTransform; } }
 		public override string name { get { return m_xGameObject == null ? "" : m_xGameObject.name; } set { if (m_xGameObject != null) m_xGameObject.name = value; } }
 		public T GetComponent<T>() { return m_xGameObject.GetComponent<T>(); }
-		public Component GetComponent(Type t) { return m_xGameObject.GetComponent(t); }
-		public void SendMessage(string method) { m_xGameObject.SendMessage(method); }
-		public void SendMessage(string method, object value) { m_xGameObject.SendMessage(method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { m_xGameObject.SendMessage(method, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -167,33 +152,20 @@ namespace UnityEngine
 		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_bDone = true; }
-		public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, c => c.m_xRoutine == routine); }
-		public void StopAllCoroutines() { EngineHost.StopCoroutines(this, c => true); }
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour m_xOwner;
-		internal IEnumerator m_xRoutine;
 		internal Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		internal object m_xWait;
 		internal int m_nResumeFrame;
-		internal float m_fWakeTime;
 		internal bool m_bDone;
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float m_fSeconds;
-		public WaitForSeconds(float seconds) { m_fSeconds = seconds; }
-	}
+	public sealed class WaitForEndOfFrame { }
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		public bool isDone { get { return true; } }
 	}
@@ -203,13 +175,12 @@ namespace UnityEngine
 		internal Transform m_xParent;
 		internal List<Transform> m_listChild = new List<Transform>();
 		Vector3 m_vLocalPosition;
-		Quaternion m_qLocalRotation = Quaternion.identity;
+		internal Quaternion m_qLocalRotation = Quaternion.identity;
 		Vector3 m_vLocalScale = Vector3.one;
 
 		public Transform parent { get { return m_xParent; } set { SetParent(value, true); } }
 		public int childCount { get { return m_listChild.Count; } }
 		public Transform GetChild(int index) { return m_listChild[index]; }
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (Object.IsNull(p)) p = null;
@@ -246,7 +217,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 localPosition { get { return m_vLocalPosition; } set { m_vLocalPosition = value; } }
-		public Quaternion localRotation { get { return m_qLocalRotation; } set { m_qLocalRotation = value; } }
 		public Vector3 localScale { get { return m_vLocalScale; } set { m_vLocalScale = value; } }
 		public Vector3 position
 		{
@@ -282,7 +252,7 @@ namespace UnityEngine
 		internal static GameObject s_xNewOwner;
 		internal static List<GameObject> s_listRoot = new List<GameObject>();
 		internal static List<Coroutine> s_listCoroutine = new List<Coroutine>();
-		static List<KeyValuePair<float, Object>> s_listDestroy = new List<KeyValuePair<float, Object>>();
+		internal static List<Object> s_listDestroy = new List<Object>();
 		static Dictionary<Type, Dictionary<string, MethodInfo>> s_dicMethod = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 		static bool s_bEndOfFrame;
 
@@ -379,11 +349,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void ScheduleDestroy(Object o, float t)
-		{
-			s_listDestroy.Add(new KeyValuePair<float, Object>(s_fTime + t, o));
-		}
-
 		internal static void DestroyNow(Object o)
 		{
 			if (o.m_bDestroyed) return;
@@ -421,14 +386,14 @@ namespace UnityEngine
 			c.m_bDestroyed = true;
 		}
 
-		internal static Object Clone(Object o, Transform parent)
+		internal static Object Clone(Object o)
 		{
 			if (Object.IsNull(o)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject go = o as GameObject;
 			Component comp = o as Component;
 			if (go == null && comp == null) return o.CloneObject();
 			GameObject src = go ?? comp.m_xGameObject;
-			GameObject dst = CloneTree(src, parent);
+			GameObject dst = CloneTree(src, null);
 			dst.name = src.name + "(Clone)";
 			if (dst.activeInHierarchy) ActiveChanged(dst, true);
 			if (go != null) return dst;
@@ -441,7 +406,7 @@ namespace UnityEngine
 			dst.m_bActiveSelf = false;
 			if (parent != null) dst.m_xTransform.SetParent(parent, false);
 			dst.m_xTransform.localPosition = src.m_xTransform.localPosition;
-			dst.m_xTransform.localRotation = src.m_xTransform.localRotation;
+			dst.m_xTransform.m_qLocalRotation = src.m_xTransform.m_qLocalRotation;
 			dst.m_xTransform.localScale = src.m_xTransform.localScale;
 			foreach (Component c in src.m_listComponent)
 			{
@@ -463,17 +428,11 @@ namespace UnityEngine
 		{
 			Coroutine c = new Coroutine();
 			c.m_xOwner = owner;
-			c.m_xRoutine = routine;
 			if (routine == null) { c.m_bDone = true; return c; }
 			c.m_stack.Push(routine);
 			Step(c);
 			if (!c.m_bDone) s_listCoroutine.Add(c);
 			return c;
-		}
-
-		internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
-		{
-			foreach (Coroutine c in s_listCoroutine) if (c.m_xOwner == owner && match(c)) c.m_bDone = true;
 		}
 
 		static void Step(Coroutine c)
@@ -491,7 +450,6 @@ namespace UnityEngine
 				if (y is IEnumerator) { c.m_stack.Push((IEnumerator)y); continue; }
 				c.m_xWait = y;
 				c.m_nResumeFrame = s_nFrame + 1;
-				if (y is WaitForSeconds) c.m_fWakeTime = s_fTime + ((WaitForSeconds)y).m_fSeconds;
 				if (y is WaitForEndOfFrame) c.m_nResumeFrame = s_bEndOfFrame ? s_nFrame + 1 : s_nFrame;
 				return;
 			}
@@ -502,7 +460,6 @@ namespace UnityEngine
 			object w = c.m_xWait;
 			if (w is WaitForEndOfFrame) return bEndOfFrame && s_nFrame >= c.m_nResumeFrame;
 			if (bEndOfFrame) return false;
-			if (w is WaitForSeconds) return s_fTime >= c.m_fWakeTime;
 			if (w is Coroutine) return ((Coroutine)w).m_bDone;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
 			return s_nFrame >= c.m_nResumeFrame;
@@ -553,12 +510,9 @@ namespace UnityEngine
 			}
 			GUI.EndFrame();
 			RunCoroutines(true);
-			foreach (KeyValuePair<float, Object> kv in s_listDestroy.ToArray())
-			{
-				if (kv.Key > s_fTime) continue;
-				s_listDestroy.Remove(kv);
-				DestroyNow(kv.Value);
-			}
+			Object[] arrDestroy = s_listDestroy.ToArray();
+			s_listDestroy.Clear();
+			foreach (Object o in arrDestroy) DestroyNow(o);
 		}
 
 		static void ResetCore()

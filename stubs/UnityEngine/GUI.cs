@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum FontStyle { Bold }
+	public enum TextAnchor { MiddleLeft, LowerLeft }
 	public enum TextAlignment { Left, Center, Right }
 
 	public class GUIStyleState
@@ -17,30 +17,14 @@ namespace UnityEngine
 		public int fontSize;
 		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public RectOffset margin = new RectOffset(0, 0, 0, 0);
-		public GUIStyleState normal = new GUIStyleState();
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other)
-		{
-			fontSize = other.fontSize;
-			fontStyle = other.fontStyle;
-			alignment = other.alignment;
-			margin = new RectOffset(other.margin.left, other.margin.right, other.margin.top, other.margin.bottom);
-			normal = new GUIStyleState { textColor = other.normal.textColor };
-		}
+		public RectOffset margin;
+		public GUIStyleState normal;
 	}
 
-	public class GUISkin : ScriptableObject
+	public class GUISkin : Object
 	{
 		public Font font;
 		public GUIStyle textField = new GUIStyle();
-
-		protected internal override Object CloneObject()
-		{
-			GUISkin x = (GUISkin)base.CloneObject();
-			x.textField = new GUIStyle(textField);
-			return x;
-		}
 	}
 
 	public static class GUI

@@ -62,27 +62,24 @@ namespace UnityEngine
 
 		public static void Tap(float x, float y)
 		{
-			s_queueTouch.Enqueue(MakeTouch(TouchPhase.Began, x, y, 0, 0));
-			s_queueTouch.Enqueue(MakeTouch(TouchPhase.Ended, x, y, 0, 0));
+			s_queueTouch.Enqueue(MakeTouch(TouchPhase.Began, x, y));
+			s_queueTouch.Enqueue(MakeTouch(TouchPhase.Ended, x, y));
 		}
 
 		public static void Drag(float x1, float y1, float x2, float y2)
 		{
 			const int kSteps = 6;
-			s_queueTouch.Enqueue(MakeTouch(TouchPhase.Began, x1, y1, 0, 0));
+			s_queueTouch.Enqueue(MakeTouch(TouchPhase.Began, x1, y1));
 			float dx = (x2 - x1) / kSteps, dy = (y2 - y1) / kSteps;
-			for (int i = 1; i <= kSteps; i++) s_queueTouch.Enqueue(MakeTouch(TouchPhase.Moved, x1 + dx * i, y1 + dy * i, dx, dy));
-			s_queueTouch.Enqueue(MakeTouch(TouchPhase.Ended, x2, y2, 0, 0));
+			for (int i = 1; i <= kSteps; i++) s_queueTouch.Enqueue(MakeTouch(TouchPhase.Moved, x1 + dx * i, y1 + dy * i));
+			s_queueTouch.Enqueue(MakeTouch(TouchPhase.Ended, x2, y2));
 		}
 
-		static Touch MakeTouch(TouchPhase e, float x, float y, float dx, float dy)
+		static Touch MakeTouch(TouchPhase e, float x, float y)
 		{
 			Touch t = new Touch();
 			t.phase = e;
-			t.fingerId = 0;
 			t.position = new Vector2(x, y);
-			t.deltaPosition = new Vector2(dx, dy);
-			t.tapCount = 1;
 			return t;
 		}
 
@@ -106,7 +103,6 @@ namespace UnityEngine
 					IScreenItem item = c as IScreenItem;
 					if (item == null || c.m_bDestroyed) continue;
 					if (c is Behaviour && !((Behaviour)c).enabled) continue;
-					if (c is Renderer && !((Renderer)c).enabled) continue;
 					if (!item.screenVisible) continue;
 					list.Add(new KeyValuePair<float, IScreenItem>(go.transform.position.z, item));
 				}
@@ -153,7 +149,6 @@ namespace UnityEngine
 	{
 		static string Str(object o) { return o == null ? "Null" : o.ToString(); }
 		public static void Log(object message) { EngineHost.Write(Str(message)); }
-		public static void LogWarning(object message) { EngineHost.Write("[warning] " + Str(message)); }
 		public static void LogError(object message) { EngineHost.Write("[error] " + Str(message)); }
 		public static void LogException(Exception ex) { EngineHost.Write("[error] " + ex); }
 	}
@@ -161,12 +156,11 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get { return EngineHost.s_fTime; } }
-		public static float deltaTime { get { return EngineHost.kFrameTime; } }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
-	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+	public enum RuntimePlatform { WindowsEditor, IPhonePlayer, Android }
+	public enum DeviceType { Handheld }
+	public enum FullScreenMovieControlMode { Hidden }
 
 	public static class SleepTimeout
 	{
@@ -176,16 +170,15 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		static string s_strPersistent;
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string persistentDataPath
 		{
 			get
 			{
 				string s = Environment.GetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH");
-				s_strPersistent = string.IsNullOrEmpty(s) ? Path.Combine(AppContext.BaseDirectory, "PersistentData") : s;
-				Directory.CreateDirectory(s_strPersistent);
-				return s_strPersistent;
+				if (string.IsNullOrEmpty(s)) s = Path.Combine(AppContext.BaseDirectory, "PersistentData");
+				Directory.CreateDirectory(s);
+				return s;
 			}
 		}
 		public static void OpenURL(string url) { EngineHost.Write("[OpenURL] " + url); }

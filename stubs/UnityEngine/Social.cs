@@ -7,7 +7,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface IUserProfile
 	{
 		string userName { get; }
-		string id { get; }
 		Texture2D image { get; }
 	}
 
@@ -20,11 +19,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ISocialPlatform
 	{
 		ILocalUser localUser { get; }
-		void Authenticate(ILocalUser user, Action<bool> callback);
-		void ReportProgress(string achievementID, double progress, Action<bool> callback);
-		void ReportScore(long score, string board, Action<bool> callback);
-		void ShowAchievementsUI();
-		void ShowLeaderboardUI();
 	}
 }
 
