@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// One mailbox row, 912x150: goods icon, title, sender, arrival time and a take button. A tap on
-/// the row opens the message on UIMessageMain; the take button claims the goods at once.
+/// One mailbox row, 912x150: goods icon, title, sender and arrival time. A tap on the row opens
+/// the message on UIMessageMain, whose letter takes the goods.
 /// </summary>
 public class UILayerMessageBar : GLUILayer
 {
@@ -16,7 +16,6 @@ public class UILayerMessageBar : GLUILayer
 	GLUILabel m_labelTitle;
 	GLUILabel m_labelSendUser;
 	GLUILabel m_labelCreateDate;
-	GLUIButton m_btnGetReward;
 
 	STRUCT_SERVERMESSAGE m_tMessage;
 
@@ -84,26 +83,11 @@ public class UILayerMessageBar : GLUILayer
 			m_labelCreateDate.outlineOffset = 1;
 			AddChild(m_labelCreateDate);
 		}
-
-		if (m_btnGetReward == null)
-		{
-			m_btnGetReward = GLUIButton.Create();
-			m_btnGetReward.SetRegularSpriteFrame(0, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_orange_normal");
-			m_btnGetReward.SetRegularSpriteFrame(1, Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "button_orange_press");
-			m_btnGetReward.SetAnchor(1.0f, 0.5f);
-			m_btnGetReward.SetPosition(kContentWidth - 20f, kContentHeight / 2f);
-			m_btnGetReward.SetContentSize(200f, 90f);
-			m_btnGetReward.text = Singleton<SpecManager>.Instance.GetText_Value("ui_botton_2");
-			m_btnGetReward.fontSize = 40;
-			m_btnGetReward.SetSound("btn_common_1");
-			m_btnGetReward.Clicked += OnGetReward_Clicked;
-			AddChild(m_btnGetReward);
-		}
 	}
 
 	/// <summary>
-	/// A null message leaves the row as it was. Goods type -1 means nothing to take, so the take
-	/// button and the enclosure mark hide.
+	/// A null message leaves the row as it was. Goods type -1 means nothing to take, so the goods
+	/// icon and the enclosure mark hide.
 	/// </summary>
 	public void InitLayer_MessageBar(STRUCT_SERVERMESSAGE tMessage)
 	{
@@ -123,7 +107,6 @@ public class UILayerMessageBar : GLUILayer
 		bool bReward = tMessage.nAddGoodsType != -1;
 		m_xGoodIcon.visible = bReward;
 		m_sprEnclose.visible = bReward;
-		m_btnGetReward.visible = bReward;
 		if (bReward)
 		{
 			m_xGoodIcon.initLayer_GoodsIcon(tMessage.nAddGoodsType, tMessage.nAddGoodsValue, tMessage.nAddGoodsCount);
@@ -152,38 +135,6 @@ public class UILayerMessageBar : GLUILayer
 		else
 		{
 			Debug.Log("OnClickButton_Clicked Parent Error");
-		}
-	}
-
-	void OnGetReward_Clicked(object sender, EventArgs e)
-	{
-		HEROMessageRewardCommand command = new HEROMessageRewardCommand();
-		command.InitMessageRewardCommand(m_tMessage.nMessageUID);
-		command.Completed += OnHeroMessageReward_Completed;
-		command.Send();
-
-		// One claim per row: the list is rebuilt when the answer comes.
-		m_btnGetReward.touchEnabled = false;
-	}
-
-	void OnHeroMessageReward_Completed(object sender, EventArgs e)
-	{
-		HEROMessageRewardCommand command = (HEROMessageRewardCommand)sender;
-		HEROMessageRewardResponse xResult = command.response as HEROMessageRewardResponse;
-
-		if (xResult != null && xResult.strSuccess == "true")
-		{
-			UIMessageMain xMain = GetMessageMain();
-			if (xMain != null)
-			{
-				xMain.InitMessageMain();
-			}
-			MainApp.instance.GamePlayer.OpenSimpleNoticePopup(xResult.tGoodsArray);
-		}
-		else
-		{
-			m_btnGetReward.touchEnabled = true;
-			Debug.Log("OnHeroMessageReward_Completed xResult.strSuccess == false");
 		}
 	}
 

@@ -128,12 +128,14 @@ public class LobbyTests
 			g.Tap("Welcome gift");
 			Assert.True(g.Until("Ruby for a good start."));
 			g.Tap("Close");
+			Assert.Null(g.Find("board_massege_letter"));
 			g.Tap("Gold pack");
 			Assert.True(g.Until("Gold for your heroes."));
-			g.Tap("Close");
-			Assert.Null(g.Find("board_massege_letter"));
-			Rect r = g.Find("Gold pack").Value;
-			EngineHost.Tap(1296, r.y - 18);
+			EngineHost.Tap(1296, 735);
+			g.Frames(30);
+			Assert.Equal(0, Count(g, "message_reward"));
+			Assert.NotNull(g.Find("Welcome gift"));
+			g.Tap("Confirm");
 			Assert.True(g.Until("Get"));
 			Assert.NotNull(g.Find("5000"));
 			EngineHost.Tap(960, 540);
