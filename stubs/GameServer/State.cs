@@ -144,6 +144,7 @@ namespace GameServerStandIn
 		{
 			Account a = new Account { nUid = m_nNextUid++, strGoogleID = strGoogleID, strGoogleNick = strGoogleNick, strMail = strMail, nRegister = nNow, nLogin = nNow };
 			a.strSession = "standin-session-" + a.nUid;
+			a.strNick = "player_" + a.nUid;	// provisional: the lobby asks a name for one with an underscore
 			dicAccount[a.nUid] = a;
 			return a;
 		}

@@ -65,6 +65,13 @@ public class SettingsTutorialTests
 					Thread.Sleep(350);
 					TapAt(g, 960, 700, 3);
 				}
+				else if (g.Find("Choose your nickname.") != null)
+				{
+					TapAt(g, 600, 500, 2);
+					EngineHost.Type("Tutor1");
+					g.Frames(3);
+					g.Tap("Confirm");
+				}
 				else if (g.Find("Choose") != null && !bCancelled)
 				{
 					g.Tap("Cancel");
