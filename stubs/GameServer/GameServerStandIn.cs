@@ -23,14 +23,15 @@ namespace GameServerStandIn
 
 	public class GameServer : IDisposable
 	{
-		public readonly ServerState State = new ServerState();
+		public readonly ServerState State;
 		public Action<string> Log = Console.WriteLine;
 		public int Port { get; private set; }
 		readonly Dictionary<string, Func<Req, J>> m_dicRoute = new Dictionary<string, Func<Req, J>>();
 		TcpListener m_xListener;
 
-		public GameServer()
+		public GameServer(int nLevel)
 		{
+			State = new ServerState(nLevel);
 			Routes.AddUser(this);
 			Routes.AddGame(this);
 			Routes.AddSocial(this);
@@ -38,10 +39,10 @@ namespace GameServerStandIn
 
 		public void Add(string strRoute, Func<Req, J> fn) => m_dicRoute[strRoute] = fn;
 
-		/// <summary>Starts listening on 127.0.0.1:nPort (0 = a free port, see Port); Dispose stops it.</summary>
-		public static GameServer Start(int nPort)
+		/// <summary>Starts listening on 127.0.0.1:nPort (0 = a free port, see Port) with the start account at nLevel; Dispose stops it.</summary>
+		public static GameServer Start(int nPort, int nLevel = 5)
 		{
-			GameServer x = new GameServer();
+			GameServer x = new GameServer(nLevel);
 			x.m_xListener = new TcpListener(IPAddress.Loopback, nPort);
 			x.m_xListener.Start();
 			x.Port = ((IPEndPoint)x.m_xListener.LocalEndpoint).Port;
@@ -157,9 +158,9 @@ namespace GameServerStandIn
 	{
 		public static void Main(string[] args)
 		{
-			int nPort = 8080;
-			for (int i = 0; i + 1 < args.Length; i++) if (args[i] == "--port") nPort = int.Parse(args[i + 1]);
-			using GameServer x = GameServer.Start(nPort);
+			int nPort = 8080, nLevel = 5;
+			for (int i = 0; i + 1 < args.Length; i++) if (args[i] == "--port") nPort = int.Parse(args[i + 1]); else if (args[i] == "--level") nLevel = int.Parse(args[i + 1]);
+			using GameServer x = GameServer.Start(nPort, nLevel);
 			Console.WriteLine("[game-server] stand-in for the game's server on 127.0.0.1:" + x.Port);
 			Thread.Sleep(Timeout.Infinite);
 		}

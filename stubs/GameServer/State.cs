@@ -110,12 +110,13 @@ namespace GameServerStandIn
 		int m_nNextUid = 1000001, m_nNextObj = 1, m_nPick;
 		public Account Start;
 
-		public ServerState()
+		/// <summary>nLevel: the start account's level (the --level setting); its exp comes from the level table.</summary>
+		public ServerState(int nLevel)
 		{
 			Start = NewAccount("standin-player-1", "StandInPlayer", "standin.player@example.com");
 			Account a = Start;
 			a.strNick = "StandInPlayer"; a.strMail = "google"; a.strPassword = a.strGoogleID; a.nStartSet = 101;
-			a.nLevel = 5; a.nExp = 1000; a.nStamina = 50; a.nRuby = 500; a.nGold = 10000; a.nFriendShip = 100; a.nVip = 1; a.nTutorial = Ids.TUTORIAL_DONE;
+			a.nLevel = nLevel; a.nExp = Tables.Find("level", "level", nLevel).N("need_exp"); a.nStamina = 50; a.nRuby = 500; a.nGold = 10000; a.nFriendShip = 100; a.nVip = 1; a.nTutorial = Ids.TUTORIAL_DONE;
 			for (int i = 0; i < Ids.START_HEROES.Length; i++) AddCard(a, Ids.START_HEROES[i]);
 			int[] cards = a.dicCard.Keys.ToArray();
 			for (int i = 0; i < 3; i++) { a.nHeroUID[i] = cards[i]; a.dicFormation[1][i] = cards[i]; }

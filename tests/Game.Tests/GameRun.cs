@@ -18,9 +18,9 @@ public sealed class GameRun : IDisposable
 	public readonly List<string> Requests = new List<string>();
 	static readonly Regex s_xItem = new Regex("^(\\w+) \"(.*)\" (-?[\\d.]+) (-?[\\d.]+) (-?[\\d.]+) (-?[\\d.]+)$");
 
-	public GameRun(string strDataDir = null)
+	public GameRun(string strDataDir = null, int nLevel = 5)
 	{
-		Server = GameServer.Start(0);
+		Server = GameServer.Start(0, nLevel);
 		Server.Log = s => { lock (Requests) Requests.Add(s); };
 		WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Server.Port);
 		DataDir = strDataDir ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
@@ -40,10 +40,10 @@ public sealed class GameRun : IDisposable
 	}
 
 	/// <summary>A run signed in to the lobby: the server's setup, the login button, "Skip" where the first-login
-	/// popup asks, and the lobby's opening popups closed.</summary>
-	public static GameRun Lobby(Action<ServerState> fnSetup = null)
+	/// popup asks, and the lobby's opening popups closed; nLevel is the server's start level setting.</summary>
+	public static GameRun Lobby(Action<ServerState> fnSetup = null, int nLevel = 5)
 	{
-		GameRun g = new GameRun();
+		GameRun g = new GameRun(null, nLevel);
 		g.Server.State.Start.nTutorial = 0x7FFFFFFF;
 		fnSetup?.Invoke(g.Server.State);
 		Xunit.Assert.True(g.Until("Red_signin_Long_hover_44dp"), g.Screen);

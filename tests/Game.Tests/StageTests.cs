@@ -7,9 +7,9 @@ using Xunit;
 
 public class StageTests
 {
-	static GameRun Lobby(Action<GameServerStandIn.Account> xAccount = null)
+	static GameRun Lobby(Action<GameServerStandIn.Account> xAccount = null, int nLevel = 5)
 	{
-		var g = GameRun.Lobby(st => xAccount?.Invoke(st.Start));
+		var g = GameRun.Lobby(st => xAccount?.Invoke(st.Start), nLevel);
 		g.Tap("Battle");
 		Assert.True(g.Until("sprite_woldmap_scenario"));
 		return g;
@@ -120,7 +120,7 @@ public class StageTests
 			Assert.Null(g.Find("Dana Raid"));
 			g.Frames(10);
 		}
-		using (var g = Lobby(a => { a.nLevel = 20; a.nExp = 19000; }))
+		using (var g = Lobby(null, 20))
 		{
 			g.Tap("sprite_woldmap_dungeon");
 			g.Frames(30);
@@ -140,9 +140,29 @@ public class StageTests
 	}
 
 	[Fact]
+	public void Dungeon_StartLevelSettingOpensDungeonAndPlaysStageToResult()
+	{
+		using (var g = Lobby(null, 20))
+		{
+			g.Tap("sprite_woldmap_dungeon");
+			Assert.True(g.Until("Stone Dungeon"));
+			g.Tap("Play");
+			Assert.True(g.Until("Start"));
+			StartWithFriend(g);
+			Battle(g, "sprite_result_success");
+			Assert.Contains(g.Requests, s => s.Contains("hero_stage/stage_clear ") && s.Contains("/5002/3/1000002/0 -> ok"));
+			g.Tap("Back");
+			Assert.True(g.Until("\"10,300\""));
+			Assert.Contains("\"42/68\"", g.Screen);
+			Assert.Empty(g.Errors);
+			g.Frames(10);
+		}
+	}
+
+	[Fact]
 	public void Challenge_FloorRankingAndPlayFloorRaisesCleared()
 	{
-		using (var g = Lobby(a => { a.nLevel = 10; a.nExp = 4500; }))
+		using (var g = Lobby(null, 10))
 		{
 			g.Tap("sprite_woldmap_challenge");
 			Assert.True(g.Until("Tower 4F"));
