@@ -10,7 +10,7 @@ namespace GameServerStandIn
 	{
 		public const string VERSION = "0.015";
 		public static readonly int[] START_HEROES = { 1101, 1102, 1103, 1201 };
-		public static readonly int[] START_ITEMS = { 9001, 10, 9101, 20, 9201, 10, 9301, 5, 2101, 1, SWEEP_ITEM, 10 };
+		public static readonly int[] START_ITEMS = { 9001, 10, 9101, 20, 9201, 10, 9102, 5, 2101, 1, SWEEP_ITEM, 10 };
 		public static readonly int[] BASE_EQUIP = { 2101, 2102, 2103, 2104, 2105, 2106 };
 		public static readonly int[] EVENTS = { 1, 2, 15, 16 };
 		public const int EVENT_VIP = 1, EVENT_LEVELUP = 2, EVENT_STAMINA = 15, EVENT_SWEEP = 16;
@@ -104,7 +104,7 @@ namespace GameServerStandIn
 		public readonly Dictionary<int, Account> dicAccount = new Dictionary<int, Account>();
 		public readonly List<LeagueLog> listLeagueLog = new List<LeagueLog>();
 		/// <summary>Coupon code -> reward (type, value, count ...); codes in setExpired answer expired.</summary>
-		public readonly Dictionary<string, int[]> dicCoupon = new Dictionary<string, int[]> { { "STANDIN-COUPON-1", new[] { 54, 100, 0, 50, 5000, 0 } }, { "STANDIN-COUPON-2", new[] { 2, 9301, 3 } } };
+		public readonly Dictionary<string, int[]> dicCoupon = new Dictionary<string, int[]> { { "STANDIN-COUPON-1", new[] { 54, 100, 0, 50, 5000, 0 } }, { "STANDIN-COUPON-2", new[] { 2, 9102, 3 } } };
 		public readonly HashSet<string> setExpired = new HashSet<string> { "STANDIN-OLD-COUPON" };
 		public int nNow = 1700000000;
 		int m_nNextUid = 1000001, m_nNextObj = 1, m_nPick;
@@ -123,7 +123,7 @@ namespace GameServerStandIn
 			a.dicStage[10101] = new Stage { nStageID = 10101, nScenarioID = 101, nClearCount = 1, nClearGrade = 3 };
 			AddMessage(a, "StandInAdmin", "Welcome gift", "Ruby for a good start.", 54, 100, 0);
 			AddMessage(a, "StandInAdmin", "Gold pack", "Gold for your heroes.", 50, 5000, 0);
-			AddMessage(a, "StandInAdmin", "Soul stones", "Materials for enhancing.", 2, 9301, 3);
+			AddMessage(a, "StandInAdmin", "Soul stones", "Materials for enhancing.", 2, 9102, 3);
 			a.dicQuestValue[1] = 3; a.dicQuestValue[2] = 1; a.dicQuestValue[101] = 2;
 			a.nMainQuestValue = 1;
 			string[] names = { "Alder", "Brisa", "Corin", "Dalia" };

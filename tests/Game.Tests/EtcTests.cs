@@ -75,6 +75,33 @@ public class EtcTests
 	}
 
 	[Fact]
+	public void Store_SweepTicketsCountOnTheStageScreenAfterTheNextStart()
+	{
+		using (var g = GameRun.Lobby(st => st.Start.dicStage[10102] = new Stage { nStageID = 10102, nScenarioID = 101, nClearCount = 1, nClearGrade = 3 }))
+		{
+			g.Tap("Store");
+			g.Frames(30);
+			g.Tap("Goods");
+			TapAt(g, 240, 135);
+			g.Tap("Buy");
+			Assert.True(g.Until("goods_type_97"), g.Screen);
+			g.Start();
+			Login(g);
+			g.CloseNotices();
+			g.Tap("Battle");
+			Assert.True(g.Until("sprite_woldmap_scenario"));
+			g.Tap("sprite_woldmap_scenario");
+			Assert.True(g.Until("Green Plains"));
+			g.Tap("scenario_101");
+			g.Frames(30);
+			TapAt(g, 495, 606);
+			Assert.True(g.Until("Sweep Tickets"));
+			Assert.Contains("\"15/1\"", g.Screen);
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
 	public void Terms_AgreeWithOneBoxTickedDoesNothing()
 	{
 		using (var g = new GameRun())
