@@ -102,6 +102,20 @@ public class EtcTests
 	}
 
 	[Fact]
+	public void Friends_PickedBattleFriendWaitsTheVipCoolTime()
+	{
+		using (var g = GameRun.Lobby())
+		{
+			g.Tap("Friends");
+			Assert.True(g.Until("Send Ruby"));
+			g.Tap("Select");
+			g.Frames(30);
+			Assert.Matches("\"(01:00:00|00:59:\\d\\d)\"", g.Screen);
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
 	public void Terms_AgreeWithOneBoxTickedDoesNothing()
 	{
 		using (var g = new GameRun())
