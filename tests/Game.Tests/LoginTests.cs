@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -126,7 +124,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void NewAccount_TermsTutorialThenFreeFirstNicknameKept()
+	public void NewAccount_TermsThenTutorial()
 	{
 		using (var g = SignIn())
 		{
@@ -145,45 +143,7 @@ public class LoginTests
 			Account a = g.Server.State.dicAccount.Values.Single(x => x.strGoogleID == "standin-player-1");
 			Assert.Equal(0, a.nStartSet);
 			Assert.Null(g.Find("Terms of Service"));
-			var sw = Stopwatch.StartNew();
-			while (g.Find("Choose your nickname.") == null && sw.Elapsed.TotalSeconds < 120)
-			{
-				if (g.Find("Guide") != null)
-				{
-					Thread.Sleep(350);
-					TapAt(g, 960, 700, 3);
-				}
-				else if (g.Find("Choose") != null)
-				{
-					g.Tap("Choose");
-				}
-				else if (g.Find("Hero Summoned") != null)
-				{
-					Thread.Sleep(1100);
-					TapAt(g, 674, 150, 3);
-					TapAt(g, 960, 150, 3);
-				}
-				else if (g.Find("Choose Your Start Heroes") != null)
-				{
-					TapAt(g, 510, 700);
-				}
-				g.Frames(3);
-				Thread.Sleep(5);
-			}
-			Assert.NotNull(g.Find("player_" + a.nUid));
-			TypeInto(g, "Nova7");
-			g.Tap("Confirm");
-			Assert.True(g.Until("\"Nova7\""));
-			Assert.Contains(g.Requests, s => s.Contains("hero_user/nickname_change") && s.Contains("/99/Nova7 -> ok"));
-			Assert.Null(g.Find("Choose your nickname."));
 			Assert.Empty(g.Errors);
-			g.Start();
-			Assert.True(g.Until("Red_signin_Long_hover_44dp"));
-			g.Tap("Red_signin_Long_hover_44dp");
-			Assert.True(g.Until("Battle"));
-			g.Frames(30);
-			Assert.NotNull(g.Find("Nova7"));
-			Assert.Null(g.Find("Choose your nickname."));
 		}
 	}
 

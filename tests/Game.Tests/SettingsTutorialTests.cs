@@ -32,7 +32,7 @@ public class SettingsTutorialTests
 	static GameRun Lobby(int nTutorial) => GameRun.Lobby(st => st.Start.nTutorial = nTutorial);
 
 	[Fact]
-	public void Tutorial_NewAccountTypesStepsSavesAndDoesNotReturn()
+	public void Tutorial_NewAccountTypesStepsSavesFirstNicknameAndDoesNotReturn()
 	{
 		using (var g = new GameRun())
 		{
@@ -67,6 +67,7 @@ public class SettingsTutorialTests
 				}
 				else if (g.Find("Choose your nickname.") != null)
 				{
+					Assert.Contains("text \"player_", g.Screen);
 					TapAt(g, 600, 500, 2);
 					EngineHost.Type("Tutor1");
 					g.Frames(3);
@@ -100,11 +101,13 @@ public class SettingsTutorialTests
 			Assert.True(bCancelled);
 			Assert.NotNull(g.Find("Battle"));
 			Assert.NotNull(g.Find("Hero Ash"));
+			Assert.NotNull(g.Find("Tutor1"));
 			Assert.Null(g.Find("Guide"));
 			Account a = g.Server.State.Start;
 			Assert.Equal(101, a.nStartSet);
 			Assert.NotEqual(0, a.nTutorial & 2);
 			Assert.Single(g.Requests, s => s.Contains("hero_user/tutorial_update") && s.Contains("/1 -> ok"));
+			Assert.Contains(g.Requests, s => s.Contains("hero_user/nickname_change") && s.Contains("/99/Tutor1 -> ok"));
 			Assert.Empty(g.Errors);
 			g.Start();
 			Assert.True(g.Until("Red_signin_Long_hover_44dp"));
@@ -113,6 +116,8 @@ public class SettingsTutorialTests
 			g.Frames(30);
 			Assert.Null(g.Find("Guide"));
 			Assert.Null(g.Find("Choose Your Start Heroes"));
+			Assert.NotNull(g.Find("Tutor1"));
+			Assert.Null(g.Find("Choose your nickname."));
 			Assert.Single(g.Requests, s => s.Contains("hero_user/tutorial_update"));
 			Assert.Empty(g.Errors);
 		}
