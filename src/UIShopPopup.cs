@@ -249,6 +249,7 @@ public class UIShopPopup : GLUIPopup
 				tGoodsArray[i]						= new STRUCT_GOODS();
 				tGoodsArray[i].nGoodsType	= tBuyResponse.tShopProductData[i].nBuyGoodsType;
 				tGoodsArray[i].nGoodsValue	= tBuyResponse.tShopProductData[i].nBuyGoodsValue;
+				tGoodsArray[i].nGoodsCount	= m_specSHop.nShopGoodsValue_2;
 			}
 
 			

@@ -127,6 +127,11 @@ public class HeroStoreTests
 			Has(g, "text \"150\" 9");
 			Assert.Equal(2, Sent(g, "hero_shop/shop_product_buy"));
 			Xy(g, 960, 540, 10);
+			Xy(g, 1080, 535, 20);
+			g.Tap("Buy");
+			g.Frames(60);
+			Has(g, "text \"5\" 1010 510");
+			Xy(g, 960, 540, 10);
 			Xy(g, 680, 880, 20);
 			Xy(g, 240, 535, 30);
 			g.Tap("Buy");

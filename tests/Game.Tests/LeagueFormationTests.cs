@@ -58,7 +58,7 @@ public class LeagueFormationTests
 			g.Frames(30);
 			g.Tap("Get");
 			TapAt(g, 962, 847);
-			Assert.Contains(@"Price: 20\nLeague points3\nPurchases today0/6", g.Screen);
+			Assert.Contains(@"Price: 20\nLeague points: 3\nPurchases today: 0/6", g.Screen);
 			g.Tap("Buy");
 			Assert.True(g.Until("7/10"), g.Screen);
 			Assert.Contains("text \"500\"", g.Screen);
