@@ -2340,6 +2340,11 @@ public class DGGamePlayer
 
     public int OpenLeague()
     {
+        if (m_nPlayerState != 7)
+        {
+            MainApp.instance.GamePlayer.SetPrevPlayerState(m_nPlayerState);
+        }
+
         if (m_xCurrentPopup[m_nPlayerState] != null)
         {
             m_xCurrentPopup[m_nPlayerState].visible = false;
@@ -2367,6 +2372,11 @@ public class DGGamePlayer
         if (m_nPlayerState != 5)
         {
             MainApp.instance.GamePlayer.SetPrevPlayerState(m_nPlayerState);
+        }
+
+        if (m_xCurrentPopup[m_nPlayerState] != null)
+        {
+            m_xCurrentPopup[m_nPlayerState].visible = false;
         }
 
         m_nPlayerState = 5;

@@ -37,6 +37,7 @@ public class QuestEventTests
 		{
 			g.Tap("Quests");
 			Assert.True(g.Until("Clear 3 stages today"));
+			Assert.Null(g.Find("Battle"));
 			Assert.NotNull(g.Find("1/2"));
 			Assert.NotNull(g.Find("sprite_quest_active"));
 			TakeReward(g, "Clear 3 stages today");
