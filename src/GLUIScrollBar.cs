@@ -154,9 +154,9 @@ public class GLUIScrollBar : GLUIColorLayer
         else
         {
             var newWidth = boundingRect.width * thumbScrollRatio;
-            // This mirrors the vertical formula, so at rate 0 the thumb sits at the far end of the
-            // axis, x = width - newWidth.
-            var newX = boundingRect.width - newWidth - newWidth * m_fScrollRate;
+            // The start of the bar is at x = 0, so the thumb sits flush at the start at rate 0
+            // and moves right newWidth per unit of rate.
+            var newX = newWidth * m_fScrollRate;
             v2NewPosition = new Vector2(newX, m_Layer_Thumb.position.y);
             v2NewContentSize = new Vector2(newWidth, boundingRect.height);
         }
