@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using LitJson;
 
 //카카오 초대(웰컴) 메시지 보내기
@@ -47,6 +48,9 @@ public class HEROFriendKakaoInviteMessageResponse : Response
 		
 		this.m_strSuccess = m_json["issuccess"].ToString();
 		this.m_nErrorCode = int.Parse( m_json["error"].ToString() );
+
+		if ( !((IDictionary)m_json).Contains("kakao_invite_friend_data") )
+			return;
 
 		STRUCT_KAKAO_INVITE_FRIEND tKakaoGive = new STRUCT_KAKAO_INVITE_FRIEND();
 		
