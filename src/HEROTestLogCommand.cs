@@ -28,14 +28,6 @@ public class HEROTestLogCommand : CertificationRequiredCommand
 		string strSessionID = MainApp.instance.GamePlayer.tUserData.strSessionID;
 		int nUserUID = MainApp.instance.GamePlayer.tUserData.nUserUID;
 		
-		// With no session yet, such as before login, fixed session and UID values are used so the
-		// log still has a valid path.
-		if( strSessionID == string.Empty )
-		{
-			strSessionID = "YOUR_TEST_SESSION_ID";
-			nUserUID = 1000428;		
-		}
-		
 
 		string strSend = base.MakeRequestXml();
 		
