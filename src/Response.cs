@@ -57,10 +57,13 @@ public abstract class Response
         }
         else
         {
-            if(xeResponse[0].ToString() != "{")
+            if(xeResponse.Length == 0 || xeResponse[0].ToString() != "{")
             {
                 MainApp.instance.GamePlayer.OpenError(Singleton<SpecManager>.Instance.GetText_Value("ui_severerror_title"), 
                 String.Format( "{0}{1}", Singleton<SpecManager>.Instance.GetText_Value("ui_severerror_des"), - 99998), OnGameDisconnected);
+                m_nResult = kResult_Error;
+                m_sErrorMessage = "-99998";
+                return;
             }
         }
 
@@ -72,6 +75,8 @@ public abstract class Response
         {
 
             int nErrorMessage = int.Parse(m_json["error"].ToString());  
+            m_nResult = kResult_Error;
+            m_sErrorMessage = nErrorMessage.ToString();
 
 
             if(nErrorMessage == -13801)
