@@ -869,6 +869,7 @@ public class SpecLoader : Singleton<SpecLoader>
 					string effecttype2 = words[65];
 					string effectposition2 = words[67];
 					string effectname2 = words[66];
+					string effectcount2 = words[68];
 					string effecttype3 = words[69];
 					string effectposition3 = words[71];
 					string effectname3 = words[70];
@@ -989,7 +990,7 @@ public class SpecLoader : Singleton<SpecLoader>
 					spec.nEffectType[1] = int.Parse(effecttype2);
 					spec.nEfeectPosition[1] = int.Parse(effectposition2);
 					spec.strEffectName[1] = effectname2;
-					spec.nEffectLoopCount[1] = int.Parse(effectcount3);
+					spec.nEffectLoopCount[1] = int.Parse(effectcount2);
 
 					spec.nEffectType[2] = int.Parse(effecttype3);
 					spec.nEfeectPosition[2] = int.Parse(effectposition3);
