@@ -2492,7 +2492,7 @@ public class UIBattleMain : GLUIPopup
                                             {
                                                 if (FXFlag[j] == false)
                                                 {
-                                                    Singleton<DGFXManager>.Instance.PlayFX(m_layerHero[i].tCardData.specSkill.strSkillEffect[0], new Vector2(m_fHeroFormationCenter - m_layerHero[i].tCardData.specSkill.nEffectPositionX[0], 540f + m_layerHero[i].tCardData.specSkill.nEffectPositionY[0]), true);
+                                                    Singleton<DGFXManager>.Instance.PlayFX(m_layerEnemy[i].tCardData.specSkill.strSkillEffect[j], new Vector2(m_fEnemyFormationCenter + m_layerEnemy[i].tCardData.specSkill.nEffectPositionX[j], 540f + m_layerEnemy[i].tCardData.specSkill.nEffectPositionY[j]), false);
                                                     FXFlag[j] = true;
                                                 }
                                             }
@@ -3141,7 +3141,7 @@ public class UIBattleMain : GLUIPopup
                 //일반 공격으로 처리
                 return 1;
             }
-            else if (m_layerEnemy[nEnemyIndex].tCardData.specSkill.nSkillType == 4)
+            else if (m_layerEnemy[nEnemyIndex].tCardData.specSkill.nSkillType == 13)
             {
                 //일반 공격으로 처리
                 return 1;
