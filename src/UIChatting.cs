@@ -356,7 +356,7 @@ public class UIChatting : GLUIPopup {
         #region Desktop
         else if (Application.platform != RuntimePlatform.IPhonePlayer)
         {
-            if (Input.GetKeyUp(KeyCode.Backspace))
+            if (Input.GetKeyUp(KeyCode.Escape))
             {
                 if (parent is GLUIColorLayer)
                 {
