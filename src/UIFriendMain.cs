@@ -665,13 +665,13 @@ public class UIFriendMain : GLUIPopup
 			}
 			m_xFriendUserListBoard.visible = b;
 			
-			if (m_xFriendUserListBoard.GetFriendBarCount() == 0)
+			if (b && m_xFriendUserListBoard.GetFriendBarCount() == 0)
 			{
 				m_labelNoFriend1.visible = true;
 				m_labelNoFriend2.visible = false;
 				m_labelNoFriend3.visible = false;
 			}
-			else
+			else if (b)
 			{
 				m_labelNoFriend1.visible = false;
 				m_labelNoFriend2.visible = false;
