@@ -295,12 +295,8 @@ public class UIHeroFormation : GLUIPopup
                     else 
                     {
                         // A card not yet in the list cannot replace a friend card. In that case
-                        // the drop returns early, and the drag state is left as it is.
-                        if( MainApp.instance.GamePlayer.IsFriendCard(MainApp.instance.GamePlayer.nBattleFormationList[m_nFormationSlotIndex-1]) )
-                        {
-                            return;
-                        }
-                        else
+                        // the list stays as it is, and the reopen below redraws the grid from it.
+                        if( !MainApp.instance.GamePlayer.IsFriendCard(MainApp.instance.GamePlayer.nBattleFormationList[m_nFormationSlotIndex-1]) )
                         {
                             MainApp.instance.GamePlayer.nBattleFormationList[m_nFormationSlotIndex-1] = m_nChangeCardUID;
                         }
@@ -402,8 +398,8 @@ public class UIHeroFormation : GLUIPopup
                 m_fStartValueY = Input.mousePosition.y;
             }
 
-            // The thumbnail moves by the per-frame delta of the first touch. Any frame without a
-            // Moved touch, including a finger held still, ends the drag through OnUnClickedObject.
+            // The thumbnail moves by the per-frame delta of the first touch. The drag ends through
+            // OnUnClickedObject only when the touch ends, is cancelled, or no touch remains.
             if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
             {
 
@@ -418,7 +414,7 @@ public class UIHeroFormation : GLUIPopup
                 m_obj.SetPosition(m_obj.position.x + m_fMoveValueX, m_obj.position.y + m_fMoveValueY);
 
             }
-            else
+            else if (Input.touchCount == 0 || Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
             {
                 m_fStartValueX = 0;
                 m_fStartValueY = 0;
@@ -1182,7 +1178,7 @@ public class UIHeroFormation : GLUIPopup
         m_labelElementDefenseNew.text = "";
 
         // init formation
-        if (m_nFormationIndex >= 1 && m_nFormationIndex <= MainApp.instance.GamePlayer.GetSpecVip().nFormationCount)
+        if (m_nFormationIndex >= 1 && m_nFormationIndex <= MainApp.instance.GamePlayer.GetSpecVip().nLeagueForamtionCount)
         {
             for (int i = 0; i < 9; i++)
             {
