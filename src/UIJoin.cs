@@ -198,8 +198,8 @@ public class UIJoin : GLUIPopup
         else
 		{
 			// On desktop the Backspace key triggers the exit dialog. Backspace is also the editing
-			// key inside the text fields, so deleting a character there can raise the dialog too.
-			if (Input.GetKeyUp(KeyCode.Backspace) && this.parent is GLUIColorLayer)
+			// key inside the text fields, so it is ignored while a field has keyboard focus.
+			if (Input.GetKeyUp(KeyCode.Backspace) && GUIUtility.keyboardControl == 0 && this.parent is GLUIColorLayer)
 			{
                 GLUIColorLayer colorLayer = this.parent as GLUIColorLayer;
 				for (int i = 0; i < colorLayer.childrenCount; i++)
@@ -505,7 +505,7 @@ public class UIJoin : GLUIPopup
         }
 
 ////////////////Email        
-        string invaildMailChar = "[!#$%^&*()\\-_=+{}'\\\"\\[\\]:;<>,.?/\\\\|`~]　";
+        string invaildMailChar = "[!#$%^&*()\\-_=+{}'\\\"\\[\\]:;<>,?/\\\\|`~]　";
         textConvert = System.Text.RegularExpressions.Regex.Replace(m_strUserEmail, "[^a-zA-Z0-9]", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnorePatternWhitespace);
         checkLenth = textConvert.Length * 1 + (m_strUserEmail.Length - textConvert.Length) * 2;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: immediate-mode GUI (skins, styles, text and password fields).
+// Stand-in for the Unity engine: immediate-mode GUI (skins, styles, text and password fields, keyboard focus).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -41,7 +41,7 @@ namespace UnityEngine
 		public static Color backgroundColor = Color.white;
 		static List<Field> s_listDrawing = new List<Field>();
 		internal static List<Field> s_listShown = new List<Field>();
-		static string s_strFocus;
+		internal static string s_strFocus;
 		static string s_strTyped;
 		static string s_strOwner;
 		static int s_nIndex;
@@ -115,5 +115,11 @@ namespace UnityEngine
 		public static string TextField(Rect position, string text) { return DoField(position, text, ' ', false); }
 		public static string TextField(Rect position, string text, GUIStyle style) { return DoField(position, text, ' ', false); }
 		public static string PasswordField(Rect position, string password, char maskChar) { return DoField(position, password, maskChar, true); }
+	}
+
+	public static class GUIUtility
+	{
+		// A tapped text field holds the keyboard focus until a tap lands outside every field.
+		public static int keyboardControl { get { return GUI.s_strFocus == null ? 0 : 1; } }
 	}
 }
