@@ -70,6 +70,10 @@ public class UILayerChallengeRankBoard : GLUILayer {
 
 	private void OnChallengeRankingListCommand_Complated(object sender, System.EventArgs e) {
 		HEROChallengeRankingListCommand command = (HEROChallengeRankingListCommand)sender;
+		if(command.nPageIndex != m_nPageIndex)
+		{
+			return;
+		}
 		Response response = command.response;
 		HEROChallengeRankingListResponse tResponse = response as HEROChallengeRankingListResponse;
 
