@@ -287,7 +287,7 @@ public class UILayerGoodsBar : GLUILayer
 		// reads "MAX".
 		if(specMax == null)
 		{
-			m_sprUserExp.SetScale(200.0f, 1f);
+			m_sprUserExp.SetScale(200.0f / m_sprUserExp.contentSize.x, 30.0f / m_sprUserExp.contentSize.y);
 			m_labelUserExp.text = "MAX";
 		}
 		else
@@ -296,7 +296,7 @@ public class UILayerGoodsBar : GLUILayer
 			// to 200. With level needs 1000 and 1500 and nExp 1250 the width is 200 * 250 / 500 =
 			// 100. The operands are used as given, so integer operands would truncate before the
 			// float scale is applied.
-			m_sprUserExp.SetScale(200.0f * (MainApp.instance.GamePlayer.tUserData.nExp - specMin.nNeedExp) / (specMax.nNeedExp - specMin.nNeedExp), 1f);
+			m_sprUserExp.SetScale(200.0f * (MainApp.instance.GamePlayer.tUserData.nExp - specMin.nNeedExp) / (specMax.nNeedExp - specMin.nNeedExp) / m_sprUserExp.contentSize.x, 30.0f / m_sprUserExp.contentSize.y);
 			m_labelUserExp.text = string.Format("{0} / {1}", MainApp.instance.GamePlayer.tUserData.nExp - specMin.nNeedExp, specMax.nNeedExp - specMin.nNeedExp);
 		}
 
