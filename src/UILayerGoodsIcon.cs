@@ -76,9 +76,10 @@ public class UILayerGoodsIcon : GLUILayer
 	
 	public void initLayer_GoodsIcon(int nGoodsType, int nGoodsValue, int nGoodsCount)
 	{
-		// The thumbnail is hidden first, so a tile that moves from a hero or item to a currency
-		// shows no leftover picture. Only the hero and item branches turn it back on.
+		// The thumbnail and count label are hidden first, so a reused tile shows no leftover
+		// picture or number. Only the branches that have something to show turn them back on.
 		m_sprThumbnail.visible = false;
+		m_labelCount.visible = false;
 		
 		if (nGoodsType == DGDEFINE.GOODS_TYPE_HEROCARD)
 		{
