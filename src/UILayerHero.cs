@@ -659,9 +659,9 @@ public class UILayerHero : GLUILayer
 	{
 		// Damage is a percentage of current HP, not max HP, so anything below 100% cannot kill.
 		int nAutalDamege = m_tBattleData.nCurrentHP * nPercentRate / 100 ;
-		// A kill is only possible when the rate is over 100; then the hero is hidden and marked
+		// A kill is only possible when the rate is 100 or more; then the hero is hidden and marked
 		// dead without changing HP or showing a label.
-		if(nAutalDamege > m_tBattleData.nCurrentHP)
+		if(nAutalDamege >= m_tBattleData.nCurrentHP)
 		{
 			visible = false;
 			GetBattleData().nDeadValue = 1;
@@ -1226,10 +1226,10 @@ public class UILayerHero : GLUILayer
 		{
 			m_bReverse = bReverse;
 
-			m_sprIdleAnimateTarget.transform.Rotate( new Vector3( 0, 180 * (m_bReverse ? 1 : 0), 0));
-			m_sprAttackAnimateTarget.transform.Rotate( new Vector3( 0, 180 * (m_bReverse ? 1 : 0), 0));
+			m_sprIdleAnimateTarget.transform.Rotate( new Vector3( 0, 180, 0));
+			m_sprAttackAnimateTarget.transform.Rotate( new Vector3( 0, 180, 0));
 
-			m_sprFightCode.transform.Rotate( new Vector3( 0 , 180 * (m_bReverse ? 1 : 0), 0));
+			m_sprFightCode.transform.Rotate( new Vector3( 0 , 180, 0));
 		}
 	}
 
