@@ -170,7 +170,7 @@ public class UILayerHeroInfoBoard : GLUILayer
 			m_labelAttack.text = tCardData.nCardAttack.ToString();
 			m_labelSpeed.text = tCardData.nCardSpeed.ToString();
 			
-			m_labelHeroDescription.text = string.Format("{0}{1}\n{2}", tCardData.specHero.nSkillID, Singleton<SpecManager>.Instance.GetText_Value(tCardData.specSkill.strSkillTitleText), Singleton<SpecManager>.Instance.GetText_Value(tCardData.specSkill.strSkillDesText));
+			m_labelHeroDescription.text = string.Format("{0}\n{1}", Singleton<SpecManager>.Instance.GetText_Value(tCardData.specSkill.strSkillTitleText), Singleton<SpecManager>.Instance.GetText_Value(tCardData.specSkill.strSkillDesText));
 			// StringSetSize returns the label it is given, and the field is reassigned to that
 			// result.
 			m_labelHeroDescription = DGUTIL.StringSetSize(m_labelHeroDescription, 500);
