@@ -62,9 +62,8 @@ public class UILayerQuestBoard : GLUILayer
 		else
 		{
 			UILayerQuestBar a_tUILayerQuestBar = UILayerQuestBar.Create();
-			// New rows always start without server data; server state is applied only through a
-			// later call for the same ID.
-			a_tUILayerQuestBar.SetMissionInfo(specQuest,null,false);
+			// New rows start with the server data and completion flag given with the first call.
+			a_tUILayerQuestBar.SetMissionInfo(specQuest,tQuest,bCompletedFlag);
 			
 			a_tUILayerQuestBar.SetAnchor(0.0f, 1.0f);
 			m_layerQuest.AddChild(a_tUILayerQuestBar);
