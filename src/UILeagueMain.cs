@@ -608,9 +608,8 @@ public class UILeagueMain : GLUIPopup
 				else
 				{
 					// This branch divides by the current field size from the response, not the
-					// last season's; a field of one is treated as 100 percent, but a zero size
-					// here is not guarded and would throw.
-					if(responseData.nRankingMax != 1)
+					// last season's; a field of one or zero is treated as 100 percent.
+					if(responseData.nRankingMax != 1 && responseData.nRankingMax != 0)
 					{
 						specLeagueReward 
 							= Singleton<SpecManager>.Instance.GetSpec_LeagueReward(
