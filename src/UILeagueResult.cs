@@ -664,7 +664,7 @@ private GLUIButton 		m_btnHome;
 					// out of 282. For example, with nExp 1500, current need 1000 and next need
 					// 2000: 282 * 500 / 1000 = 141. The divisor is never zero as long as next need
 					// differs from current need.
-					m_sprUserExp.SetScale((282.0f * (MainApp.instance.GamePlayer.tUserData.nExp  - xSpecLevelCur.nNeedExp) ) / (xSpecLevelNext.nNeedExp - xSpecLevelCur.nNeedExp),  42.0f / m_sprUserExp.contentSize.y);
+					m_sprUserExp.SetScale((282.0f * (MainApp.instance.GamePlayer.tUserData.nExp  - xSpecLevelCur.nNeedExp) ) / (xSpecLevelNext.nNeedExp - xSpecLevelCur.nNeedExp) / m_sprUserExp.contentSize.x,  42.0f / m_sprUserExp.contentSize.y);
 					m_labelExp.text = string.Format("{0} / {1}", (MainApp.instance.GamePlayer.tUserData.nExp- xSpecLevelCur.nNeedExp), xSpecLevelNext.nNeedExp - xSpecLevelCur.nNeedExp);
 				}
 				
@@ -821,7 +821,7 @@ private GLUIButton 		m_btnHome;
 				{
 					// Same bar formula as on a win: 282 times the progress within the level,
 					// divided by the experience span of that level.
-					m_sprUserExp.SetScale((282.0f * (MainApp.instance.GamePlayer.tUserData.nExp  - xSpecLevelCur.nNeedExp) ) / (xSpecLevelNext.nNeedExp - xSpecLevelCur.nNeedExp),  42.0f / m_sprUserExp.contentSize.y);
+					m_sprUserExp.SetScale((282.0f * (MainApp.instance.GamePlayer.tUserData.nExp  - xSpecLevelCur.nNeedExp) ) / (xSpecLevelNext.nNeedExp - xSpecLevelCur.nNeedExp) / m_sprUserExp.contentSize.x,  42.0f / m_sprUserExp.contentSize.y);
 					m_labelExp.text = string.Format("{0} / {1}", (MainApp.instance.GamePlayer.tUserData.nExp- xSpecLevelCur.nNeedExp), xSpecLevelNext.nNeedExp - xSpecLevelCur.nNeedExp);
 				}
 				
