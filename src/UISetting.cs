@@ -83,10 +83,10 @@ public class UISetting : GLUIPopup
             m_labelSetting = GLUILabel.Create();
             m_labelSetting.fontSize = 30;
             m_labelSetting.SetAnchor(0.5f, 0.5f);
-            // The label is centred on the button through its 0.5 anchor. This uses contentSize
-            // after SetScale, so the centre comes from the button's size as reported by the button
-            // itself.
-            m_labelSetting.SetPosition(m_btnSetting.position.x + m_btnSetting.contentSize.x / 2.0f, m_btnSetting.position.y + m_btnSetting.contentSize.y / 2.0f);
+            // The label is centred on the button through its 0.5 anchor. The offsets (100, 40) are
+            // half of the 200x80 target size, since contentSize stays at the native frame size
+            // after SetScale.
+            m_labelSetting.SetPosition(m_btnSetting.position.x + 100.0f, m_btnSetting.position.y + 40.0f);
             m_labelSetting.text = Singleton<SpecManager>.Instance.GetText_Value("ui_main_setting");
             m_labelSetting.color = DGUTIL.ToColor("B5E5DB");
             m_labelSetting.outlineColor = DGUTIL.ToColor("0C4474");
@@ -112,7 +112,7 @@ public class UISetting : GLUIPopup
             m_labelCoupon = GLUILabel.Create();
             m_labelCoupon.fontSize = 30;
             m_labelCoupon.SetAnchor(0.5f, 0.5f);
-            m_labelCoupon.SetPosition(m_btnCoupon.position.x + m_btnCoupon.contentSize.x / 2.0f, m_btnCoupon.position.y + m_btnCoupon.contentSize.y / 2.0f);
+            m_labelCoupon.SetPosition(m_btnCoupon.position.x + 100.0f, m_btnCoupon.position.y + 40.0f);
             m_labelCoupon.text = Singleton<SpecManager>.Instance.GetText_Value("ui_setting_cupon_title");
             m_labelCoupon.color = DGUTIL.ToColor("B5E5DB");
             m_labelCoupon.outlineColor = DGUTIL.ToColor("0C4474");
@@ -137,7 +137,7 @@ public class UISetting : GLUIPopup
             m_labelNickname = GLUILabel.Create();
             m_labelNickname.fontSize = 30;
             m_labelNickname.SetAnchor(0.5f, 0.5f);
-            m_labelNickname.SetPosition(m_btnNickName.position.x + m_btnNickName.contentSize.x / 2.0f, m_btnNickName.position.y + m_btnNickName.contentSize.y / 2.0f);
+            m_labelNickname.SetPosition(m_btnNickName.position.x + 100.0f, m_btnNickName.position.y + 40.0f);
             m_labelNickname.text = Singleton<SpecManager>.Instance.GetText_Value("ui_setting_nickname_title");
             m_labelNickname.color = DGUTIL.ToColor("B5E5DB");
             m_labelNickname.outlineColor = DGUTIL.ToColor("0C4474");
@@ -163,7 +163,7 @@ public class UISetting : GLUIPopup
             m_labelUnLink = GLUILabel.Create();
             m_labelUnLink.fontSize = 30;
             m_labelUnLink.SetAnchor(0.5f, 0.5f);
-            m_labelUnLink.SetPosition(m_btnUnLink.position.x + m_btnUnLink.contentSize.x / 2.0f, m_btnUnLink.position.y + m_btnUnLink.contentSize.y / 2.0f);
+            m_labelUnLink.SetPosition(m_btnUnLink.position.x + 100.0f, m_btnUnLink.position.y + 40.0f);
             m_labelUnLink.text = Singleton<SpecManager>.Instance.GetText_Value("ui_setting_account_title");
             m_labelUnLink.color = DGUTIL.ToColor("B5E5DB");
             m_labelUnLink.outlineColor = DGUTIL.ToColor("0C4474");
