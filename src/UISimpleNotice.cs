@@ -266,7 +266,7 @@ public class UISimpleNotice : GLUIPopup
 								if ((m_layerReward[j] as UILayerItem).m_tItem.specItem.nItemID == tGoodsArray[i].nGoodsValue)
 								{
 									STRUCT_ITEM	tItemNum	= (m_layerReward[j] as UILayerItem).m_tItem;
-									tItemNum.nItemCount		+= 1;
+									tItemNum.nItemCount		+= tGoodsArray[i].nGoodsCount;
 									(m_layerReward[j] as UILayerItem).initLayer_Item(tItemNum, false);
 									bItemCheck	= false;
 									break;
