@@ -445,12 +445,12 @@ public class UISweepResult : GLUIPopup
 		//! 입장 가능 횟수 
 		
 		int nClearCount = m_specStage.nLimit - tStage.nClearCount;
-		// Once the stage reset time has passed, the displayed remaining entries is forced to 0
-		// rather than to the full limit. AbleBattle treats the same case the other way, resetting
-		// the used count to 0 so the full limit is available.
+		// Once the stage reset time has passed, the displayed remaining entries is the full limit.
+		// AbleBattle treats the same case alike, resetting the used count to 0 so the full limit
+		// is available.
 		if(tStage.nNextResetTime < MainApp.instance.GamePlayer.GetTimeSecond())
 		{
-			nClearCount = 0;
+			nClearCount = m_specStage.nLimit;
 		}
 		
 		m_labelAbleCount.text = string.Format("{0}", nClearCount);
@@ -641,8 +641,8 @@ public class UISweepResult : GLUIPopup
 			}
 			else if(m_tStage.nClearGrade == 1)
 			{
-				// This 5 ticket requirement for grade 1 differs from the 3 shown on screen and the
-				// 3 deducted after success.
+				// This 5 ticket requirement for grade 1 matches the stage screen's, and differs from
+				// the 3 deducted after success.
 				if( m_nSweepItemCount < 5)
 				{
 					MainApp.instance.GamePlayer.OpenSimpleNoticePopup(Singleton<SpecManager>.Instance.GetText_Value("ui_stage_information_des_2"));

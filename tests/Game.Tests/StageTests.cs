@@ -78,6 +78,11 @@ public class StageTests
 				Assert.Contains(str, g.Screen);
 			}
 			Assert.Contains(g.Requests, s => s.Contains("/10102/3/0/1 -> ok"));
+			// Past the stage's reset time the result shows the full limit of entries again.
+			g.Server.State.nNow -= 2 * 86400;
+			g.Tap("Sweep Again");
+			Assert.True(g.Until("text \"8\" 1290 355"), g.Screen);
+			Assert.Contains("text \"3\" 730 355", g.Screen);
 			Assert.Empty(g.Errors);
 			g.Frames(10);
 		}
