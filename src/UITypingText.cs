@@ -34,7 +34,7 @@ public class UITypingText : GLUILabel
 	{
 		// The length check stops typing once every character is shown; setting the count to twice
 		// the length ends it at once.
-		if(m_n64NextTime < MainApp.instance.GamePlayer.GetTickTime() && m_strPrintText.Length >= m_nCount)
+		if(m_strPrintText != null && m_n64NextTime < MainApp.instance.GamePlayer.GetTickTime() && m_strPrintText.Length >= m_nCount)
 		{
             string strTemp = string.Empty;
 			
