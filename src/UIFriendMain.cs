@@ -783,7 +783,7 @@ public class UIFriendMain : GLUIPopup
 		else if(Application.platform != RuntimePlatform.IPhonePlayer)
 		{
 			// Emulator
-			if(Input.GetKeyUp(KeyCode.Backspace))
+			if(Input.GetKeyUp(KeyCode.Backspace) && GUIUtility.keyboardControl == 0)
 			{
 				if(parent is GLUIColorLayer)
 				{

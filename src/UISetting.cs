@@ -369,7 +369,7 @@ public class UISetting : GLUIPopup
         }
         else if (Application.platform != RuntimePlatform.IPhonePlayer)
         {
-            if (Input.GetKeyUp(KeyCode.Backspace) && parent is GLUIColorLayer)
+            if (Input.GetKeyUp(KeyCode.Backspace) && GUIUtility.keyboardControl == 0 && parent is GLUIColorLayer)
             {
                 GLUIColorLayer _parent = parent as GLUIColorLayer;
 
