@@ -139,14 +139,14 @@ public class STRUCT_BATTLEDATA
 	/// </summary>
 	public void MinusBuffCount()
 	{
-		for (int num = this.listBuff.Count - 1; num >= 0; num--)
+		for (int i = this.listBuff.Count - 1; i >= 0; i--)
 		{
-			if (this.listBuff[num].nBuffSkillCount > 0 && this.listBuff[num].nBuffSkillType != 8 && this.listBuff[num].nBuffSkillType != 12 && this.listBuff[num].nBuffSkillType != 1 && this.listBuff[num].nBuffSkillType != 2 && this.listBuff[num].nBuffSkillType != 14 && this.listBuff[num].nBuffSkillType != 15)
+			if (this.listBuff[i].nBuffSkillCount > 0 && this.listBuff[i].nBuffSkillType != 8 && this.listBuff[i].nBuffSkillType != 12 && this.listBuff[i].nBuffSkillType != 1 && this.listBuff[i].nBuffSkillType != 2 && this.listBuff[i].nBuffSkillType != 14 && this.listBuff[i].nBuffSkillType != 15)
 			{
-				this.listBuff[num].nBuffSkillCount = this.listBuff[num].nBuffSkillCount - 1;
-				if (this.listBuff[num].nBuffSkillCount == 0)
+				this.listBuff[i].nBuffSkillCount = this.listBuff[i].nBuffSkillCount - 1;
+				if (this.listBuff[i].nBuffSkillCount == 0)
 				{
-					this.listBuff.RemoveAt(num);
+					this.listBuff.RemoveAt(i);
 				}
 			}
 		}
@@ -166,17 +166,17 @@ public class STRUCT_BATTLEDATA
 		}
 		else
 		{
-			int num = 0;
+			int nRate = 0;
 			for (int i = 0; i < this.listBuff.Count; i++)
 			{
 				if (this.listBuff[i].nBuffSkillType == 15 && this.listBuff[i].nBuffSkillCount > 0)
 				{
-					num += this.listBuff[i].nBuffSkillValue;
+					nRate += this.listBuff[i].nBuffSkillValue;
 					this.listBuff[i].nBuffSkillCount = this.listBuff[i].nBuffSkillCount - 1;
 					Debug.Log("리플렉스 남은 카운트 : " + this.listBuff[i].nBuffSkillCount);
 				}
 			}
-			result = num;
+			result = nRate;
 		}
 		return result;
 	}
@@ -191,17 +191,17 @@ public class STRUCT_BATTLEDATA
 		}
 		else
 		{
-			int num = 0;
+			int nRate = 0;
 			for (int i = 0; i < this.listBuff.Count; i++)
 			{
 				// Only buffs with a count left are summed, and the count is not consumed. Several
 				// type 7 entries stack additively.
 				if (this.listBuff[i].nBuffSkillType == 7 && this.listBuff[i].nBuffSkillCount > 0)
 				{
-					num += this.listBuff[i].nBuffSkillValue;
+					nRate += this.listBuff[i].nBuffSkillValue;
 				}
 			}
-			result = num;
+			result = nRate;
 		}
 		return result;
 	}
@@ -221,15 +221,15 @@ public class STRUCT_BATTLEDATA
 		}
 		else
 		{
-			int num = 0;
+			int nRate = 0;
 			for (int i = 0; i < this.listBuff.Count; i++)
 			{
 				if (this.listBuff[i].nBuffSkillType == 11 && this.listBuff[i].nBuffSkillCount > 0)
 				{
-					num += this.listBuff[i].nBuffSkillValue;
+					nRate += this.listBuff[i].nBuffSkillValue;
 				}
 			}
-			result = num;
+			result = nRate;
 		}
 		return result;
 	}
@@ -249,22 +249,22 @@ public class STRUCT_BATTLEDATA
 		}
 		else
 		{
-			bool flag = false;
-			int num = 0;
+			bool bFound = false;
+			int nValue = 0;
 			for (int i = 0; i < this.listBuff.Count; i++)
 			{
 				// Type 14 is summed whatever its count is, and it never expires through
 				// MinusBuffCount.
 				if (this.listBuff[i].nBuffSkillType == 14)
 				{
-					num += this.listBuff[i].nBuffSkillValue;
-					flag = true;
+					nValue += this.listBuff[i].nBuffSkillValue;
+					bFound = true;
 				}
 			}
-			if (flag)
+			if (bFound)
 			{
-				Debug.Log("추가데미지 = " + num);
-				result = num;
+				Debug.Log("추가데미지 = " + nValue);
+				result = nValue;
 			}
 			else
 			{
@@ -289,8 +289,8 @@ public class STRUCT_BATTLEDATA
 		}
 		else
 		{
-			bool flag = false;
-			int num = nDamege;
+			bool bReduced = false;
+			int nReduced = nDamege;
 			for (int i = 0; i < this.listBuff.Count; i++)
 			{
 				if (this.listBuff[i].nBuffSkillType == 1 || this.listBuff[i].nBuffSkillType == 12 || this.listBuff[i].nBuffSkillType == 8)
@@ -300,30 +300,30 @@ public class STRUCT_BATTLEDATA
 						this.listBuff[i].nBuffSkillCount = this.listBuff[i].nBuffSkillCount - 1;
 						// Integer division rounds the removed part down. With 7 damage and 10%,
 						// 7*10/100 = 0 is removed, so the damage stays 7.
-						num -= num * this.listBuff[i].nBuffSkillValue / 100;
-						flag = true;
+						nReduced -= nReduced * this.listBuff[i].nBuffSkillValue / 100;
+						bReduced = true;
 					}
 				}
 			}
-			if (flag)
+			if (bReduced)
 			{
 				Debug.Log(string.Concat(new object[]
 				{
 					"리듀스 전 : ",
 					nDamege,
 					"리듀스 후 : ",
-					num
+					nReduced
 				}));
 				// Once any reduction has applied, at least 1 damage always gets through, even at
 				// 100% or more. Without an active reduction the damage is returned unchanged, even
 				// if it is zero.
-				if (num < 1)
+				if (nReduced < 1)
 				{
 					result = 1;
 				}
 				else
 				{
-					result = num;
+					result = nReduced;
 				}
 			}
 			else
@@ -336,12 +336,11 @@ public class STRUCT_BATTLEDATA
 
 	public bool IsAggroSkill()
 	{
-		bool result = false;
-		bool result2;
+		bool result;
 
 		if (this.listBuff == null)
 		{
-			result2 = false;
+			result = false;
 		}
 		else
 		{
@@ -351,13 +350,12 @@ public class STRUCT_BATTLEDATA
 			{
 				if (this.listBuff[i].nBuffSkillType == 2 && this.listBuff[i].nBuffSkillCount > 0)
 				{
-					STRUCT_BUFF sTRUCT_BUFF = this.listBuff[i];
-					sTRUCT_BUFF.nBuffSkillCount = sTRUCT_BUFF.nBuffSkillCount - 1;
+					this.listBuff[i].nBuffSkillCount = this.listBuff[i].nBuffSkillCount - 1;
 					return true;
 				}
 			}
-			result2 = result;
+			result = false;
 		}
-		return result2;
+		return result;
 	}
 }

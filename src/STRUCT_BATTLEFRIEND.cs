@@ -39,14 +39,13 @@ public class STRUCT_BATTLEFRIEND
 
 	public bool IsFriendCardData(int nCardUID)
 	{
-		bool result = false;
-		bool result2;
+		bool result;
 
 		// A UID of 0 is the empty-slot value, so it never counts as a match even though cleared
 		// slots hold 0.
 		if (nCardUID == 0)
 		{
-			result2 = false;
+			result = false;
 		}
 		else
 		{
@@ -57,9 +56,9 @@ public class STRUCT_BATTLEFRIEND
 					return true;
 				}
 			}
-			result2 = result;
+			result = false;
 		}
-		return result2;
+		return result;
 	}
 
 	/// <summary>
@@ -67,18 +66,14 @@ public class STRUCT_BATTLEFRIEND
 	/// </summary>
 	public STRUCT_CARDDATA GetCardData(int nCardUID)
 	{
-		STRUCT_CARDDATA result;
-
 		for (int i = 0; i < this.tCardData.Length; i++)
 		{
 			if (this.tCardData[i].nCardUID == nCardUID)
 			{
-				result = this.tCardData[i];
-				return result;
+				return this.tCardData[i];
 			}
 		}
-		result = null;
-		return result;
+		return null;
 	}
 
 	/// <summary>
@@ -99,34 +94,33 @@ public class STRUCT_BATTLEFRIEND
 
 	public int GetHP()
 	{
-		int num = 0;
+		int nSum = 0;
 		for (int i = 0; i < this.tCardData.Length; i++)
 		{
-			num += this.tCardData[i].nCardHP;
+			nSum += this.tCardData[i].nCardHP;
 		}
-		return num;
+		return nSum;
 	}
 
 	public int GetAttack()
 	{
-		int num = 0;
+		int nSum = 0;
 		for (int i = 0; i < this.tCardData.Length; i++)
 		{
-			num += this.tCardData[i].nCardAttack;
+			nSum += this.tCardData[i].nCardAttack;
 		}
-		return num;
+		return nSum;
 	}
 
 	public int GetSpeed()
 	{
-		int num = 0;
+		int nSum = 0;
 		for (int i = 0; i < this.tCardData.Length; i++)
 		{
-			num += this.tCardData[i].nCardSpeed;
+			nSum += this.tCardData[i].nCardSpeed;
 		}
 		// Average over all three slots, with empty slots counted as 0. For example, speeds 90, 60
 		// and 0 give 150/3 = 50.
-		int result = num / 3;
-		return result;
+		return nSum / 3;
 	}
 }

@@ -118,98 +118,98 @@ public class STRUCT_CARDDATA
 	/// </summary>
 	public int GetItemAttack()
 	{
-		int num = 0;
+		int nSum = 0;
 		for (int i = 0; i < this.specItem.Length; i++)
 		{
 			if (this.specItem[i] != null)
 			{
 				if (this.specItem[i].nItemID != 0)
 				{
-					num += this.specItem[i].nStatAttack;
+					nSum += this.specItem[i].nStatAttack;
 				}
 			}
 		}
-		return num;
+		return nSum;
 	}
 
 	public int GetItemHP()
 	{
-		int num = 0;
+		int nSum = 0;
 		for (int i = 0; i < this.specItem.Length; i++)
 		{
 			if (this.specItem[i] != null)
 			{
 				if (this.specItem[i].nItemID != 0)
 				{
-					num += this.specItem[i].nStatHP;
+					nSum += this.specItem[i].nStatHP;
 				}
 			}
 		}
-		return num;
+		return nSum;
 	}
 
 	public int GetItemElementAttack()
 	{
-		int num = 0;
+		int nSum = 0;
 		for (int i = 0; i < this.specItem.Length; i++)
 		{
 			if (this.specItem[i] != null)
 			{
 				if (this.specItem[i].nItemID != 0)
 				{
-					num += this.specItem[i].nStatElementalAttack;
+					nSum += this.specItem[i].nStatElementalAttack;
 				}
 			}
 		}
-		return num;
+		return nSum;
 	}
 
 	public int GetItemElementDefense()
 	{
-		int num = 0;
+		int nSum = 0;
 		for (int i = 0; i < this.specItem.Length; i++)
 		{
 			if (this.specItem[i] != null)
 			{
 				if (this.specItem[i].nItemID != 0)
 				{
-					num += this.specItem[i].nStatElementalDefense;
+					nSum += this.specItem[i].nStatElementalDefense;
 				}
 			}
 		}
-		return num;
+		return nSum;
 	}
 
 	public int GetItemFightAttack()
 	{
-		int num = 0;
+		int nSum = 0;
 		for (int i = 0; i < this.specItem.Length; i++)
 		{
 			if (this.specItem[i] != null)
 			{
 				if (this.specItem[i].nItemID != 0)
 				{
-					num += this.specItem[i].nStatFightTypeAttack;
+					nSum += this.specItem[i].nStatFightTypeAttack;
 				}
 			}
 		}
-		return num;
+		return nSum;
 	}
 
 	public int GetItemFightDefense()
 	{
-		int num = 0;
+		int nSum = 0;
 		for (int i = 0; i < this.specItem.Length; i++)
 		{
 			if (this.specItem[i] != null)
 			{
 				if (this.specItem[i].nItemID != 0)
 				{
-					num += this.specItem[i].nStatFightTypeDefense;
+					nSum += this.specItem[i].nStatFightTypeDefense;
 				}
 			}
 		}
-		return num;
+		return nSum;
 	}
 
 	public int GetHeroGrade()

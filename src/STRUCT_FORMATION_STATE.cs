@@ -62,19 +62,19 @@ public class STRUCT_FORMATION_STATE
 						if (tCardList[i].nCardUID > 1)
 						{
 							this.nHP += (tCardList[i].specHero.nStatHP * Singleton<SpecManager>.Instance.GetSpec_EnhanceStatAddRate(tCardList[i].specHero.nHeroGrade, tCardList[i].nCardGrade) / 100 + tCardList[i].GetItemHP() + tChallengeData.nHPUP) * (100 + tTeamBuffList[i].nHPUP) / 100;
-							int num = (tCardList[i].specHero.nStatAttack * Singleton<SpecManager>.Instance.GetSpec_EnhanceStatAddRate(tCardList[i].specHero.nHeroGrade, tCardList[i].nCardGrade) / 100 + tCardList[i].GetItemAttack() + tChallengeData.nAttackUP) * (100 + tTeamBuffList[i].nAttackUP) / 100;
-							// Attack is scaled by speed. With speed 2000, num2 = 500 and attack
-							// 300 becomes 300*1000/500 = 600. A speed of 0 would make this
-							// division throw.
-							int num2 = 1000000 / tCardList[i].GetAttackSpeed();
-							num = num * 1000 / num2;
-							int num3 = tCardList[i].GetItemFightAttack() + tTeamBuffList[i].nFightTypeAttackUP + tChallengeData.nFightTypeAttackUP;
-							int num4 = tCardList[i].GetItemElementAttack() + tTeamBuffList[i].nElementAttackUP + tChallengeData.nElementAttackUP;
-							this.nFTypeAttack += num + num * num3 / 100;
-							this.nElementAttack += num + num * num4 / 100;
+							int nCardAttack = (tCardList[i].specHero.nStatAttack * Singleton<SpecManager>.Instance.GetSpec_EnhanceStatAddRate(tCardList[i].specHero.nHeroGrade, tCardList[i].nCardGrade) / 100 + tCardList[i].GetItemAttack() + tChallengeData.nAttackUP) * (100 + tTeamBuffList[i].nAttackUP) / 100;
+							// Attack is scaled by speed. With speed 2000, nAttackInterval = 500
+							// and attack 300 becomes 300*1000/500 = 600. A speed of 0 would make
+							// this division throw.
+							int nAttackInterval = 1000000 / tCardList[i].GetAttackSpeed();
+							nCardAttack = nCardAttack * 1000 / nAttackInterval;
+							int nFightTypeRate = tCardList[i].GetItemFightAttack() + tTeamBuffList[i].nFightTypeAttackUP + tChallengeData.nFightTypeAttackUP;
+							int nElementRate = tCardList[i].GetItemElementAttack() + tTeamBuffList[i].nElementAttackUP + tChallengeData.nElementAttackUP;
+							this.nFTypeAttack += nCardAttack + nCardAttack * nFightTypeRate / 100;
+							this.nElementAttack += nCardAttack + nCardAttack * nElementRate / 100;
 							// Total attack adds the fight-type and element versions together, so
 							// the base attack is counted twice.
-							this.nAttack += num + num * num3 / 100 + (num + num * num4 / 100);
+							this.nAttack += nCardAttack + nCardAttack * nFightTypeRate / 100 + (nCardAttack + nCardAttack * nElementRate / 100);
 							this.nFTypeDefense += tCardList[i].GetItemFightDefense() + tTeamBuffList[i].nFightTypeDefenseUP + tChallengeData.nFightTypeDefenseUP;
 							this.nElementDefense += tCardList[i].GetItemElementDefense() + tTeamBuffList[i].nElementDefenseUP + tChallengeData.nElementDefenseUP;
 							this.nDefense += tCardList[i].GetItemFightDefense() + tTeamBuffList[i].nFightTypeDefenseUP + tChallengeData.nFightTypeDefenseUP + (tCardList[i].GetItemElementDefense() + tTeamBuffList[i].nElementDefenseUP + tChallengeData.nElementDefenseUP);
@@ -82,14 +82,14 @@ public class STRUCT_FORMATION_STATE
 						else
 						{
 							this.nHP += tCardList[i].specHero.nStatHP * (100 + tCardList[i].nNPCCardLevel) / 100 + tCardList[i].GetItemHP();
-							int num = tCardList[i].specHero.nStatAttack * (100 + tCardList[i].nNPCCardLevel) / 100 + tCardList[i].GetItemAttack();
-							int num2 = 1000000 / tCardList[i].GetAttackSpeed();
-							num = num * 1000 / num2;
-							int num3 = tCardList[i].GetItemFightAttack();
-							int num4 = tCardList[i].GetItemElementAttack();
-							this.nFTypeAttack += num + num * num3 / 100;
-							this.nElementAttack += num + num * num4 / 100;
-							this.nAttack += num + num * num3 / 100 + (num + num * num4 / 100);
+							int nCardAttack = tCardList[i].specHero.nStatAttack * (100 + tCardList[i].nNPCCardLevel) / 100 + tCardList[i].GetItemAttack();
+							int nAttackInterval = 1000000 / tCardList[i].GetAttackSpeed();
+							nCardAttack = nCardAttack * 1000 / nAttackInterval;
+							int nFightTypeRate = tCardList[i].GetItemFightAttack();
+							int nElementRate = tCardList[i].GetItemElementAttack();
+							this.nFTypeAttack += nCardAttack + nCardAttack * nFightTypeRate / 100;
+							this.nElementAttack += nCardAttack + nCardAttack * nElementRate / 100;
+							this.nAttack += nCardAttack + nCardAttack * nFightTypeRate / 100 + (nCardAttack + nCardAttack * nElementRate / 100);
 							this.nFTypeDefense += tCardList[i].GetItemFightDefense();
 							this.nElementDefense += tCardList[i].GetItemElementDefense();
 							this.nDefense += tCardList[i].GetItemFightDefense() + tCardList[i].GetItemElementDefense();
