@@ -551,43 +551,43 @@ public class SpecManager : Singleton<SpecManager>
                 // Each check below drops pattern rows or columns that would fall off the 3x3 board
                 // from this target. Without them, a column offset would wrap into the next board
                 // row.
-                bool flag = true;
+                bool bOnBoard = true;
                 if (nTarget / 3 == 0 && (i / 5 == 0 || i / 5 == 1))
                 {
-                    flag = false;
+                    bOnBoard = false;
                 }
                 if (nTarget / 3 == 1 && (i / 5 == 0 || i / 5 == 4))
                 {
-                    flag = false;
+                    bOnBoard = false;
                 }
                 if (nTarget / 3 == 2 && (i / 5 == 3 || i / 5 == 4))
                 {
-                    flag = false;
+                    bOnBoard = false;
                 }
                 if (nTarget % 3 == 0 && (i % 5 == 0 || i % 5 == 1))
                 {
-                    flag = false;
+                    bOnBoard = false;
                 }
                 if (nTarget % 3 == 1 && (i % 5 == 0 || i % 5 == 4))
                 {
-                    flag = false;
+                    bOnBoard = false;
                 }
                 if (nTarget % 3 == 2 && (i % 5 == 3 || i % 5 == 4))
                 {
-                    flag = false;
+                    bOnBoard = false;
                 }
-                if (flag)
+                if (bOnBoard)
                 {
                     // The offset from the centre is (row - 2) * 3 + (column - 2), which is i / 5 *
                     // 3 + i % 5 - 8. For example, target 4 and i = 13 (one right of centre) give 6
                     // + 3 - 8 + 4 = 5.
-                    int num = i / 5 * 3 + i % 5 - 8 + nTarget;
+                    int nCell = i / 5 * 3 + i % 5 - 8 + nTarget;
                     // After the row and column filtering this range check is a second guard.
                     // Distinct surviving cells map to distinct indices, so Add does not hit a
                     // duplicate key.
-                    if (num >= 0 && num < 9)
+                    if (nCell >= 0 && nCell < 9)
                     {
-                        sortedList.Add(num, spec_AttackRange.nAttackValue[i]);
+                        sortedList.Add(nCell, spec_AttackRange.nAttackValue[i]);
                     }
                 }
             }

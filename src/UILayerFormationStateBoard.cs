@@ -127,8 +127,8 @@ public class UILayerFormationStateBoard : GLUILayer
     {
         m_labelBuffCount.text = string.Format("{0}개 적용중", m_listFormationBar.Count);
         m_fTotalSizeY   = 0f;
-        int num = m_listFormationBar.Count;
-        for( int i = 0; i < num; i++ )
+        int nBarCount = m_listFormationBar.Count;
+        for( int i = 0; i < nBarCount; i++ )
         {
             m_fTotalSizeY = m_fTotalSizeY + m_listFormationBar[i].contentSize.y + 5f;
         }
@@ -141,7 +141,7 @@ public class UILayerFormationStateBoard : GLUILayer
         m_layerStateBar.SetContentSize(470, m_fTotalSizeY);
         
         float fCtrSizeY     = 0f;
-        for( int i = 0 ; i < num ; i++ )
+        for( int i = 0 ; i < nBarCount ; i++ )
         {
             m_listFormationBar[i].SetAnchor(0f, 1f);
             // Each bar is anchored at its top-left corner and placed at the remaining height, so

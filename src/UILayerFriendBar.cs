@@ -353,10 +353,10 @@ public class UILayerFriendBar : GLUILayer
 				// times 60, plus the last attend time, minus now. Example: a 30-minute cooldown,
 				// attend at 1000 and now 2000 give 1800 + 1000 - 2000 = 800 seconds, shown as
 				// 00:13:20.
-				int num = MainApp.instance.GamePlayer.GetSpecVip().nFriendCoolTime * 60 + this.m_tBattleFriend.nAttendDatetime - MainApp.instance.GamePlayer.GetTimeSecond();
+				int nReadyLeft = MainApp.instance.GamePlayer.GetSpecVip().nFriendCoolTime * 60 + this.m_tBattleFriend.nAttendDatetime - MainApp.instance.GamePlayer.GetTimeSecond();
 				// Zero still counts as cooling down, so the button only enables once the remaining
 				// time is strictly negative.
-				if (num < 0)
+				if (nReadyLeft < 0)
 				{
 					this.m_btnSelect.touchEnabled = true;
 					if (this.m_tBattleFriend.nReadyFlag == 1)
@@ -379,12 +379,12 @@ public class UILayerFriendBar : GLUILayer
 					// Splits seconds into hours, minutes and seconds. Example: 3725 gives 1, 2 and
 					// 5, shown as 01:02:05. Hours are not capped, so a wait over 99 hours prints
 					// more than two digits.
-					this.m_labelSelect.text = string.Format("{0:00}:{1:00}:{2:00}", num / 3600, num % 3600 / 60, num % 3600 % 60);
+					this.m_labelSelect.text = string.Format("{0:00}:{1:00}:{2:00}", nReadyLeft / 3600, nReadyLeft % 3600 / 60, nReadyLeft % 3600 % 60);
 				}
 				// The gem cooldown is a fixed 86400 seconds, one day, counted from the last send
 				// time. It does not depend on VIP level, unlike the ready cooldown.
-				int num2 = 86400 + this.m_tBattleFriend.nSendRubyDatetime - MainApp.instance.GamePlayer.GetTimeSecond();
-				if (num2 < 0)
+				int nRubyLeft = 86400 + this.m_tBattleFriend.nSendRubyDatetime - MainApp.instance.GamePlayer.GetTimeSecond();
+				if (nRubyLeft < 0)
 				{
 					this.m_btnSendRuby.touchEnabled = true;
 					this.m_labelSendRuby.text = Singleton<SpecManager>.Instance.GetText_Value("루비보내기");
@@ -393,7 +393,7 @@ public class UILayerFriendBar : GLUILayer
 				{
 					this.m_btnSendRuby.selected = false;
 					this.m_btnSendRuby.touchEnabled = false;
-					this.m_labelSendRuby.text = string.Format("{0:00}:{1:00}:{2:00}", num2 / 3600, num2 % 3600 / 60, num2 % 3600 % 60);
+					this.m_labelSendRuby.text = string.Format("{0:00}:{1:00}:{2:00}", nRubyLeft / 3600, nRubyLeft % 3600 / 60, nRubyLeft % 3600 % 60);
 				}
 			}
 		}
@@ -567,8 +567,8 @@ public class UILayerFriendBar : GLUILayer
 		{
 			// This repeats the countdown from InitFriendBar every frame, so the label ticks down
 			// and the button re-enables on its own without the list being rebuilt.
-			int num = MainApp.instance.GamePlayer.GetSpecVip().nFriendCoolTime * 60 + this.m_tBattleFriend.nAttendDatetime - MainApp.instance.GamePlayer.GetTimeSecond();
-			if (num < 0)
+			int nReadyLeft = MainApp.instance.GamePlayer.GetSpecVip().nFriendCoolTime * 60 + this.m_tBattleFriend.nAttendDatetime - MainApp.instance.GamePlayer.GetTimeSecond();
+			if (nReadyLeft < 0)
 			{
 				if (!this.m_btnSelect.touchEnabled)
 				{
@@ -589,12 +589,12 @@ public class UILayerFriendBar : GLUILayer
 			{
 				// During the cooldown this branch only rewrites the text. It leaves touchEnabled
 				// and selected as InitFriendBar or an earlier frame left them.
-				this.m_labelSelect.text = string.Format("{0:00}:{1:00}:{2:00}", num / 3600, num % 3600 / 60, num % 3600 % 60);
+				this.m_labelSelect.text = string.Format("{0:00}:{1:00}:{2:00}", nReadyLeft / 3600, nReadyLeft % 3600 / 60, nReadyLeft % 3600 % 60);
 			}
 			// Same one-day gem cooldown as in InitFriendBar, recomputed each frame so the button
 			// unlocks when it runs out.
-			int num2 = 86400 + this.m_tBattleFriend.nSendRubyDatetime - MainApp.instance.GamePlayer.GetTimeSecond();
-			if (num2 < 0)
+			int nRubyLeft = 86400 + this.m_tBattleFriend.nSendRubyDatetime - MainApp.instance.GamePlayer.GetTimeSecond();
+			if (nRubyLeft < 0)
 			{
 				this.m_btnSendRuby.touchEnabled = true;
 				this.m_labelSendRuby.text = Singleton<SpecManager>.Instance.GetText_Value("루비보내기");
@@ -603,7 +603,7 @@ public class UILayerFriendBar : GLUILayer
 			{
 				this.m_btnSendRuby.selected = false;
 				this.m_btnSendRuby.touchEnabled = false;
-				this.m_labelSendRuby.text = string.Format("{0:00}:{1:00}:{2:00}", num2 / 3600, num2 % 3600 / 60, num2 % 3600 % 60);
+				this.m_labelSendRuby.text = string.Format("{0:00}:{1:00}:{2:00}", nRubyLeft / 3600, nRubyLeft % 3600 / 60, nRubyLeft % 3600 % 60);
 			}
 		}
 	}
