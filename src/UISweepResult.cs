@@ -459,7 +459,7 @@ public class UISweepResult : GLUIPopup
 		m_labelStaminaCount.text = string.Format("{0}", MainApp.instance.GamePlayer.GetUserStamina());   
 		
 		//! 보유 청소 아이템 수
-		m_nSweepItemCount = MainApp.instance.GamePlayer.GetItemCount(97);
+		m_nSweepItemCount = MainApp.instance.GamePlayer.GetItemCount(DGDEFINE.GOODS_TYPE_STAGE_SWEEP);
 		m_labelSweepCount.text = string.Format("{0}", m_nSweepItemCount);
 
 		if(m_layerDropData != null)
@@ -703,7 +703,7 @@ public class UISweepResult : GLUIPopup
 			
 			// Local ticket count is reduced here without a server reply for it, so it relies on
 			// the server having charged the same number.
-			MainApp.instance.GamePlayer.DeleteItem(97, useCount);
+			MainApp.instance.GamePlayer.DeleteItem(DGDEFINE.GOODS_TYPE_STAGE_SWEEP, useCount);
 			
 			// Refreshes the popup in place with the new stage state and drops, which also reloads
 			// m_nSweepItemCount after the deduction above.
