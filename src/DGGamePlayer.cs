@@ -1674,7 +1674,7 @@ public class DGGamePlayer
     // 친구 결투 취소.
     public void ResetCurrentStageFriend()
     {
-        // A blank friend has no user data, which the formation checks read as "no friend
+        // A blank friend has user UID 0, which the formation checks read as "no friend
         // selected".
         STRUCT_BATTLEFRIEND tBattleFriend = new STRUCT_BATTLEFRIEND();
 
