@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using LitJson;
 
 /*
@@ -49,6 +50,9 @@ public class HEROFriendKakaoGiveMessageResponse : Response
 		
 		this.m_strSuccess = m_json["issuccess"].ToString();
 		this.m_nErrorCode = int.Parse( m_json["error"].ToString() );
+
+		if ( !((IDictionary)m_json).Contains("kakao_give_friend_data") )
+			return;
 
 		STRUCT_KAKAO_GIVE_FRIEND tKakaoGive = new STRUCT_KAKAO_GIVE_FRIEND();
 		
