@@ -186,11 +186,11 @@ public class UIDungeonMain : GLUIPopup
     }
 
     /// <summary>
-    /// Closes main popup 3 and returns to the combat screen.
+    /// Closes this screen's main popup (16) and returns to the combat screen.
     /// </summary>
     void OnBackButtonClicked(object sender, EventArgs e)
     {
-        MainApp.instance.GamePlayer.CloseMainPopup(3);
+        MainApp.instance.GamePlayer.CloseMainPopup(16);
         MainApp.instance.GamePlayer.OpenCombat();
     }
 
