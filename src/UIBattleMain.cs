@@ -1759,7 +1759,7 @@ public class UIBattleMain : GLUIPopup
 
                                     int nReflectionRate = m_layerEnemy[ nTargetIndex ].GetBattleData().GetReflectionRate();
 
-                                    if (m_layerEnemy[nTargetIndex].GetBattleData().GetReflectionRate() > 0)
+                                    if (nReflectionRate > 0)
                                     {
                                         m_layerHero[ i ].BeHitHeroAbsoluteValue( ( nDamage * nReflectionRate ) / 100 );
                                         m_layerHero[ i ].PlayFX( "skill26_effect_hit_1" ,0,0);
@@ -2219,7 +2219,7 @@ public class UIBattleMain : GLUIPopup
 
                                                 int nReflectionRate = m_layerEnemy[nTargetIndex].GetBattleData().GetReflectionRate();
 
-                                                if (m_layerEnemy[nTargetIndex].GetBattleData().GetReflectionRate() > 0)
+                                                if (nReflectionRate > 0)
                                                 {
                                                     m_layerHero[i].BeHitHeroAbsoluteValue((nDamage * nReflectionRate) / 100);
                                                     m_layerHero[i].PlayFX("skill26_effect_hit_1", 0, 0);
@@ -2269,7 +2269,7 @@ public class UIBattleMain : GLUIPopup
 
                                             int nReflectionRate = m_layerEnemy[nTargetIndex].GetBattleData().GetReflectionRate();
 
-                                            if (m_layerEnemy[nTargetIndex].GetBattleData().GetReflectionRate() > 0)
+                                            if (nReflectionRate > 0)
                                             {
                                                 m_layerHero[i].BeHitHeroAbsoluteValue((nDamage * nReflectionRate) / 100);
 
