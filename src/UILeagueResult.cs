@@ -715,10 +715,9 @@ private GLUIButton 		m_btnHome;
 										if ((m_layerReward[j] as UILayerItem).m_tItem.specItem.nItemID == arrayArenaGoods[i].nGoodsValue)
 										{
 											STRUCT_ITEM tItem = (m_layerReward[j] as UILayerItem).m_tItem;
-											// A repeated item ID raises the count on the existing
-											// layer by one and redraws it, instead of adding a
-											// second icon.
-											tItem.nItemCount = tItem.nItemCount+ 1;
+											// A repeated item ID adds its count to the existing
+											// layer and redraws it, instead of adding a second icon.
+											tItem.nItemCount = tItem.nItemCount+ arrayArenaGoods[i].nGoodsCount;
 											
 											(m_layerReward[j] as UILayerItem).initLayer_Item(tItem,false);
 											bNew = false;
@@ -866,7 +865,7 @@ private GLUIButton 		m_btnHome;
 										if ((m_layerReward[j] as UILayerItem).m_tItem.specItem.nItemID == arrayArenaGoods[i].nGoodsValue)
 										{
 											STRUCT_ITEM tItem = (m_layerReward[j] as UILayerItem).m_tItem;
-											tItem.nItemCount = tItem.nItemCount+ 1;
+											tItem.nItemCount = tItem.nItemCount+ arrayArenaGoods[i].nGoodsCount;
 											
 											(m_layerReward[j] as UILayerItem).initLayer_Item(tItem,false);
 											bNew = false;
