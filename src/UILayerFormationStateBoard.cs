@@ -87,9 +87,8 @@ public class UILayerFormationStateBoard : GLUILayer
             return;
         }
 
-        // Keeps one bar per (nBuffType, nTypeValue). A repeated buff ID is ignored, and a higher
-        // level replaces the lower one in place. The loop stops at the first match, so this relies
-        // on at most one bar per type pair.
+        // Keeps one bar per (nBuffType, nTypeValue). A repeated buff ID or a lower or equal level
+        // is ignored, and a higher level replaces the lower one in place.
         for (int i = 0; i < m_listFormationBar.Count; i++)
         {
             if ( m_listFormationBar[i].specTeamBuff.nTeamBuffID == specTeambuff.nTeamBuffID )
@@ -97,15 +96,13 @@ public class UILayerFormationStateBoard : GLUILayer
             
             if ( m_listFormationBar[i].specTeamBuff.nBuffType == specTeambuff.nBuffType && m_listFormationBar[i].specTeamBuff.nTypeValue == specTeambuff.nTypeValue )
             {
-                // A lower or equal level of an existing type is not returned here. The loop
-                // continues, and after it a second bar is added for that type.
                 if( m_listFormationBar[i].specTeamBuff.nBuffLevel < specTeambuff.nBuffLevel )
                 {
                     // Replacing in place keeps the list count unchanged, so no relayout happens
                     // here.
                     m_listFormationBar[i].InitFormationStateBar( specTeambuff );
-                    return;
                 }
+                return;
             }
         }
         
