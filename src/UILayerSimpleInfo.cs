@@ -121,8 +121,7 @@ public class UILayerSimpleInfo : GLUILayer
 				m_nDataType = nDataType;
 				m_nDataID = nDataID;
 				
-				// The label is only shown, never hidden, so reusing this layer for an unenhanced
-				// item keeps an earlier "+N".
+				m_labelEnhanceCount.visible = false;
 				if (tItemData.nEnhance > 0)
 				{
 					m_labelEnhanceCount.visible = true;
