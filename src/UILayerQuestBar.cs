@@ -194,9 +194,7 @@ public class UILayerQuestBar : GLUILayer
 		{
 			m_sprGague3 = GLUISprite.Create();
 			m_sprGague3.SetSpriteFrame(Singleton<TK2DSCManager>.Instance.GetData("SCSubpage"), "sprite_quest_gauge_3");	
-			// This scale is taken from the first gauge sprite's size, not from this sprite's own
-			// size.
-			m_sprGague3.SetScale((10.0f/m_sprGague1.contentSize.x), (32.0f/m_sprGague1.contentSize.y));
+			m_sprGague3.SetScale((10.0f/m_sprGague3.contentSize.x), (32.0f/m_sprGague3.contentSize.y));
 			m_sprGague3.SetPosition(780.0f,100.0f);	
 			m_sprGague3.visible = false;
 			AddChild(m_sprGague3);
@@ -300,9 +298,7 @@ public class UILayerQuestBar : GLUILayer
 		m_labelGoalValue.text = string.Format("{0}/{1}",0,specQuest.nQuestValue);
 
 		m_sprSImbol.SetSpriteFrame(Singleton<TK2DSCManager>.Instance.GetData("SCSubpage"), specQuest.strQuestIcon);
-		// This scale is taken from the reward icon's size, so the symbol only comes out at 80x80
-		// when both frames are the same size.
-		m_sprSImbol.SetScale((80.0f/m_sprRewardType.contentSize.x), (80.0f/m_sprRewardType.contentSize.y));
+		m_sprSImbol.SetScale((80.0f/m_sprSImbol.contentSize.x), (80.0f/m_sprSImbol.contentSize.y));
 
 		if(tQuest != null)
 		{

@@ -228,9 +228,7 @@ public class UIStageReady : GLUIPopup
             m_sprRewardExp.SetSpriteFrame(Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "sprite_exp");
             m_sprRewardExp.SetAnchor(0f, 0.5f);
             m_sprRewardExp.SetPosition(m_fOffsetX + 70f, m_fOffsetY + 430f);
-            // The exp icon is scaled using the stamina sprite's size rather than its own, so
-            // m_sprStamina must be created before this runs.
-            m_sprRewardExp.SetScale(70f / m_sprStamina.contentSize.x, 70f / m_sprStamina.contentSize.y);
+            m_sprRewardExp.SetScale(70f / m_sprRewardExp.contentSize.x, 70f / m_sprRewardExp.contentSize.y);
             AddChild(m_sprRewardExp);
         }
 
@@ -251,9 +249,7 @@ public class UIStageReady : GLUIPopup
             m_sprRewardSilver.SetSpriteFrame(Singleton<TK2DSCManager>.Instance.GetData("SCCommon"), "sprite_gold");
             m_sprRewardSilver.SetAnchor(0f, 0.5f);
             m_sprRewardSilver.SetPosition(m_fOffsetX + 320f, m_fOffsetY + 430f);
-            // The silver icon is scaled using the stamina sprite's size as well, so it also
-            // depends on m_sprStamina being created first.
-            m_sprRewardSilver.SetScale(70f / m_sprStamina.contentSize.x, 70f / m_sprStamina.contentSize.y);
+            m_sprRewardSilver.SetScale(70f / m_sprRewardSilver.contentSize.x, 70f / m_sprRewardSilver.contentSize.y);
             AddChild(m_sprRewardSilver);
         }
 
