@@ -231,14 +231,13 @@ public class UICommonPopup : GLUIPopup
 
 		m_btnCenter.visible = true;
 
-		// Unlike InitTwoButtonPopup, this description is not passed to StringSetSize, so long text
-		// is not limited to 838.
 		GLUILabel labelDes = GLUILabel.Create();
 		labelDes.text = nDesString;
 		labelDes.fontSize = 36;
 		labelDes.SetPosition(m_sprBG_2.position.x + 480, m_sprBG_2.position.y + 370);
 		labelDes.SetAnchor(0.5F, 1F);
 		AddChild(labelDes);
+		DGUTIL.StringSetSize(labelDes, 838);
 		
 		if(xCenterEvent != null)
 		{
