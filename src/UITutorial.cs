@@ -191,10 +191,10 @@ public class UITutorial : GLUIPopup
 				}
 				m_Touchani = GLSpriteAnimate.Create(m_sprTouchsprAnimation, m_Touchanimation);
 				RunAction(m_Touchani);
-				// nNextStepDelay is multiplied by 10000 to convert it into GetTickTime units.
-				// Touch closes the popup only after this time.
-				m_n64TouchAbleTime = specTutorial.nNextStepDelay * 10000 + MainApp.instance.GamePlayer.GetTickTime();
 			}
+			// nNextStepDelay is multiplied by 10000 to convert it into GetTickTime units.
+			// Touch closes the popup only after this time, with or without a touch hint.
+			m_n64TouchAbleTime = specTutorial.nNextStepDelay * 10000 + MainApp.instance.GamePlayer.GetTickTime();
 		}
 		else
 		{
