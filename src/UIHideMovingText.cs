@@ -43,7 +43,7 @@ public class UIHideMovingText : GLUILabel {
 		// Timing values come from the player's tick clock, the same clock used in InitTypingText.
 		if(m_n64NextTime < MainApp.instance.GamePlayer.GetTickTime())
 		{
-			// With moving disabled, this branch leaves the label unchanged.
+			// With moving disabled, the label is removed once the time has passed.
 			if(m_bMovingFlag == true)
 			{
 				// Grows one font size step and moves up 2 units per frame until size 50, then
@@ -61,7 +61,7 @@ public class UIHideMovingText : GLUILabel {
 			}
 			else
 			{
-				
+				RemoveLabel();
 			}
 		}
 		else
