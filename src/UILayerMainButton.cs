@@ -32,7 +32,7 @@ public class UILayerMainButton : GLUILayer
 		GLUISprite BG = GLUISprite.Create();
 		BG.SetSpriteFrame(Singleton<TK2DSCManager>.Instance.GetData("SCDGCommon"), "BG_pause");		
 		// Stretches the background only horizontally, to the 1080 width.
-		BG.SetScale(1080, 1);
+		BG.SetScale(1080f / BG.contentSize.x, 1);
 		AddChild(BG);
 
 		if (m_btnHive == null)
