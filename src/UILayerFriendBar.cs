@@ -282,8 +282,7 @@ public class UILayerFriendBar : GLUILayer
 
 	/// <summary>
 	/// Fills the bar from one user's data and sets the button layout for the list type. A null
-	/// friend leaves the labels unchanged but still stores null, and Update then reads through that
-	/// null.
+	/// friend leaves the labels unchanged but still stores null, and Update then skips the bar.
 	/// </summary>
 	public void InitFriendBar(STRUCT_BATTLEFRIEND tBattleFriend, int nFriendBarType)
 	{
@@ -537,6 +536,10 @@ public class UILayerFriendBar : GLUILayer
 
 	private void Update()
 	{
+		if (this.m_tBattleFriend == null)
+		{
+			return;
+		}
 		// A UID of 0 means the bar holds the empty STRUCT_BATTLEFRIEND from OnAwake and no real
 		// user, so there is no picture to look up.
 		if (this.m_tBattleFriend.tUserData.nUserUID != 0)
